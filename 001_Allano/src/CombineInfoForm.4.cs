@@ -1,0 +1,19 @@
+using System;
+using System.Windows.Forms;
+
+namespace Allano
+{
+    public partial class CombineInfoForm : System.Windows.Forms.Form
+    {
+        void cc(object s, EventArgs e)
+        {
+            // A null current cell skips the commit.
+            if (dataGridVYB.CurrentCell?.ColumnIndex == Column11.Index &&
+                dataGridVYB.IsCurrentCellDirty)
+            {
+                // Applies the picked value without leaving the cell.
+                dataGridVYB.CommitEdit(DataGridViewDataErrorContexts.Commit);
+            }
+        }
+    }
+}
