@@ -17,7 +17,6 @@ using System.IO;
 using Autodesk.AdvanceSteel.Geometry;
 using Autodesk.AdvanceSteel.DocumentManagement;
 using Autodesk.AdvanceSteel.Modelling;
-using Utils;
 using Autodesk.AdvanceSteel.Contents;
 using Autodesk.AdvanceSteel.Runtime.Cli;
 using Autodesk.AdvanceSteel.BuildingStructure;

@@ -14,7 +14,6 @@ using Autodesk.AdvanceSteel.DocumentManagement;
 using Autodesk.AdvanceSteel.Geometry;
 using Autodesk.AdvanceSteel.Modelling;
 using Autodesk.AdvanceSteel.Modeler;
-using System.Runtime.Loader;
 using Autodesk.AdvanceSteel.CADLink.Database;
 using Autodesk.AutoCAD.Runtime;
 using static Allano.Titan;

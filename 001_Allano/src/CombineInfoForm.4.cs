@@ -5,7 +5,7 @@ namespace Allano
 {
     public partial class CombineInfoForm : System.Windows.Forms.Form
     {
-        void cc(object s, EventArgs e)
+        void VybCurrentCellDirtyStateChanged(object s, EventArgs e)
         {
             // A null current cell skips the commit.
             if (dataGridVYB.CurrentCell?.ColumnIndex == Column11.Index &&
@@ -14,6 +14,12 @@ namespace Allano
                 // Applies the picked value without leaving the cell.
                 dataGridVYB.CommitEdit(DataGridViewDataErrorContexts.Commit);
             }
+        }
+
+        /// <summary>The metal-list row carries its part list entry, which material editing reads back.</summary>
+        void BindVybRow(DataGridViewRow row, Titan.SinglePartInfo item)
+        {
+            row.Tag = item;
         }
     }
 }

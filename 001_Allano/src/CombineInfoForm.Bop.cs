@@ -247,6 +247,9 @@ namespace Allano
                     "Export_ВОР_" + DateTime.Now.ToString("yyyy.MM.dd_HH-mm-ss-fff") + ".xlsx");
 
                 Titan.INIManager names = new Titan.INIManager(Titan.ini_NamesPath);
+                BopItem CreateBopItem(Titan.TSMInfo tsm) => new BopItem(tsm.tsmGroupName,
+                    BopConfiguration.SectionName(tsm.tsmSectionName, prefix => names.ReadINI("SectionNames", prefix)),
+                    tsm.tsmStandardShortName, BopConfiguration.MaterialName(tsm.tsmMaterialLongName), tsm.tsmWeight);
                 List<BopItem> items = Titan.ingroupTCMinfo.Select(CreateBopItem).ToList();
                 string temporaryTemplate = null;
                 try

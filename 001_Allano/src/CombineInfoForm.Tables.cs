@@ -15,29 +15,6 @@ namespace Allano
 {
 	public partial class CombineInfoForm
 	{		
-		/// <summary>
-		/// Picks the table from the active tab; an index with no branch here creates nothing.
-		/// </summary>
-		void ButtonCreateTableChecked(object sender, EventArgs e)
-		{
-			// If authorization fails, the method returns without creating anything or giving any
-			// message.
-			if (!TitanGlobalCondition.TryAuthorizeCommand("CombineInfoForm.Tables.ButtonCreateTable_Click"))
-				return;
-			
-			if (tabControl.SelectedIndex == 0) {
-				ButtonCreateDO_Click(sender, e);
-			} else if (tabControl.SelectedIndex == 1) {
-				ButtonCreateSP_Click(sender, e);
-			} else if (tabControl.SelectedIndex == 2) {
-				ButtonTitulCreate_Click(sender, e);
-			} else if (tabControl.SelectedIndex == 4) {
-				buttonVeskdCreate_Click(sender, e);
-			} else if (tabControl.SelectedIndex == 5) {
-				buttonCreateV4_Click(sender, e);
-			}
-		}
-		
 		void buttonCreateV4_Click(object sender, EventArgs e)
 		{
 			if (!TitanGlobalCondition.TryAuthorizeCommand("CombineInfoForm.Tables.buttonCreateV4_Click"))

@@ -11,7 +11,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using _cm = Autodesk.AutoCAD.Runtime.CommandMethodAttribute;
-using _im = Allano.ImageMenus;
 using _pr = Allano.Resources;
 using _ti = Allano.Titan;
 using _vw = Autodesk.AutoCAD.Windows;
@@ -106,7 +105,7 @@ namespace Allano
                     {
                         checkListBoxProfTabs.Items.Add(Path.GetFileName(filePath));
                     }
-                    catch (Exception ex)
+                    catch (System.Exception ex)
                     {
                         MessageBox.Show("Error reading file " + filePath + ": " + ex.Message);
                     }
@@ -209,7 +208,7 @@ namespace Allano
                     }
                 }
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 MessageBox.Show("An error occurred: " + ex.Message);
             }
@@ -301,7 +300,7 @@ namespace Allano
                     // Сообщение об успешной очистке таблицы
                     MessageBox.Show(_ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Table") + " " + SourceTableName + " " + _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "has been cleared!"));
                 }
-                catch (Exception ex)
+                catch (System.Exception ex)
                 {
                     MessageBox.Show("An error occurred: " + ex.Message);
                 }
@@ -344,7 +343,7 @@ namespace Allano
                         // Сообщение об успешном удалении таблицы
                         MessageBox.Show(_ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Table") + " " + SourceTableName + " " + _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "has been deleted!"));
                     }
-                    catch (Exception ex)
+                    catch (System.Exception ex)
                     {
                         MessageBox.Show("An error occurred: " + ex.Message);
                     }
@@ -498,7 +497,7 @@ namespace Allano
                                 }
                             }
 
-                            catch (Exception ex)
+                            catch (System.Exception ex)
                             {
                                 MessageBox.Show(ex.Message);
                                 exceptionHappens = true;

@@ -4,12 +4,10 @@ using System.Linq;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.ApplicationServices;
 using ASCADLinkMgd.DocumentModel;
-using TitanACADTableModel;
 
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
-using static Titan.ReinforcingRebar;
 
 namespace Allano
 {
@@ -386,7 +384,7 @@ namespace Allano
 
                     acTable.Columns[ls].TextHeight = Titan.ttn_fontHeightDet;
                     acTable.Columns[ls].TextStyleId = acTextStyleTbl[Titan.as_textStyle];
-                    acTable.Columns[ls].Alignment = Titan.ttn_fontAlignDet;
+                    acTable.Columns[ls].Alignment = (CellAlignment)Titan.ttn_fontAlignDet;
                 }
 
                 acTable.Position = new Point3d(Titan.as_XcoordinateSpec - TableWidth, Titan.as_YcoordinateSpec, 0);
@@ -401,12 +399,12 @@ namespace Allano
                 }
 
 
-                acTable.Cells[3, 0].Alignment = Titan.ttn_fontAlignHead;
+                acTable.Cells[3, 0].Alignment = (CellAlignment)Titan.ttn_fontAlignHead;
                 acTable.Cells[3, 0].TextString = AssemblyName;
                 for (int k = 0; k < 3; k++)
                 {
                     acTable.Rows[k].TextHeight = Titan.ttn_fontHeightHead;
-                    acTable.Rows[k].Alignment = Titan.ttn_fontAlignHead;
+                    acTable.Rows[k].Alignment = (CellAlignment)Titan.ttn_fontAlignHead;
                     acTable.Rows[k].TextStyleId = acTextStyleTbl[Titan.as_textStyle];
                     acTable.Rows[k].Height = Titan.ttn_rowHeightHead;
                 }
@@ -464,7 +462,7 @@ namespace Allano
                 }
 
 
-                acTable.Cells[3, 7].Alignment = Titan.ttn_fontAlignHead;
+                acTable.Cells[3, 7].Alignment = (CellAlignment)Titan.ttn_fontAlignHead;
             
                 acTable.GenerateLayout();
                 acBlkTblRec.AppendEntity(acTable);
@@ -560,7 +558,7 @@ namespace Allano
 
                     acTable.Columns[ls].TextHeight = Titan.ttn_fontHeightDet;
                     acTable.Columns[ls].TextStyleId = acTextStyleTbl[Titan.as_textStyle];
-                    acTable.Columns[ls].Alignment = Titan.ttn_fontAlignDet;
+                    acTable.Columns[ls].Alignment = (CellAlignment)Titan.ttn_fontAlignDet;
                 }
 
                 if (Titan.inchDrawUnit)
@@ -575,7 +573,7 @@ namespace Allano
                 for (int k = 0; k < 3; k++)
                 {
                     acTable.Rows[k].TextHeight = Titan.ttn_fontHeightHead;
-                    acTable.Rows[k].Alignment = Titan.ttn_fontAlignHead;
+                    acTable.Rows[k].Alignment = (CellAlignment)Titan.ttn_fontAlignHead;
                     acTable.Rows[k].TextStyleId = acTextStyleTbl[Titan.as_textStyle];
                     acTable.Rows[k].Height = Titan.ttn_rowHeightHead;
                 }
@@ -601,8 +599,8 @@ namespace Allano
                 }
                 acTable.Cells[3, 0].TextString = AssemblyName;
                 acTable.Cells[3, 7].TextString = Math.Round((TotalPaint), Titan.ttn_roundFinalPaint).ToString();
-                acTable.Cells[3, 0].Alignment = Titan.ttn_fontAlignHead;
-                acTable.Cells[3, 7].Alignment = Titan.ttn_fontAlignHead;
+                acTable.Cells[3, 0].Alignment = (CellAlignment)Titan.ttn_fontAlignHead;
+                acTable.Cells[3, 7].Alignment = (CellAlignment)Titan.ttn_fontAlignHead;
             
 
                 acTable.GenerateLayout();
@@ -701,7 +699,7 @@ namespace Allano
                     acTable.Cells[i + 2, 4].TextString = dataGridSOESKD[6, i].Value.ToString();
                     acTable.Cells[i + 2, 5].TextString = dataGridSOESKD[7, i].Value.ToString();
                     acTable.Rows[(i + 2)].TextHeight = Titan.ttn_fontHeightDet;
-                    acTable.Rows[(i + 2)].Alignment = Titan.ttn_fontAlignDet;
+                    acTable.Rows[(i + 2)].Alignment = (CellAlignment)Titan.ttn_fontAlignDet;
                     acTable.Rows[(i + 2)].TextStyleId = acTextStyleTbl[Titan.as_textStyle];
                 }
 
@@ -733,7 +731,7 @@ namespace Allano
                 // Общая масса
                 acTable.Rows[(Row + 2)].TextHeight = Titan.ttn_fontHeightDet;
                 acTable.Cells[Row + 2, 0].Alignment = CellAlignment.MiddleRight;
-                acTable.Cells[Row + 2, 5].Alignment = Titan.ttn_fontAlignDet;
+                acTable.Cells[Row + 2, 5].Alignment = (CellAlignment)Titan.ttn_fontAlignDet;
                 acTable.Rows[(Row + 2)].TextStyleId = acTextStyleTbl[Titan.as_textStyle];
                 acTable.Cells[Row + 2, 0].TextString = Titan.ReadINI(Titan.ini_TransPath, "ACADtables", "Total, including welds, kg.");
                 acTable.Cells[Row + 2, 5].TextString = Math.Round((TotalWeight * (1 + Titan.ttn_weldPercent / 100)), Titan.ttn_roundFinalWeight).ToString();
@@ -742,7 +740,7 @@ namespace Allano
                 for (int k = 0; k < 2; k++)
                 {
                     acTable.Rows[k].TextHeight = Titan.ttn_fontHeightHead;
-                    acTable.Rows[k].Alignment = Titan.ttn_fontAlignHead;
+                    acTable.Rows[k].Alignment = (CellAlignment)Titan.ttn_fontAlignHead;
                     acTable.Rows[k].Height = Titan.ttn_rowHeightHead;
                     acTable.Rows[k].TextStyleId = acTextStyleTbl[Titan.as_textStyle];
                 }
@@ -816,7 +814,7 @@ namespace Allano
                     }
                     acTable.Columns[ls].TextHeight = Titan.ttn_fontHeightDet;
                     acTable.Columns[ls].TextStyleId = acTextStyleTbl[Titan.as_textStyle];
-                    acTable.Columns[ls].Alignment = Titan.ttn_fontAlignDet;
+                    acTable.Columns[ls].Alignment = (CellAlignment)Titan.ttn_fontAlignDet;
                 }
 
                 if (Titan.inchDrawUnit)
@@ -853,7 +851,7 @@ namespace Allano
                 for (int k = 0; k < 2; k++)
                 {
                     acTable.Rows[k].TextHeight = Titan.ttn_fontHeightHead;
-                    acTable.Rows[k].Alignment = Titan.ttn_fontAlignHead;
+                    acTable.Rows[k].Alignment = (CellAlignment)Titan.ttn_fontAlignHead;
                     acTable.Rows[k].Height = Titan.ttn_rowHeightHead;
                 }
 
@@ -937,13 +935,13 @@ namespace Allano
                     acTable.Cells[k, 0].TextString = theArray[k];
                     acTable.Rows[k].TextHeight = Titan.ttn_fontHeightDet;
                     acTable.Rows[k].TextStyleId = acTextStyleTbl[Titan.as_textStyle];
-                    acTable.Rows[k].Alignment = Titan.ttn_fontAlignDet;
+                    acTable.Rows[k].Alignment = (CellAlignment)Titan.ttn_fontAlignDet;
                 }
 
                 acTable.MergeCells(CellRange.Create(acTable, 0, 0, 0, Column));
                 acTable.Rows[0].TextHeight = Titan.ttn_fontHeightHead;
 
-                acTable.Columns[0].Alignment = Titan.ttn_fontAlignHead;
+                acTable.Columns[0].Alignment = (CellAlignment)Titan.ttn_fontAlignHead;
 
                 double AssemblyTableWeldColumn = 15;
                 // получение ширины колонок из настроек пользователя

@@ -25,7 +25,7 @@ namespace Allano
 			// Lock the document and start the transaction
 			DocumentManager.LockCurrentDocument();
 			Transaction tr = TransactionManager.StartTransaction();
-			acadInterop.AcadApplication oApp = Application.AcadApplication as acadInterop.AcadApplication;
+			acadInterop.AcadApplication oApp = Autodesk.AutoCAD.ApplicationServices.Application.AcadApplication as acadInterop.AcadApplication;
 			// The selection list is shared, so IDs left from an earlier run are cleared before a
 			// new selection.
 			Titan.SelectedObjectsASID.Clear();

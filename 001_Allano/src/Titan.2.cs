@@ -412,7 +412,7 @@ namespace Allano
 
             projectNumber = ProjectDataManager.GetProjectData().GetData(ProjectData.eID.kId);
 
-            WaitSplashForm splashForm = new WaitSplashForm();
+            SplashForm splashForm = new SplashForm();
 
             // Get document info
 
@@ -446,21 +446,21 @@ namespace Allano
                     // Output of main part info to BOM
                     if (typeAssemshlyList.Contains(oAtomElem.RoleDescription.ToString()))
                     {
-                        MainPartInfo newPart2 = new MainPartInfo(id);
+                        MainPartInfo typePart = new MainPartInfo(id);
                         bool containnun = false;
 
                         foreach (MainPartInfo member in TypeAssemblylist)
                         {
-                            if (member.mpiSubName == newPart2.mpiSubName)
+                            if (member.mpiSubName == typePart.mpiSubName)
                             {
                                 member.mpiQty = member.mpiQty + 1;
-                                member.mpiMPlenght += newPart2.mpiMPlenght;
-                                member.mpiWeight += newPart2.mpiWeight;
+                                member.mpiMPlenght += typePart.mpiMPlenght;
+                                member.mpiWeight += typePart.mpiWeight;
                                 containnun = true;
                             }
                         }
                         if (containnun == false)
-                            TypeAssemblylist.Add(newPart2);
+                            TypeAssemblylist.Add(typePart);
 
                     }
 
@@ -650,7 +650,7 @@ namespace Allano
             notFullNumbering = false;
             prelimList.Clear();
 
-            var splashForm = new WaitSplashForm();
+            var splashForm = new SplashForm();
 
             if (SelectedObjectsASID.Count() > 0)
                 splashForm.Show();

@@ -48,7 +48,7 @@ namespace Allano
 
     public partial class Titan
     {
-        [CommandMethod("TEST_GROUP", "TTNBOMBLT", "ТТНВЕДБЛТ", CommandFlags.UsePickSet | CommandFlags.Redraw)]
+        [Autodesk.AdvanceSteel.Runtime.CommandMethod("TEST_GROUP", "TTNBOMBLT", "ТТНВЕДБЛТ", Autodesk.AdvanceSteel.Runtime.CommandFlags.UsePickSet | Autodesk.AdvanceSteel.Runtime.CommandFlags.Redraw)]
         public void GetConnectionInfo()
         {
             // The license check runs before the document is locked, so this exit has nothing to

@@ -299,7 +299,7 @@ namespace Allano
             Autodesk.AutoCAD.ApplicationServices.DocumentLock docLock = mainDoc.LockDocument();
 
             Autodesk.AutoCAD.DatabaseServices.Database db = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase;
-            using (Transaction transaction = db.TransactionManager.StartTransaction())
+            using (Autodesk.AutoCAD.DatabaseServices.Transaction transaction = db.TransactionManager.StartTransaction())
             {
                 // The current layout is read first; the marking below only runs in model space.
                 space = LayoutManager.Current.CurrentLayout;
@@ -309,7 +309,7 @@ namespace Allano
 
             if (space == "Model")
             {
-                using (Transaction transaction = db.TransactionManager.StartTransaction())
+                using (Autodesk.AutoCAD.DatabaseServices.Transaction transaction = db.TransactionManager.StartTransaction())
                 {
                     try
                     {
@@ -509,17 +509,17 @@ namespace Allano
             ttn_roundFinalPaint = reader.Integer("Options", "roundFinalPaint", ttn_roundFinalPaint, 0, 15);
 
             ttn_font = reader.Text("Options", "fontName", ttn_font);
-            ttn_fontCompression = reader.Number("Options", "fontCompression", ttn_fontCompression);
-            ttn_fontAlignHead = reader.Integer("Options", "fontAlignHead", ttn_fontAlignHead);
-            ttn_fontAlignDet = reader.Integer("Options", "fontAlignDet", ttn_fontAlignDet);
+            ttn_fontCompression = reader.Number("Options", "fontCompression", ttn_fontCompression, 0, true);
+            ttn_fontAlignHead = reader.Integer("Options", "fontAlignHead", ttn_fontAlignHead, 1, 9);
+            ttn_fontAlignDet = reader.Integer("Options", "fontAlignDet", ttn_fontAlignDet, 1, 9);
             ttn_roundLenght = reader.Integer("Options", "roundLenght", ttn_roundLenght, 0, 15);
             ttn_roundThickness = reader.Integer("Options", "roundThickness", ttn_roundThickness, 0, 15);
             ttn_attDrawName = reader.Text("Options", "attDrawName", ttn_attDrawName);
 
-            ttn_fontHeightHead = reader.Number("Options", "fontHeightHead", ttn_fontHeightHead);
-            ttn_rowHeightHead = reader.Number("Options", "rowHeightHead", ttn_rowHeightHead);
-            ttn_fontHeightDet = reader.Number("Options", "fontHeightDet", ttn_fontHeightDet);
-            ttn_rowHeightDet = reader.Number("Options", "rowHeightDet", ttn_rowHeightDet);
+            ttn_fontHeightHead = reader.Number("Options", "fontHeightHead", ttn_fontHeightHead, 0, true);
+            ttn_rowHeightHead = reader.Number("Options", "rowHeightHead", ttn_rowHeightHead, 0, true);
+            ttn_fontHeightDet = reader.Number("Options", "fontHeightDet", ttn_fontHeightDet, 0, true);
+            ttn_rowHeightDet = reader.Number("Options", "rowHeightDet", ttn_rowHeightDet, 0, true);
             ttn_textMargin = reader.Number("Options", "textMargin", ttn_textMargin, 0, false);
 
             ttn_unitePlateFlatFold = reader.Boolean("Options", "flatAsPlate", ttn_unitePlateFlatFold);

@@ -21,23 +21,20 @@ using System.Configuration.Assemblies;
 
 using Autodesk.AutoCAD.Internal.DatabaseServices;
 using Autodesk.AutoCAD.Internal.Utility;
-using System.Runtime.Loader;
 using Microsoft.Win32;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
 using System.Reflection;
 using System.Data.SqlClient;
 using Autodesk.AdvanceSteel.CADLink.Authoring;
-using static System.Formats.Asn1.AsnWriter;
 using static Autodesk.AdvanceSteel.Connection.AutoConnection;
 
 using System.ComponentModel.Design.Serialization;
 
 
 
-[assembly: ExtensionApplication(typeof(Allano.Titan))]
+[assembly: Autodesk.AdvanceSteel.Runtime.ExtensionApplication(typeof(Allano.Plugin))]
 
-[assembly: CommandsClassAttribute(typeof(Allano.Titan))]
 
 
 

@@ -1,5 +1,4 @@
 using System.Reflection;
-using System.Runtime.Loader;
 
 namespace Allano;
 
@@ -17,12 +16,13 @@ internal static class TitanAssemblyResolver
         _initialized = true;
 
         // Resolving is raised only after default probing has failed to find the assembly.
-        AssemblyLoadContext.Default.Resolving += ResolveAssembly;
+        AppDomain.CurrentDomain.AssemblyResolve += ResolveAssembly;
         TitanLog.Info("Titan assembly resolver initialized. Plugin folder: " + GetPluginFolder());
     }
 
-    private static Assembly? ResolveAssembly(AssemblyLoadContext context, AssemblyName assemblyName)
+    private static Assembly? ResolveAssembly(object sender, ResolveEventArgs args)
     {
+        var assemblyName = new AssemblyName(args.Name);
         string? name = assemblyName.Name;
         // Any other name returns null so that other handlers or the normal load failure take over.
         if (name != "System.Data.SqlClient"
@@ -38,7 +38,7 @@ internal static class TitanAssemblyResolver
             if (!File.Exists(path))
                 return null;
 
-            var assembly = context.LoadFromAssemblyPath(path);
+            var assembly = Assembly.LoadFrom(path);
             TitanLog.Info("Resolved assembly: " + assembly.FullName + "; Location=" + assembly.Location);
             return assembly;
         }

@@ -13,7 +13,6 @@ using Autodesk.AdvanceSteel.ConstructionTypes.Rules;
 using System.Linq;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
-using Entity = Autodesk.AdvanceSteel.Geometry.Entity;
 using Point3dCollection = Autodesk.AutoCAD.Geometry.Point3dCollection;
 
 namespace Allano

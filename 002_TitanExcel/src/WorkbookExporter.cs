@@ -91,7 +91,7 @@ sealed class ExcelSheetWriter {
         cell.InlineString=new InlineString(new Text(value??""){Space=SpaceProcessingModeValues.Preserve});
     }
     public void Set(int row,int column,double value){
-        if(!double.IsFinite(value))throw new InvalidOperationException("The Excel numeric value must be finite.");
+        if(double.IsNaN(value)||double.IsInfinity(value))throw new InvalidOperationException("The Excel numeric value must be finite.");
         Cell cell=GetCell(row,column);
         ClearValue(cell);
         cell.DataType=CellValues.Number;

@@ -1,0 +1,73 @@
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using Allano;
+using HostStubs;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Allano.Tests
+{
+    /// <summary>
+    /// Runs the plug-in the way Host.exe does: a drawing from data/ as the active document, the
+    /// settings in a fresh folder, commands through the host's dispatcher, prompts answered from
+    /// Answers. Message boxes are answered with BoxAnswer and recorded in Boxes; a modal dialog
+    /// goes to OnModal.
+    /// </summary>
+    public sealed class TestHost : IDisposable
+    {
+        public readonly StringBuilder Output = new StringBuilder();
+        public readonly Queue<string> Answers = new Queue<string>();
+        public readonly List<string> Boxes = new List<string>();
+        public DialogResult BoxAnswer = DialogResult.OK;
+        public Func<Form, DialogResult> OnModal;
+        public readonly Dispatcher Dispatcher;
+        public readonly string Folder;
+        readonly System.Windows.Forms.Timer boxTimer = new System.Windows.Forms.Timer { Interval = 50 };
+
+        public TestHost(string drawing = "example.dwg")
+        {
+            Folder = Path.Combine(Path.GetTempPath(), "titan-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Folder);
+            Titan.settingsDirectory = Folder;
+            Titan.iniOptionsPath = Path.Combine(Folder, "TTN_Options.ini");
+            Titan.iniDbPathsPath = Path.Combine(Folder, "TTN_DbPaths.ini");
+            Session.Write = text => Output.Append(text);
+            Session.ReadAnswer = () => Answers.Count > 0 ? Answers.Dequeue() : null;
+            Session.ShowModal = form => OnModal != null ? OnModal(form) : throw new InvalidOperationException("Unexpected modal dialog: " + form.GetType().Name);
+            Session.PickFirst.Clear();
+            Session.Marked.Clear();
+            string copy = Path.Combine(Folder, drawing);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", drawing), copy);
+            Dispatcher.OpenDrawing(copy);
+            Dispatcher = new Dispatcher(typeof(Titan).Assembly);
+            boxTimer.Tick += (sender, e) => AnswerBoxes();
+            boxTimer.Start();
+        }
+
+        void AnswerBoxes()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                if (form.GetType().Name == "MessageBoxForm")
+                {
+                    var text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form);
+                    Boxes.Add(form.Text + ": " + text);
+                    form.DialogResult = BoxAnswer;
+                    form.Close();
+                }
+        }
+
+        public string Run(string line)
+        {
+            Dispatcher.Run(line);
+            return Output.ToString();
+        }
+
+        public void Dispose()
+        {
+            boxTimer.Dispose();
+            try { Directory.Delete(Folder, true); } catch (IOException) { }
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using HostStubs;
+using Xunit;
+
+namespace Allano.Tests
+{
+    public class StartupTests
+    {
+        [Fact]
+        public void StartupCreatesTheSettingsFromTheEmbeddedDefaultAndReadsThem()
+        {
+            using var host = new TestHost();
+            Titan.ttn_rowHeightDet = 99;
+            host.Dispatcher.Initialize();
+
+            Assert.Empty(host.Boxes);
+            Assert.True(File.Exists(Titan.iniOptionsPath));
+            Assert.True(File.Exists(Titan.iniDbPathsPath));
+            Assert.Equal("Lang_EN", Titan.ReadINI(Titan.iniOptionsPath, "Options", "language"));
+            Assert.Equal(8, Titan.ttn_rowHeightDet);
+            Assert.EndsWith("Lang_EN.ini", Titan.ini_TransPath);
+        }
+
+        [Fact]
+        public void TheHostRunsACommandByNameAndAnswersAnUnknownOne()
+        {
+            using var host = new TestHost();
+            host.Run("SELECT 40");
+            host.Run("TTNBLTMDLRL");
+            Assert.Equal("Bolt_Web", ((Autodesk.AdvanceSteel.ConstructionTypes.AtomicElement)Store.Active.Find("40")).Role);
+            Assert.Contains("Unknown command \"NOSUCH\"", host.Run("NOSUCH"));
+        }
+    }
+}
