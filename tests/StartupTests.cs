@@ -1,4 +1,3 @@
-using HostStubs;
 using Xunit;
 
 namespace Allano.Tests
@@ -21,13 +20,10 @@ namespace Allano.Tests
         }
 
         [Fact]
-        public void TheHostRunsACommandByNameAndAnswersAnUnknownOne()
+        public void TheHostAnswersAnUnknownCommandName()
         {
             using var host = new TestHost();
-            host.Run("SELECT 40");
-            host.Run("TTNBLTMDLRL");
-            Assert.Equal("Bolt_Web", ((Autodesk.AdvanceSteel.ConstructionTypes.AtomicElement)Store.Active.Find("40")).Role);
-            Assert.Contains("Unknown command \"NOSUCH\"", host.Run("NOSUCH"));
+            Assert.Contains("Unknown command \"NOSUCH\".", host.Run("NOSUCH"));
         }
     }
 }

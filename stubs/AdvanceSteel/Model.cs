@@ -57,14 +57,14 @@ namespace Autodesk.AdvanceSteel.CADAccess
         static readonly Dictionary<string, FilerObject.eObjectType[]> kinds = new Dictionary<string, FilerObject.eObjectType[]>
         {
             ["ConstructionElement"] = new[] { FilerObject.eObjectType.kConstructionElement },
-            ["Beam"] = new[] { FilerObject.eObjectType.kAtomicElement },
-            ["PlateBase"] = new[] { FilerObject.eObjectType.kAtomicElement },
+            ["Beam"] = new[] { FilerObject.eObjectType.kAtomicElement, FilerObject.eObjectType.kBeam, FilerObject.eObjectType.kSteelBase },
+            ["PlateBase"] = new[] { FilerObject.eObjectType.kAtomicElement, FilerObject.eObjectType.kSteelBase },
             ["StraightBeam"] = new[] { FilerObject.eObjectType.kStraightBeam, FilerObject.eObjectType.kBeamType },
             ["BentBeam"] = new[] { FilerObject.eObjectType.kBeamBentAtomic, FilerObject.eObjectType.kBeamArc, FilerObject.eObjectType.kBeamType },
             ["PolyBeam"] = new[] { FilerObject.eObjectType.kPolyBeamType },
             ["UnfoldedStraightBeam"] = new[] { FilerObject.eObjectType.kFolded, FilerObject.eObjectType.kBeamType },
             ["TimberBeam"] = new[] { FilerObject.eObjectType.kTimber },
-            ["CompoundBeam"] = new[] { FilerObject.eObjectType.kCompoundBeam, FilerObject.eObjectType.kBeam },
+            ["CompoundBeam"] = new[] { FilerObject.eObjectType.kCompoundBeam },
             ["BeamTapered"] = new[] { FilerObject.eObjectType.kBeamTapered },
             ["Plate"] = new[] { FilerObject.eObjectType.kPlate, FilerObject.eObjectType.kPlateAbstract, FilerObject.eObjectType.kPlateType, FilerObject.eObjectType.kPlateElement, FilerObject.eObjectType.kContourPlateSimple },
             ["FoldedPlate"] = new[] { FilerObject.eObjectType.kFolded, FilerObject.eObjectType.kPlateAbstract },

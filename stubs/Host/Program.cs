@@ -33,10 +33,19 @@ static class Program
             catch (InvalidOperationException) { return null; }
         };
 
+        char last = '\n';
+        Session.Write = text =>
+        {
+            Console.Write(text);
+            if (text.Length > 0) last = text[text.Length - 1];
+        };
+        Action prompt = () => Session.Write((last == '\n' ? "" : "\n") + "Command: ");
+
         Dispatcher.OpenDrawing(args[0]);
         var dispatcher = new Dispatcher(Assembly.LoadFrom(pluginPath));
         dispatcher.Initialize();
-        Session.Write("Drawing: " + Path.GetFullPath(args[0]) + "\nCommand: ");
+        Session.Write("Drawing: " + Path.GetFullPath(args[0]) + "\n");
+        prompt();
 
         var timer = new System.Windows.Forms.Timer { Interval = 20 };
         timer.Tick += (sender, e) =>
@@ -47,7 +56,7 @@ static class Program
                 Session.Write(line + "\n");
                 try { dispatcher.Run(line); }
                 catch (Exception ex) { Session.Write(ex + "\n"); }
-                Session.Write("Command: ");
+                prompt();
                 timer.Start();
             }
             else if (lines.IsCompleted)
