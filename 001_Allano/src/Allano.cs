@@ -61,7 +61,7 @@ namespace Allano
         /// <summary>
         /// Writes each selected element's group name into user attribute 9.
         /// </summary>
-        [CommandMethod("TEST_GROUP", " TOATTR9", "TTNGRPTOATTR9", CommandFlags.UsePickSet | CommandFlags.Redraw)]
+        [CommandMethod("TEST_GROUP", "TTNGRPTOATTR9", "TTNGRPTOATTR9", CommandFlags.UsePickSet | CommandFlags.Redraw)]
         public void GroupToAttribute()
         {
             DocumentManager.LockCurrentDocument();

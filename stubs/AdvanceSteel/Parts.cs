@@ -46,13 +46,12 @@ namespace Autodesk.AdvanceSteel.ConstructionTypes
         public double GetPaintArea() => GetDouble("PaintArea");
         public List<ObjectId> GetFeatures(bool includeGenerated) => GetList("Features").Select(h => new ObjectId(h)).ToList();
 
-        /// <summary>The assembly: the main part (MainPart=handle, or itself) with all parts that name it.</summary>
+        /// <summary>The assembly: the main part (MainPart=handle, or itself) with all parts and welds that name it.</summary>
         public void GetConnectedObjects(out IEnumerable<ObjectId> ids, eAssemblyLocation location)
         {
             string main = IsMainPart ? RecordHandle : Get("MainPart", RecordHandle);
             ids = Store.All<AtomicElement>()
                 .Where(p => p.RecordHandle == main || p.Get("MainPart") == main)
-                .Where(p => location != eAssemblyLocation.kOnSite || p.RecordHandle == main || p.Get("Location") != "InShop")
                 .Select(p => p.GetObjectId()).ToList();
         }
     }
