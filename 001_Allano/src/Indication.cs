@@ -301,7 +301,7 @@ namespace Allano
                 {
                     AtomicElement curObj = DatabaseManager.Open(asObjId) as AtomicElement;
                     if (curObj != null)
-                        curObj.SetLayer(sp.spName, true);
+                        curObj.SetLayer(LayerName(sp.spName), true);
                 }
             }
             ASTransaction.Commit();
@@ -379,7 +379,7 @@ namespace Allano
                 {
                     AtomicElement curObj = DatabaseManager.Open(asObjId) as AtomicElement;
                     if (curObj != null)
-                        curObj.SetLayer(material.materialName, true);
+                        curObj.SetLayer(LayerName(material.materialName), true);
                 }
                 // Stepping by 2 after use gives table indices 0, 2, ..., 32; the next value is 34,
                 // which the check above resets to 0. So only 17 even-indexed colors are used, and
@@ -458,7 +458,7 @@ namespace Allano
                 {
                     AtomicElement curObj = DatabaseManager.Open(asObjId) as AtomicElement;
                     if (curObj != null)
-                        curObj.SetLayer(coating.coatingName, true);
+                        curObj.SetLayer(LayerName(coating.coatingName), true);
                 }
                 // Same cycle as materials: even table indices 0..32, repeating after 17 coatings.
                 color += 2;
@@ -485,7 +485,7 @@ namespace Allano
             fltr.AppendAcceptedBaseClass(FilerObject.eObjectType.kSteelBase);       //200     
             fltr.AppendRejectedBaseClass(FilerObject.eObjectType.kSteelSheetPilingCornerDevice);    //220	 
             fltr.AppendRejectedBaseClass(FilerObject.eObjectType.kReinforcingBarBase);    //kReinforcingBarBase	223
-            fltr.AppendRejectedBaseClass(FilerObject.eObjectType.kBeam);    //217
+            fltr.AppendRejectedBaseClass(FilerObject.eObjectType.kCompoundBeam);    //217
             // This command ignores the selection and takes every matching object in the model;
             // only objects that open as Beam are used.
             DatabaseManager.GetModelObjectIds(out ObjectId[] assyIDs, fltr);
@@ -624,7 +624,7 @@ namespace Allano
                 {
                     var curObj = DatabaseManager.Open(asObjId) as AtomicElement;
                     if (null != curObj)
-                        curObj.SetLayer(mpElement.mpAssemblyName, true);
+                        curObj.SetLayer(LayerName(mpElement.mpAssemblyName), true);
                 }
             }
             ASTransaction.Commit();
@@ -632,18 +632,25 @@ namespace Allano
 
         }
 
-        //create ASTOR layer, if it is absent
-        public void CreateLayer(string layerName, int layerNum)
+        /// <summary>
+        /// The layer name CreateLayer gives and SetLayer must use: each of &lt; &gt; / \ " : ; ? * | = ' ‘
+        /// becomes '-', e.g. "S235/JR" gives "S235-JR"; an empty or whitespace-only name, before or
+        /// after replacement, becomes "space". A null name throws.
+        /// </summary>
+        static string LayerName(string layerName)
         {
             //remove incorrect symbols (task 2.10.5)
             string incorrAutocadSymbols = "<>\\/\\\\\\\":;\\?\\*\\|='‘";
-            // Each of < > / \ " : ; ? * | = ' ‘ becomes '-', e.g. "S235/JR" gives layer "S235-JR".
-            // A null name throws here, before the try.
             string correctLN = System.Text.RegularExpressions.Regex.Replace(layerName, "[" + incorrAutocadSymbols + "]", "-");
-            // An empty or whitespace-only name, before or after replacement, becomes the layer
-            // "space".
             if (string.IsNullOrWhiteSpace(correctLN))
                 correctLN = "space";
+            return correctLN;
+        }
+
+        //create ASTOR layer, if it is absent
+        public void CreateLayer(string layerName, int layerNum)
+        {
+            string correctLN = LayerName(layerName);
             Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
             Database acCurDb = HostApplicationServices.WorkingDatabase;
 
@@ -720,11 +727,7 @@ namespace Allano
         //create ASTOR layer with color, if it is absent
         public void CreateLayer(string layerName, short color)
         {
-            //remove incorrect symbols (task 2.10.5)
-            string incorrAutocadSymbols = "<>\\/\\\\\\\":;\\?\\*\\|='‘";
-            string correctLN = System.Text.RegularExpressions.Regex.Replace(layerName, "[" + incorrAutocadSymbols + "]", "-");
-            if (string.IsNullOrWhiteSpace(correctLN))
-                correctLN = "space";
+            string correctLN = LayerName(layerName);
             Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
             Database acCurDb = HostApplicationServices.WorkingDatabase;
 

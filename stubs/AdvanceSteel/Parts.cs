@@ -41,7 +41,14 @@ namespace Autodesk.AdvanceSteel.ConstructionTypes
         public string GetUserAttribute(int index) => Get("UserAttribute" + index);
         public void SetUserAttribute(int index, string value) => Set("UserAttribute" + index, value);
         public void SetUserAttributeUsedForNumbering(int index, int value) => Set("UserAttributeUsedForNumbering" + index, value);
-        public void SetLayer(string layer, bool flag) => Set("Layer", layer);
+        /// <summary>Puts the object on an existing layer; a layer the drawing lacks leaves it where it was.</summary>
+        public bool SetLayer(string layer, bool flag)
+        {
+            if (!Store.All<Autodesk.AutoCAD.DatabaseServices.LayerTableRecord>().Any(l => l.Name.Equals(layer, StringComparison.OrdinalIgnoreCase)))
+                return false;
+            Set("Layer", layer);
+            return true;
+        }
         public double GetWeight(int type) => GetDouble(type == 1 ? "Weight" : "Weight" + type, GetDouble("Weight"));
         public double GetPaintArea() => GetDouble("PaintArea");
         public List<ObjectId> GetFeatures(bool includeGenerated) => GetList("Features").Select(h => new ObjectId(h)).ToList();

@@ -1,0 +1,65 @@
+using Autodesk.AdvanceSteel.ConstructionTypes;
+using Autodesk.AutoCAD.DatabaseServices;
+using HostStubs;
+using Xunit;
+
+namespace Allano.Tests
+{
+    public class LayersTests
+    {
+        static string LayerOf(string handle) => ((AtomicElement)Store.Active.Find(handle)).Layer;
+        static LayerTableRecord Layer(string name) => Store.Active.All<LayerTableRecord>().SingleOrDefault(l => l.Name == name);
+
+        [Fact]
+        public void ProfilesByLayersPutsEachBeamOnTheLayerOfItsSection()
+        {
+            using var host = new TestHost();
+            Indication.originalLayers.Clear();
+            string output = host.Run("TTNCSBYLYR");
+            Assert.Equal("_HEA_200", LayerOf("10"));
+            Assert.Equal("_HEA_200", LayerOf("11"));
+            Assert.Equal("_HEB_300", LayerOf("12"));
+            Assert.Equal("0", LayerOf("20"));
+            Assert.Contains("_HEB_300", output);
+        }
+
+        [Fact]
+        public void AssembliesByLayersPutsEachAssemblyOnItsMarkWithTheColourOfItsRole()
+        {
+            using var host = new TestHost();
+            host.Run("TTNABYLAY");
+            Assert.Equal(new[] { "B1", "B1", "B1", "B1" }, new[] { "10", "11", "20", "21" }.Select(LayerOf));
+            Assert.Equal(new[] { "C1", "C1" }, new[] { "12", "22" }.Select(LayerOf));
+            Assert.Equal(230, Layer("B1").Color.ColorIndex);
+            Assert.Equal(30, Layer("C1").Color.ColorIndex);
+        }
+
+        [Fact]
+        public void AssembliesByLayersUsesTheCleanedLayerNameForTheParts()
+        {
+            using var host = new TestHost();
+            foreach (string handle in new[] { "12", "22" })
+                ((AtomicElement)Store.Active.Find(handle)).MainPartNumber = "C/1";
+            host.Run("TTNABYLAY");
+            Assert.NotNull(Layer("C-1"));
+            Assert.Equal("C-1", LayerOf("12"));
+            Assert.Equal("C-1", LayerOf("22"));
+        }
+
+        [Fact]
+        public void RestoreLayersPutsThePartsBackOnTheSavedLayersAndPurgesTheEmptyOnes()
+        {
+            using var host = new TestHost();
+            new Indication().SaveOriginalLayers();
+            host.Run("TTNABYLAY");
+            Assert.Equal("B1", LayerOf("10"));
+
+            host.Run("TTNRESTLAY");
+            Assert.Equal("0", LayerOf("10"));
+            Assert.Equal("0", LayerOf("22"));
+            Assert.Null(Layer("B1"));
+            Assert.Null(Layer("C1"));
+            Assert.NotNull(Layer("0"));
+        }
+    }
+}
