@@ -136,21 +136,21 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void SaveAs(string fileName, DwgVersion version) => Store.Write(fileName);
         public void Dispose() { }
 
-        /// <summary>Copies the objects (with what they own) into the owner of this database.</summary>
+        /// <summary>Copies the objects (with what they own) from their database into the database of the owner id.</summary>
         public void WblockCloneObjects(ObjectIdCollection identifiers, ObjectId id, IdMapping mapping, DuplicateRecordCloning cloning, bool deferTranslation)
         {
             var target = id.Database ?? HostApplicationServices.WorkingDatabase;
             var owner = (DBObject)target.Store.Find(id.Handle);
             foreach (ObjectId source in identifiers)
             {
-                var record = (DBObject)Store.Find(source.Handle);
+                var record = (DBObject)(source.Database ?? this).Store.Find(source.Handle);
                 if (record is BlockTableRecord block && owner is BlockTable table && table.Has(block.Name) && cloning == DuplicateRecordCloning.Ignore)
                     continue;
                 var copy = Copy(record, target);
                 if (record is BlockTableRecord)
                     foreach (ObjectId child in (BlockTableRecord)record)
                     {
-                        var childCopy = Copy((DBObject)Store.Find(child.Handle), target);
+                        var childCopy = Copy((DBObject)record.Store.Find(child.Handle), target);
                         childCopy.Set("Owner", copy.RecordHandle);
                     }
                 mapping?.Pairs.Add(source, copy.ObjectId);
