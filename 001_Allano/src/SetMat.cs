@@ -15,7 +15,6 @@ namespace Allano
 
         public SetMat(int selElementQty, string[] matArr)
         {
-            if (matArr.Count() == 0 || selElementQty == 0) { this.Close(); }
             InitializeComponent();
 
             // Captions come from the translation ini and replace the designer texts.
