@@ -26,13 +26,19 @@ namespace Allano.Tests
         public readonly string Folder;
         readonly System.Windows.Forms.Timer boxTimer = new System.Windows.Forms.Timer { Interval = 50 };
 
-        public TestHost(string drawing = "example.dwg")
+        /// <summary>With settings, the settings files are made from the embedded default and read, as start-up does.</summary>
+        public TestHost(string drawing = "example.dwg", bool settings = true)
         {
             Folder = Path.Combine(Path.GetTempPath(), "titan-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Folder);
             Titan.settingsDirectory = Folder;
             Titan.iniOptionsPath = Path.Combine(Folder, "TTN_Options.ini");
             Titan.iniDbPathsPath = Path.Combine(Folder, "TTN_DbPaths.ini");
+            if (settings)
+            {
+                Titan.InitializeSettingsFiles();
+                Titan.ReadOptions();
+            }
             Session.Write = text => Output.Append(text);
             Session.ReadAnswer = () => Answers.Count > 0 ? Answers.Dequeue() : null;
             Session.ShowModal = form => OnModal != null ? OnModal(form) : throw new InvalidOperationException("Unexpected modal dialog: " + form.GetType().Name);

@@ -7,7 +7,7 @@ namespace Allano.Tests
         [Fact]
         public void StartupCreatesTheSettingsFromTheEmbeddedDefaultAndReadsThem()
         {
-            using var host = new TestHost();
+            using var host = new TestHost(settings: false);
             Titan.ttn_rowHeightDet = 99;
             host.Dispatcher.Initialize();
 

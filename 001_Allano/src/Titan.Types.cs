@@ -307,6 +307,9 @@ namespace Allano
             }
         }
 
+        /// <summary>Advance Steel's data folder, when not the product's folder under the common application data.</summary>
+        public static string asDataDirectory;
+
         /// <summary>
         /// Finds the Advance Steel database folders (each sub-folder of the product's data folder
         /// that holds Steel/Data/AstorBase.mdf) and sets the database paths from TTN_DbPaths.ini,
@@ -315,7 +318,7 @@ namespace Allano
         public static void InitializeDatabasePaths()
         {
             databaseFolders.Clear();
-            string root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Autodesk", "Advance Steel " + asVer);
+            string root = asDataDirectory ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Autodesk", "Advance Steel " + asVer);
             try
             {
                 if (Directory.Exists(root))

@@ -752,7 +752,7 @@ Telegram канал автора: {\field{\*\fldinst HYPERLINK ""https://t.me/ex
                 }
                 else
                 {
-                    MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "An incorrect value has been entered in <Row height> field!"));
+                    MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "An incorrect value has been entered in <Font height> field!"));
                 }
                 if (double.TryParse(textBoxMargin.Text, out _))
                 {
