@@ -81,7 +81,15 @@ namespace Allano
             // When the command is refused, the dialog stays open and nothing is created.
             if (!TitanGlobalCondition.TryAuthorizeCommand(
                 "grdForm.OK_Click")) return;
+            CreateGrid();
+        }
 
+        /// <summary>
+        /// Creates the levels, the grids and, when asked, the views that the dialog describes,
+        /// saves the entries and closes; a bad entry shows the input rules and keeps it open.
+        /// </summary>
+        internal void CreateGrid()
+        {
             Autodesk.AdvanceSteel.BuildingStructure.BuildingStructureManager bsmanager = Autodesk.AdvanceSteel.BuildingStructure.BuildingStructureManager.getBuildingStructureManager();
             string text1 = this.txtBoxNumAx.Text;
             string text2 = this.txtBoxLetAx.Text;
@@ -531,20 +539,16 @@ namespace Allano
 
             else
             {
+                // F is left out, as in the default Latin labels, so the padding goes on after M
+                // with N.
                 for (char i = 'A'; i <= 'Z'; i++)
                 {
-                    symbolList.Add(i.ToString());
+                    if (i != 'F') { symbolList.Add(i.ToString()); }
                 }
             }
 
-            // Starting at -2, the step at i = 0 makes c -1 and the step at i = 25 makes it 0. c is
-            // only read once i is past the single-letter list.
-            int c = -2;
-
             for (int i = 0; i <= letAxisCount; i++)
             {
-                if (i % 25 == 0) { c++; }
-
                 if (i < symbolList.Count()) 
                 {
                 finalList.Add(symbolList[i]);
@@ -552,10 +556,9 @@ namespace Allano
 
                 else
                 {
-                    // With the Latin list, i = 26 gives "A" + "B" = "AB" and i = 50 gives "BA". c
-                    // steps up every 25 indices, and the second letter cycles through the first 25
-                    // entries.
-                    finalList.Add((symbolList[c] + symbolList[i % 25]).ToString());
+                    // Past the single letters the labels take a prefix from the same list: with
+                    // the 25 Latin letters, i = 25 gives "A" + "A" = "AA" and i = 50 gives "BA".
+                    finalList.Add(symbolList[i / symbolList.Count() - 1] + symbolList[i % symbolList.Count()]);
                 }
             }
 
