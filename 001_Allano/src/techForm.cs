@@ -100,6 +100,12 @@ namespace Allano
         {
             if (!TitanGlobalCondition.TryAuthorizeCommand("techForm.buttonCreate_Click", null))
                 return;
+            CreateHolesTable();
+        }
+
+        /// <summary>Draws the holes table from the grid's rows at the stored insertion point.</summary>
+        internal void CreateHolesTable()
+        {
             // The button runs outside a command, so the document is locked before writing to its
             // database.
             DocumentLock docLoc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
