@@ -176,8 +176,8 @@ using System.Windows.Forms;
                 Tuple.Create("Roof", textBoxDesRoof.Text, styleRoof, checkBoxRoof.Checked)
             };
 
-            // Закрываем окно
-            Close();
+            // Закрываем окно: OK opens the report on this run's list
+            DialogResult = DialogResult.OK;
 
             // Список для сбора всех осей (поперек и вдоль)
             var gridList = new List<Tuple<string, Curve3d, Vector3d>>();
@@ -286,7 +286,7 @@ using System.Windows.Forms;
                     {
                         CamID = objIdCam,
                         CamType = curCam.CameraType,
-                        CamDescription = curCam.Description,
+                        CamDescription = curCam.Description ?? "",
                         CamStyle = curCam.DetailStyle,
                         CamLevel = camLoc.z,
                     };
@@ -711,7 +711,6 @@ using System.Windows.Forms;
             // 
             // buttonRun
             // 
-            buttonRun.DialogResult = DialogResult.OK;
             buttonRun.Location = new Point(563, 206);
             buttonRun.Name = "buttonRun";
             buttonRun.Size = new Size(100, 23);
