@@ -107,12 +107,13 @@ namespace Allano
 				autoConnectionItem.conRole1 = item;
 				autoConnectionItem.conRole2 = sRole2;
 				autoConnectionItem.conRole3 = sRole3;
+				// The rule is listed before its row is added: adding a row may raise
+				// CellValueChanged, which reads the rule at the row's index.
+				autoConnectionTable.Add(autoConnectionItem);
 				if (item != sNone)
 				{
 					dataGridAutoConnection.Rows.Add(sNone, item, sSet, ReadINI(ini_TransPath, "Dialogs", "Remove"));
 				}
-
-				autoConnectionTable.Add(autoConnectionItem);
 			}
 
 		}
@@ -604,8 +605,8 @@ namespace Allano
 			autoConnectionItem.conRole1 = roleList[0];
 			autoConnectionItem.conRole2 = roleList[1];
 			autoConnectionItem.conRole3 = roleList[2];
-			dataGridAutoConnection.Rows.Add(sNone, roleList[0], sSet, ReadINI(ini_TransPath, "Dialogs", "Remove"));
 			autoConnectionTable.Add(autoConnectionItem);
+			dataGridAutoConnection.Rows.Add(sNone, roleList[0], sSet, ReadINI(ini_TransPath, "Dialogs", "Remove"));
 		}
 
 		/// <summary>
