@@ -144,9 +144,12 @@ namespace Allano
 
                     if (unitecontains == false && partSecNam != null && posit.UsedForBOM)
                     {
-                        posit.SortCode = AddZerosToNum(posit.SectionNickName);
-                        posit.SortType = SortTypeNum(posit.SectionType, sort_vyb_sectiontype);
-                        UniteAssemblyInfo.Add(posit);
+                        // The metal list gets its own entry, as TTNBOM gives it, so its sort keys
+                        // and later merges leave the spec list's entry alone.
+                        SinglePartInfo unite = new SinglePartInfo(ID);
+                        unite.SortCode = AddZerosToNum(unite.SectionNickName);
+                        unite.SortType = SortTypeNum(unite.SectionType, sort_vyb_sectiontype);
+                        UniteAssemblyInfo.Add(unite);
                     }
 
                     // Bolt patterns merge when standard, material, diameter, length, location and
