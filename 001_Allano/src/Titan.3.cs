@@ -480,6 +480,8 @@ namespace Allano
             for (int i = 0; i < materialBoltStandards.Count(); i++)
             {
                 string sqlCommand = "SELECT * FROM SetOfBolts WHERE Standard = @standard";
+                // Each later standard is intersected with its own materials only.
+                boltMatList2.Clear();
                 try
                 {
                     using (SqlConnection con = new SqlConnection(connectionString))

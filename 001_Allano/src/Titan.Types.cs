@@ -181,7 +181,8 @@ namespace Allano
                 bltNote = pattern.Note ?? "";
                 bltPos = pattern.GetSinglePartPositionNumber() ?? "";
                 bltPartName = anchor ? pattern.BoltAssembly : "";
-                bltLocation = ReadINI(ini_TransPath, "Dialogs", pattern.AssemblyLocation == AtomicElement.eAssemblyLocation.kOnSite ? "On site"
+                // Anchors are listed under their own location, which the bolt filters look for.
+                bltLocation = anchor ? bltType : ReadINI(ini_TransPath, "Dialogs", pattern.AssemblyLocation == AtomicElement.eAssemblyLocation.kOnSite ? "On site"
                     : pattern.AssemblyLocation == AtomicElement.eAssemblyLocation.kInShop ? "On shop" : "Site drill");
                 bltSort = AddZerosToNum(Convert.ToString(bltDiameter, CultureInfo.InvariantCulture));
             }
@@ -196,8 +197,8 @@ namespace Allano
             public List<WeldInfo> wldMPstring = new List<WeldInfo>();
 
             /// <summary>
-            /// Collects the weld lines of the main part's assembly. The reduced length is the sum
-            /// of their lengths with the weld allowance (ttn_weldPercent) added.
+            /// Collects the weld lines of the main part's assembly. The reduced length is the total
+            /// length of its welds, which the weld bill lists per assembly and times its quantity.
             /// </summary>
             public WeldMPinfo(ObjectId mainPartId)
             {
@@ -210,7 +211,7 @@ namespace Allano
                 foreach (ObjectId id in assembly)
                     if (DatabaseManager.Open(id) is WeldLine)
                         wldMPstring.Add(new WeldInfo(id));
-                wldReduceLenght = wldMPstring.Sum(w => w.WeldLength) * (1 + ttn_weldPercent / 100);
+                wldReduceLenght = wldMPstring.Sum(w => w.WeldLength);
             }
         }
 

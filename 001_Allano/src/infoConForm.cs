@@ -390,7 +390,12 @@ namespace Allano
             // anything is written or copied.
             if (!TitanGlobalCondition.TryAuthorizeCommand("infoConForm.buttonCreateListOfBolts_Click"))
                 return;
+            CreateListOfBolts();
+        }
 
+        /// <summary>Draws the bolt bill from the grid's rows at the stored insertion point.</summary>
+        internal void CreateListOfBolts()
+        {
             var doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
             // Changing the drawing from a form event needs the document lock. It is released only
             // after the transaction has ended.
@@ -604,7 +609,12 @@ namespace Allano
         {
             if (!TitanGlobalCondition.TryAuthorizeCommand("infoConForm.ButtonCreateWLD_Click"))
                 return;
+            CreateWeldList();
+        }
 
+        /// <summary>Draws the weld bill from Titan.WeldSchedule at the stored insertion point.</summary>
+        internal void CreateWeldList()
+        {
             // Saved before the bill is built, so the next form that opens restores the same
             // choices.
             Titan.wldLengthInMeters = checkBoxWldMeters.Checked;
