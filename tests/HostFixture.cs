@@ -10,7 +10,8 @@ using Xunit;
 namespace Allano.Tests
 {
     /// <summary>
-    /// Runs the plug-in the way Host.exe does: a drawing from data/ as the active document, the
+    /// Runs the plug-in the way Host.exe does: a drawing from data/ (copied with the other files of
+    /// data/) as the active document, the
     /// settings in a fresh folder, commands through the host's dispatcher, prompts answered from
     /// Answers. Message boxes are answered with BoxAnswer and recorded in Boxes; a modal dialog
     /// goes to OnModal.
@@ -44,9 +45,9 @@ namespace Allano.Tests
             Session.ShowModal = form => OnModal != null ? OnModal(form) : throw new InvalidOperationException("Unexpected modal dialog: " + form.GetType().Name);
             Session.PickFirst.Clear();
             Session.Marked.Clear();
-            string copy = Path.Combine(Folder, drawing);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", drawing), copy);
-            Dispatcher.OpenDrawing(copy);
+            foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data")))
+                File.Copy(file, Path.Combine(Folder, Path.GetFileName(file)));
+            Dispatcher.OpenDrawing(Path.Combine(Folder, drawing));
             Dispatcher = new Dispatcher(typeof(Titan).Assembly);
             boxTimer.Tick += (sender, e) => AnswerBoxes();
             boxTimer.Start();

@@ -97,8 +97,8 @@ namespace Allano
                 // stops the export without leaving a partial file.
                 if (parts.Length > 1048575 || parts.Any(item =>
                         item == null ||
-                        !double.IsFinite(item.Weight) ||
-                        item.Weight < 0d))
+                        !double.IsFinite(item.QtyWeight) ||
+                        item.QtyWeight < 0d))
                     throw new InvalidOperationException(T("The export data contains invalid weights or too many rows."));
 
                 var modelName = System.IO.Path.GetFileNameWithoutExtension(model);
@@ -137,7 +137,7 @@ namespace Allano
                         sheet.Set(row, 6, "т");
                         // Imperial weights are taken as pounds and converted to kilograms with the
                         // exact factor, e.g. 2000 lb gives 907.18474 kg.
-                        double weightKg = VybTitan.ttn_units == "imperial" ? item.Weight * 0.45359237 : item.Weight;
+                        double weightKg = VybTitan.ttn_units == "imperial" ? item.QtyWeight * 0.45359237 : item.QtyWeight;
                         // Column 7 is in tonnes to three decimals, matching the "т" unit in column
                         // 6, e.g. 1234.4 kg becomes 1.234.
                         sheet.Set(row, 7, Math.Round(weightKg / 1000.0, 3));

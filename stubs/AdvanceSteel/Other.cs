@@ -184,19 +184,20 @@ namespace Autodesk.AdvanceSteel.BuildingStructure
 
 namespace Autodesk.AdvanceSteel.DerivedDocuments
 {
-    /// <summary>A drawing sheet of the model: FileName, DwgNo, Title, Prototype, Status, SingleParts, MainParts.</summary>
+    /// <summary>A drawing sheet of the model: FileName, DwgNo, DwgShown, Title, Prototype, Status, SingleParts, MainParts.</summary>
     public class DerivedDocument : FilerObject
     {
         public enum eDocType { kDrawing = 0, kBOM = 1, kNC = 2 }
         public new eDocType GetType() => GetEnum("DocType", eDocType.kDrawing);
-        public string GetFullFileName() => Get("FileName");
+        /// <summary>The sheet's file; a relative FileName is beside the model's drawing.</summary>
+        public string GetFullFileName() => Path.Combine(Path.GetDirectoryName(Store.FileName) ?? "", Get("FileName"));
     }
 
     public class DerivedDocumentInfo
     {
         readonly DerivedDocument document;
         internal DerivedDocumentInfo(DerivedDocument document) => this.document = document;
-        public void GetDwgNo(ref string number, ref string sheet) { number = document.Get("DwgNo"); sheet = document.Get("Sheet"); }
+        public void GetDwgNo(ref string shown, ref string number) { shown = document.Get("DwgShown"); number = document.Get("DwgNo"); }
         public string GetPrototypeName() => document.Get("Prototype");
         public string GetApprovalStatus() => document.Get("Status");
     }
