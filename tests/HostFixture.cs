@@ -23,6 +23,9 @@ namespace Allano.Tests
         public readonly List<string> Boxes = new List<string>();
         public DialogResult BoxAnswer = DialogResult.OK;
         public Func<Form, DialogResult> OnModal;
+        /// <summary>Drives a dialog that the code shows with ShowDialog (other than a message box).</summary>
+        public Action<Form> OnDialog;
+        readonly HashSet<Form> driven = new HashSet<Form>();
         public readonly Dispatcher Dispatcher;
         public readonly string Folder;
         readonly System.Windows.Forms.Timer boxTimer = new System.Windows.Forms.Timer { Interval = 50 };
@@ -63,6 +66,8 @@ namespace Allano.Tests
                     form.DialogResult = BoxAnswer;
                     form.Close();
                 }
+                else if (form.Modal && OnDialog != null && driven.Add(form))
+                    OnDialog(form);
         }
 
         public string Run(string line)

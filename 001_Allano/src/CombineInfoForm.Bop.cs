@@ -153,6 +153,15 @@ namespace Allano
             {
                 return;
             }
+            ExportBop();
+        }
+
+        /// <summary>
+        /// Writes the bill of quantities of the TSM list grouped by building-structure group to
+        /// Export_ВОР beside the model, with the project's settings files.
+        /// </summary>
+        internal void ExportBop()
+        {
 
             try
             {
@@ -247,6 +256,9 @@ namespace Allano
                     "Export_ВОР_" + DateTime.Now.ToString("yyyy.MM.dd_HH-mm-ss-fff") + ".xlsx");
 
                 Titan.INIManager names = new Titan.INIManager(Titan.ini_NamesPath);
+                // The project cells hold %tokens of the project data.
+                foreach (string cell in options.ProjectCells.Keys.ToList())
+                    options.ProjectCells[cell] = BopConfiguration.Resolve(options.ProjectCells[cell], projectData);
                 BopItem CreateBopItem(Titan.TSMInfo tsm) => new BopItem(tsm.tsmGroupName,
                     BopConfiguration.SectionName(tsm.tsmSectionName, prefix => names.ReadINI("SectionNames", prefix)),
                     tsm.tsmStandardShortName, BopConfiguration.MaterialName(tsm.tsmMaterialLongName), tsm.tsmWeight);

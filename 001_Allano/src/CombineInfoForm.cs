@@ -454,7 +454,7 @@ namespace Allano
                     // exists.
                     if (preliminaryPartInfo.PrelimAttachedParts.Count() == 0)
                     {
-                        dataGridPrelim[5, index] = new DataGridViewTextBoxCell();
+                        dataGridPrelim.ReplaceCell(5, index, new DataGridViewTextBoxCell());
                         dataGridPrelim[5, index].Value = "";
                         dataGridPrelim[5, index].ReadOnly = true;
                     }
@@ -477,8 +477,7 @@ namespace Allano
                             // The figure cell becomes plain text, so sub-rows offer no figure
                             // choice. Force, moment and note columns are locked. Position, section
                             // and material stay editable.
-                            dataGridPrelim[2, subRowIndex]
-                                = new DataGridViewTextBoxCell();
+                            dataGridPrelim.ReplaceCell(2, subRowIndex, new DataGridViewTextBoxCell());
                             dataGridPrelim[2, subRowIndex].ReadOnly = true;
                             dataGridPrelim[6, subRowIndex].ReadOnly = true;
                             dataGridPrelim[7, subRowIndex].ReadOnly = true;

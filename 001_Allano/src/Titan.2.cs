@@ -644,7 +644,15 @@ namespace Allano
                 titanOptions.ShowFreeVersionNotice(null);
                 return;
             }
+            ShowPreliminaryList();
+        }
 
+        /// <summary>
+        /// Builds prelimList from the selection or the model, one item per preliminary number with
+        /// its saved efforts read back, and opens the preliminary list (CombineInfoForm mode 2).
+        /// </summary>
+        internal void ShowPreliminaryList()
+        {
             DocumentManager.LockCurrentDocument();
             Transaction tr = TransactionManager.StartTransaction();
 

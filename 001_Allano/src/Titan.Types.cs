@@ -94,7 +94,10 @@ namespace Allano
             public List<string> diMPName = new List<string>();
         }
 
-        /// <summary>One preliminary part: the main part with its preliminary number and saved efforts.</summary>
+        /// <summary>
+        /// One preliminary part: the main part with its preliminary number and saved efforts, and
+        /// the section and material of each other part of its assembly, which VEaddPos offers.
+        /// </summary>
         public class PreliminaryPartInfo
         {
             public string PrelimPartNum;
@@ -125,6 +128,14 @@ namespace Allano
                 {
                     PrelimSectionName = beam.ProfSectionName;
                     PrelimSectionType = beam.ProfSectionType;
+                }
+                part.GetConnectedObjects(out IEnumerable<ObjectId> assembly, AtomicElement.eAssemblyLocation.kAssemblyDetails);
+                foreach (ObjectId id in assembly.Where(id => !id.Equals(objId)))
+                {
+                    SinglePartInfo attached = new SinglePartInfo(id);
+                    var item = Tuple.Create(attached.SectionFullName, attached.Material);
+                    if (attached.SectionFullName != null && !PrelimAttachedParts.Contains(item))
+                        PrelimAttachedParts.Add(item);
                 }
             }
         }
@@ -536,7 +547,8 @@ namespace Allano
         /// <summary>
         /// Builds the steel-structure lists from the model's parts and their building-structure
         /// groups: parts in no group or in several go to troubleObjsTCMinfo, the others to
-        /// ingroupTCMinfo ordered by group; finalTCMinfo2 sums the weights per standard, material
+        /// ingroupTCMinfo ordered by group (weights in tonnes when weightTSM says so); finalTCMinfo2
+        /// sums the weights per standard, material
         /// and section with one weight per group, sorted by the TSM sort settings, followed by
         /// the total row and one row per material.
         /// </summary>
@@ -569,7 +581,7 @@ namespace Allano
                     tsmSectionName = part.SectionNickName ?? "",
                     tsmSortCode = SortTypeNum(part.SectionType, sort_TSM_sectiontype).ToString(),
                     tsmSortName = AddZerosToNum(part.SectionNickName),
-                    tsmWeight = part.QtyWeight,
+                    tsmWeight = ttn_tsmInTonns ? part.QtyWeight / 1000 : part.QtyWeight,
                 };
                 List<string> owners = groups.Where(group => group.Item2.Contains(id)).Select(group => group.Item1).ToList();
                 if (owners.Count == 1)

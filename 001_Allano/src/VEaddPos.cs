@@ -54,7 +54,7 @@ namespace Allano
                 // item back to its attachedPos entry.
                 Titan.combineInfoForm2.dataGridPrelim.Rows.Insert(_rowNum, "", "", "", "", elem, "-", "", "", "", _attachedPos[checkedPos.CheckedIndices[ind]].Item2, "");
                 // A fresh cell replaces the value just inserted into column 1.
-                Titan.combineInfoForm2.dataGridPrelim[1, _rowNum] = new DataGridViewTextBoxCell(); //  new Position in hidden column
+                Titan.combineInfoForm2.dataGridPrelim.ReplaceCell(1, _rowNum, new DataGridViewTextBoxCell()); //  new Position in hidden column
                 // Gray marks rows added from linked positions.
                 Titan.combineInfoForm2.dataGridPrelim.Rows[_rowNum].DefaultCellStyle.BackColor = Color.LightGray;
                 Titan.combineInfoForm2.dataGridPrelim[2, _rowNum].ReadOnly = true; //              READ ONLY !!!
