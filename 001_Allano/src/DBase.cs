@@ -92,7 +92,7 @@ namespace Allano
         private void LoadFilesIntoCheckedListBox()
         {
             // Чтение файлов из директории
-            string directoryPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\oledb\";
+            string directoryPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "oledb") + Path.DirectorySeparatorChar;
             string[] files = Directory.GetFiles(directoryPath);
 
             foreach (string filePath in files)
@@ -466,7 +466,7 @@ namespace Allano
 
             string recordingResult = "";
 
-            string directoryPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\oledb\";                    // Путь к папке с файлами
+            string directoryPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "oledb") + Path.DirectorySeparatorChar;                    // Путь к папке с файлами
 
             foreach (var item in checkListBoxProfTabs.CheckedItems)
             {

@@ -10,7 +10,8 @@ namespace Allano
     /// <summary>
     /// Asks for the name of a new profile table and creates it in AstorProfiles.mdf as a copy of
     /// the source table: structure and rows (Copy) or structure only (Scheme).
-    /// DestinationTableName stays empty when the dialog is cancelled or the copy fails.
+    /// DestinationTableName is the entered name once OK is pressed, and stays empty when the
+    /// dialog is cancelled; a failed copy is reported.
     /// </summary>
     public class DbTabName : Form
     {
@@ -62,6 +63,7 @@ namespace Allano
             // Identifiers cannot be parameters: they are bracket-quoted with "]" doubled.
             string query = "SELECT * INTO [" + name.Replace("]", "]]") + "] FROM [" + sourceTableName.Replace("]", "]]") + "]"
                 + (mode == DBase.TabCopyMode.Scheme ? " WHERE 1 = 0" : "");
+            DestinationTableName = name;
             try
             {
                 using (SqlConnection connection = new SqlConnection(connectionString))
@@ -70,15 +72,14 @@ namespace Allano
                     using (SqlCommand command = new SqlCommand(query, connection))
                         command.ExecuteNonQuery();
                 }
-                DestinationTableName = name;
-                DialogResult = DialogResult.OK;
-                Close();
             }
             catch (System.Exception ex)
             {
                 TitanLog.Error("Table copy failed. Source=" + sourceTableName + "; Destination=" + name, ex);
                 MessageBox.Show(_ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Can't copy table!") + "\n" + ex.Message, _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Warning!"));
             }
+            DialogResult = DialogResult.OK;
+            Close();
         }
     }
 }

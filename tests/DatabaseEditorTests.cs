@@ -1,0 +1,45 @@
+using System.Windows.Forms;
+using Xunit;
+
+namespace Allano.Tests
+{
+    public class DatabaseEditorTests
+    {
+        static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
+
+        [Fact]
+        public void DbTabNameReturnsTheEnteredNameAndNothingWhenCancelled()
+        {
+            using var host = new TestHost();
+            var copy = new DbTabName("INT_HEA", DBase.TabCopyMode.Copy);
+            copy.Show();
+            copy.textBoxName.Text = "USR_HEA";
+            copy.buttonOK.PerformClick();
+            Assert.Equal("USR_HEA", copy.DestinationTableName);
+            Assert.Contains(host.Boxes, box => box.Contains("Can't copy table!"));
+
+            var cancelled = new DbTabName("INT_HEA", DBase.TabCopyMode.Scheme);
+            cancelled.Show();
+            cancelled.Close();
+            Assert.Equal("", cancelled.DestinationTableName);
+        }
+
+        [Fact]
+        public void AddStandardsListsTheScriptsChecksThemAllAndRunsThem()
+        {
+            using var host = new TestHost();
+            var editor = new DBase(2);
+            editor.Show();
+            var scripts = Find<CheckedListBox>(editor, "checkListBoxProfTabs");
+            Assert.Equal(new[] { "USR_Flats.qry" }, scripts.Items.Cast<string>());
+
+            Find<Button>(editor, "buttonSelectAll").PerformClick();
+            Assert.Equal(scripts.Items.Count, scripts.CheckedItems.Count);
+
+            host.Boxes.Clear();
+            Find<Button>(editor, "buttonAddTabs").PerformClick();
+            Assert.Equal(Enumerable.Repeat(": LocalDB is not supported on this platform.", 3), host.Boxes.Take(3));
+            Assert.Equal("DB recording results: USR_Flats.qry - added with warnings\n", host.Boxes[3]);
+        }
+    }
+}
