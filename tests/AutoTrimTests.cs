@@ -5,11 +5,12 @@ using Autodesk.AdvanceSteel.Modelling;
 using HostStubs;
 using Xunit;
 
+using static Allano.Tests.Ui;
+
 namespace Allano.Tests
 {
     public class AutoTrimTests
     {
-        static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
 
         /// <summary>The host on trim.dwg with the beams grouped by role as TTNAUTOTRIM groups them, and its form.</summary>
         static (TestHost, AutoConnectionForm) Opened()

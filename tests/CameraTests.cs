@@ -4,15 +4,13 @@ using Autodesk.AdvanceSteel.ConstructionHelper;
 using HostStubs;
 using Xunit;
 
+using static Allano.Tests.Ui;
+
 namespace Allano.Tests
 {
     public class CameraTests
     {
-        static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
 
-        static void Click(DataGridView grid, int column, int row) =>
-            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
 
         [Fact]
         public void SaveWritesTheTemplatesAndReopeningShowsThem()
@@ -57,11 +55,11 @@ namespace Allano.Tests
             var report = new CamNumReport();
             report.Show();
             var grid = Find<DataGridView>(report, "dataGridCamRep");
-            Click(grid, 0, 1);
+            ClickCell(grid, 0, 1);
             Assert.Equal(new[] { "51" }, Session.Marked);
 
             grid[2, 0].Value = "N1";
-            Click(grid, 2, 0);
+            ClickCell(grid, 2, 0);
             Find<Button>(report, "acceptButton").PerformClick();
             Assert.Equal("N1", ((Camera)Store.Active.Find("50")).Description);
             Assert.Equal("Front", ((Camera)Store.Active.Find("51")).Description);

@@ -4,11 +4,12 @@ using Autodesk.AutoCAD.DatabaseServices;
 using HostStubs;
 using Xunit;
 
+using static Allano.Tests.Ui;
+
 namespace Allano.Tests
 {
     public class ConnectionsTests
     {
-        static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
         static string[] Cells(DataGridViewRow row, params int[] columns) => columns.Select(c => Convert.ToString(row.Cells[c].Value)).ToArray();
 
         /// <summary>conn.dwg's bolt rows and weld schedule, made through ConnectionInfo and WeldMPinfo as TTNBOMBLT makes them, and the form.</summary>

@@ -82,4 +82,24 @@ namespace Allano.Tests
             try { Directory.Delete(Folder, true); } catch (IOException) { }
         }
     }
+
+    /// <summary>Drives a form through its own controls, as a person would.</summary>
+    public static class Ui
+    {
+        public static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
+
+        /// <summary>Clicks a button of the form, showing its tab first.</summary>
+        public static void Click(Form form, string name)
+        {
+            var button = Find<Button>(form, name);
+            for (Control c = button; c != null; c = c.Parent)
+                if (c is TabPage page) ((TabControl)page.Parent).SelectedTab = page;
+            button.PerformClick();
+        }
+
+        /// <summary>Clicks a grid cell (CellClick, or CellContentClick with content).</summary>
+        public static void ClickCell(DataGridView grid, int column, int row, bool content = false) =>
+            typeof(DataGridView).GetMethod(content ? "OnCellContentClick" : "OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
+    }
 }

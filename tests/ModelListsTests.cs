@@ -7,19 +7,12 @@ using Xunit;
 using Table = Autodesk.AutoCAD.DatabaseServices.Table;
 using Control = System.Windows.Forms.Control;
 
+using static Allano.Tests.Ui;
+
 namespace Allano.Tests
 {
     public class ModelListsTests
     {
-        static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
-        /// <summary>Clicks a button of the form, showing its tab first as a person would.</summary>
-        static void Click(string name)
-        {
-            var button = Find<Button>(Form(), name);
-            for (Control c = button; c != null; c = c.Parent)
-                if (c is TabPage page) ((TabControl)page.Parent).SelectedTab = page;
-            button.PerformClick();
-        }
 
         static CombineInfoForm Form() => Application.OpenForms.OfType<CombineInfoForm>().Last();
         static List<string> Texts(Table table) => table.Values.Where(v => System.Text.RegularExpressions.Regex.IsMatch(v.Key, @"^R\d+C\d+$")).Select(v => v.Value).ToList();
@@ -54,8 +47,8 @@ namespace Allano.Tests
             try
             {
                 host.Answers.Enqueue("0,0");
-                Click("buttonCreateVOM");
-                Click("buttonCreateVM");
+                Click(Form(), "buttonCreateVOM");
+                Click(Form(), "buttonCreateVM");
                 Titan.DrawTableListOfPaint(Titan.Assemblylist);
                 Titan.DrawTableTrebuetsyaIzgotovit(Titan.Assemblylist);
 
@@ -75,7 +68,7 @@ namespace Allano.Tests
         public void Export1CWritesOneRowPerSectionAndMaterialWithItsWeightInTonnes()
         {
             using var host = Bom();
-            Click("buttonMSPerm");
+            Click(Form(), "buttonMSPerm");
 
             string file = Directory.GetFiles(Path.Combine(host.Folder, "bom", "Export_1C"), "*.xlsx").Single();
             using var document = SpreadsheetDocument.Open(file, false);
@@ -93,8 +86,7 @@ namespace Allano.Tests
         {
             using var host = Bom();
             var grid = Find<DataGridView>(Form(), "dataGridDrawingsList");
-            typeof(DataGridView).GetMethod("OnCellContentClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(grid, new object[] { new DataGridViewCellEventArgs(0, 1) });
+            ClickCell(grid, 0, 1, content: true);
             Assert.EndsWith("sheet2.dwg", Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Name);
         }
 

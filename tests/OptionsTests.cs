@@ -1,11 +1,12 @@
 using System.Windows.Forms;
 using Xunit;
 
+using static Allano.Tests.Ui;
+
 namespace Allano.Tests
 {
     public class OptionsTests
     {
-        static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
 
         static TestHost StartedHost()
         {

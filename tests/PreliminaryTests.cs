@@ -5,19 +5,13 @@ using HostStubs;
 using Xunit;
 using Control = System.Windows.Forms.Control;
 
+using static Allano.Tests.Ui;
+
 namespace Allano.Tests
 {
     public class PreliminaryTests
     {
-        static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
 
-        static void Click(Form form, string name)
-        {
-            var button = Find<Button>(form, name);
-            for (Control c = button; c != null; c = c.Parent)
-                if (c is TabPage page) ((TabControl)page.Parent).SelectedTab = page;
-            button.PerformClick();
-        }
 
         static (TestHost, CombineInfoForm) Opened()
         {
@@ -51,8 +45,7 @@ namespace Allano.Tests
                     Find<CheckedListBox>(dialog, "checkedListBoxElements").SetItemChecked(0, true);
                     Find<Button>(dialog, "buttonOK").PerformClick();
                 };
-                typeof(DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(form.dataGridPrelim, new object[] { new DataGridViewCellEventArgs(5, 0) });
+                ClickCell(form.dataGridPrelim, 5, 0);
 
                 Assert.Equal(3, form.dataGridPrelim.RowCount);
                 Assert.Equal("1", Convert.ToString(form.dataGridPrelim[3, 0].Value));

@@ -3,11 +3,12 @@ using Autodesk.AdvanceSteel.ConstructionTypes;
 using HostStubs;
 using Xunit;
 
+using static Allano.Tests.Ui;
+
 namespace Allano.Tests
 {
     public class SetMaterialTests
     {
-        static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
 
         [Fact]
         public void SetMatReturnsThePickedMaterialFromSetAndNoneWhenClosed()
