@@ -280,8 +280,8 @@ namespace Autodesk.AutoCAD.Interop
     }
 }
 
-namespace Autodesk.AutoCAD.Interop.Common { /// <summary>Namespace placeholder.</summary>
-    public interface IAcadObject { } }
+// Namespaces that the plug-in imports and uses nothing from.
+namespace Autodesk.AutoCAD.Interop.Common { public class Placeholder { } }
 namespace Autodesk.AutoCAD.Internal.DatabaseServices { public class Placeholder { } }
 namespace Autodesk.AutoCAD.Internal.Utility { public class Placeholder { } }
 namespace Autodesk.AutoCAD.Windows { public class Placeholder { } }
