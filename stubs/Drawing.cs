@@ -31,7 +31,6 @@ namespace HostStubs
         public void SetList(string key, IEnumerable<string> items) => Set(key, string.Join(" ", items));
         public T GetEnum<T>(string key, T fallback) where T : struct => Enum.TryParse(Get(key), out T v) ? v : fallback;
 
-        public bool Erased => GetBool("Erased");
         public virtual void Erase() => Store?.Remove(this);
     }
 

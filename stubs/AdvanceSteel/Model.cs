@@ -13,7 +13,6 @@ namespace Autodesk.AdvanceSteel.CADLink.Database
         public ObjectId(IntPtr oldId) => Handle = oldId.ToInt64().ToString("X");
         public string Handle { get; }
         public IntPtr AsOldId() => new IntPtr(long.Parse(Handle, System.Globalization.NumberStyles.HexNumber));
-        public bool IsNull() => string.IsNullOrEmpty(Handle);
         public bool Equals(ObjectId other) => !(other is null) && string.Equals(Handle, other.Handle, StringComparison.OrdinalIgnoreCase);
         public override bool Equals(object obj) => Equals(obj as ObjectId);
         public override int GetHashCode() => Handle.ToUpperInvariant().GetHashCode();
@@ -46,7 +45,6 @@ namespace Autodesk.AdvanceSteel.CADAccess
         public string Handle => RecordHandle;
         public ObjectId GetObjectId() => new ObjectId(RecordHandle);
         public int ReprMode { get => GetInt("ReprMode"); set => Set("ReprMode", value); }
-        public bool IsKindOf(eObjectType type) => ClassTypeFilter.KindsOf(GetType()).Contains(type);
         public void DelFromDb() => Erase();
         public static FilerObject GetFilerObjectByHandle(string handle) => Store.Active.Find(handle) as FilerObject;
     }
@@ -163,9 +161,8 @@ namespace Autodesk.AdvanceSteel.DocumentManagement
 {
     public static class DocumentManager
     {
-        public static int Locks { get; private set; }
-        public static bool LockCurrentDocument() { Locks++; return true; }
-        public static bool UnlockCurrentDocument() { Locks--; return true; }
+        public static bool LockCurrentDocument() => true;
+        public static bool UnlockCurrentDocument() => true;
         public static Document GetCurrentDocument() => new Document();
     }
 
@@ -179,7 +176,6 @@ namespace Autodesk.AdvanceSteel.DocumentManagement
     {
         public enum eID { kId, PROJECT, NUMBER, CLIENT, STRUCTURE, SUBSTRUCTURE, CONTRACTOR, TECH_MANUFACTURER, DRAWER, DATE, ORDER, UDET1, UDET2, UDET3, UDET4, UDET5 }
         public string GetData(eID id) => Get(id.ToString());
-        public void SetData(eID id, string value) => Set(id.ToString(), value);
     }
 
     public static class ProjectDataManager

@@ -29,7 +29,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public static ObjectId Null => default;
         public bool IsNull => Value == 0;
         public bool IsValid => !IsNull && Db?.Store.Find(Handle) != null;
-        public bool IsErased => !IsValid;
         public IntPtr OldIdPtr => new IntPtr(Value);
         public string Handle => Value.ToString("X");
         public Database Database => Db;
@@ -67,7 +66,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId ObjectId => Store == null ? ObjectId.Null : new ObjectId(Database, RecordHandle);
         public ObjectId OwnerId => Store == null ? ObjectId.Null : new ObjectId(Database, Get("Owner"));
         public void UpgradeOpen() { }
-        public void DowngradeOpen() { }
         public void Erase(bool erasing) { if (erasing) Erase(); }
         public void Dispose() { }
     }
@@ -265,14 +263,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         public string FileName { get => Get("FileName"); set => Set("FileName", value); }
         public double XScale { get => GetDouble("XScale", 1); set => Set("XScale", value); }
-        public double TextSize { get => GetDouble("TextSize"); set => Set("TextSize", value); }
     }
 
     public class BlockTableRecord : SymbolTableRecord, IEnumerable<ObjectId>
     {
         public static readonly string ModelSpace = "*Model_Space";
         public static readonly string PaperSpace = "*Paper_Space";
-        public bool HasAttributeDefinitions => this.Any(id => id.GetObject(OpenMode.ForRead) is AttributeDefinition);
         public ObjectId AppendEntity(Entity entity)
         {
             entity.Set("Owner", RecordHandle);

@@ -24,7 +24,6 @@ namespace Autodesk.AutoCAD.Geometry
         public double X { get; }
         public double Y { get; }
         public double Z { get; }
-        public static Point3d Origin => new Point3d(0, 0, 0);
         public Vector3d GetAsVector() => new Vector3d(X, Y, Z);
         public Point3d TransformBy(Matrix3d m) => new Point3d(X + m.Offset.X, Y + m.Offset.Y, Z + m.Offset.Z);
         public double DistanceTo(Point3d p) => Math.Sqrt((X - p.X) * (X - p.X) + (Y - p.Y) * (Y - p.Y) + (Z - p.Z) * (Z - p.Z));
@@ -40,7 +39,6 @@ namespace Autodesk.AutoCAD.Geometry
     public struct Matrix3d
     {
         public Vector3d Offset { get; private set; }
-        public static Matrix3d Identity => default;
         public static Matrix3d Displacement(Vector3d v) => new Matrix3d { Offset = v };
     }
 
@@ -59,9 +57,8 @@ namespace Autodesk.AutoCAD.EditorInput
 
     public class InputPointContext
     {
-        internal InputPointContext(Point3d point) { RawPoint = point; ComputedPoint = point; }
+        internal InputPointContext(Point3d point) => RawPoint = point;
         public Point3d RawPoint { get; }
-        public Point3d ComputedPoint { get; }
     }
 
     public delegate void PointMonitorEventHandler(object sender, PointMonitorEventArgs e);
@@ -75,7 +72,6 @@ namespace Autodesk.AutoCAD.EditorInput
     public class PromptResult
     {
         public PromptStatus Status { get; internal set; }
-        public string StringResult { get; internal set; }
     }
 
     public class PromptPointResult : PromptResult
