@@ -31,6 +31,15 @@ namespace HostStubs
         public void SetList(string key, IEnumerable<string> items) => Set(key, string.Join(" ", items));
         public T GetEnum<T>(string key, T fallback) where T : struct => Enum.TryParse(Get(key), out T v) ? v : fallback;
 
+        /// <summary>A point or vector as the drawing writes it: "x,y,z".</summary>
+        public static string FormatPoint(double x, double y, double z) => string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", x, y, z);
+        /// <summary>Reads "x,y" or "x,y,z" (z is 0 when missing).</summary>
+        public static double[] ParsePoint(string text)
+        {
+            var v = text.Split(',').Select(s => double.Parse(s, CultureInfo.InvariantCulture)).ToArray();
+            return new[] { v[0], v[1], v.Length > 2 ? v[2] : 0 };
+        }
+
         public virtual void Erase() => Store?.Remove(this);
     }
 

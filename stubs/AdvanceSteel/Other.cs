@@ -15,11 +15,11 @@ namespace Autodesk.AdvanceSteel.Geometry
         public Point3d() { }
         public Point3d(double x, double y, double z) { this.x = x; this.y = y; this.z = z; }
         public double DistanceTo(Point3d p) => Math.Sqrt((x - p.x) * (x - p.x) + (y - p.y) * (y - p.y) + (z - p.z) * (z - p.z));
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", x, y, z);
+        public override string ToString() => Record.FormatPoint(x, y, z);
         public static Point3d Parse(string text)
         {
-            var v = text.Split(',').Select(s => double.Parse(s, CultureInfo.InvariantCulture)).ToArray();
-            return new Point3d(v[0], v[1], v.Length > 2 ? v[2] : 0);
+            var v = Record.ParsePoint(text);
+            return new Point3d(v[0], v[1], v[2]);
         }
     }
 
@@ -34,7 +34,7 @@ namespace Autodesk.AdvanceSteel.Geometry
             double cx = y * v.z - z * v.y, cy = z * v.x - x * v.z, cz = x * v.y - y * v.x;
             return Math.Sqrt(cx * cx + cy * cy + cz * cz) <= 1e-9 * Math.Max(1, GetLength() * v.GetLength());
         }
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", x, y, z);
+        public override string ToString() => Record.FormatPoint(x, y, z);
     }
 
     /// <summary>A coordinate system: origin and axes.</summary>
@@ -61,7 +61,7 @@ namespace Autodesk.AdvanceSteel.Geometry
             var parts = text.Split(';');
             if (parts.Length == 4)
             {
-                Vector3d V(string s) { var p = Point3d.Parse(s); return new Vector3d(p.x, p.y, p.z); }
+                Vector3d V(string s) { var v = Record.ParsePoint(s); return new Vector3d(v[0], v[1], v[2]); }
                 m.SetCoordSystem(Point3d.Parse(parts[0]), V(parts[1]), V(parts[2]), V(parts[3]));
             }
             return m;

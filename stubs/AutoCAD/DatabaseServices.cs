@@ -145,12 +145,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 if (record is BlockTableRecord block && owner is BlockTable table && table.Has(block.Name) && cloning == DuplicateRecordCloning.Ignore)
                     continue;
                 var copy = Copy(record, target);
-                if (record is BlockTableRecord)
-                    foreach (ObjectId child in (BlockTableRecord)record)
-                    {
-                        var childCopy = Copy((DBObject)record.Store.Find(child.Handle), target);
-                        childCopy.Set("Owner", copy.RecordHandle);
-                    }
+                if (record is BlockTableRecord sourceBlock)
+                    CopyEntities(sourceBlock, target, copy);
                 mapping?.Pairs.Add(source, copy.ObjectId);
             }
         }
@@ -162,18 +158,20 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return target.Store.Add(copy);
         }
 
+        /// <summary>Copies the entities of a block into the target database, owned by the given block.</summary>
+        static void CopyEntities(BlockTableRecord source, Database target, DBObject owner)
+        {
+            foreach (ObjectId child in source)
+                Copy((DBObject)source.Store.Find(child.Handle), target).Set("Owner", owner.RecordHandle);
+        }
+
         /// <summary>Inserts the model space of another database as a block of this one.</summary>
         public ObjectId Insert(string blockName, Database dataBase, bool preserveSourceDatabase)
         {
             var blocks = Store.All<BlockTable>().First();
             var block = new BlockTableRecord { Name = blockName };
             blocks.Add(block);
-            var model = dataBase.Store.All<BlockTableRecord>().First(b => b.Name == BlockTableRecord.ModelSpace);
-            foreach (ObjectId child in model)
-            {
-                var copy = Copy((DBObject)dataBase.Store.Find(child.Handle), this);
-                copy.Set("Owner", block.RecordHandle);
-            }
+            CopyEntities(dataBase.Store.All<BlockTableRecord>().First(b => b.Name == BlockTableRecord.ModelSpace), this, block);
             return block.ObjectId;
         }
 

@@ -27,11 +27,11 @@ namespace Autodesk.AutoCAD.Geometry
         public Vector3d GetAsVector() => new Vector3d(X, Y, Z);
         public Point3d TransformBy(Matrix3d m) => new Point3d(X + m.Offset.X, Y + m.Offset.Y, Z + m.Offset.Z);
         public double DistanceTo(Point3d p) => Math.Sqrt((X - p.X) * (X - p.X) + (Y - p.Y) * (Y - p.Y) + (Z - p.Z) * (Z - p.Z));
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", X, Y, Z);
+        public override string ToString() => Record.FormatPoint(X, Y, Z);
         public static Point3d Parse(string text)
         {
-            var v = text.Split(',').Select(s => double.Parse(s, CultureInfo.InvariantCulture)).ToArray();
-            return new Point3d(v[0], v[1], v.Length > 2 ? v[2] : 0);
+            var v = Record.ParsePoint(text);
+            return new Point3d(v[0], v[1], v[2]);
         }
     }
 
