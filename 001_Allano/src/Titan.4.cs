@@ -604,14 +604,8 @@ namespace Allano
                 File.WriteAllText(iniDbPathsPath, "; Database paths by Advance Steel version\r\n", Encoding.Unicode);
         }
 
-        internal static void SaveDatabaseFolderSelection(string folderName)
-        {
-            if (!databaseFolders.TryGetValue(folderName, out string? baseDirectory))
-                throw new DirectoryNotFoundException("Database folder is unavailable: " + folderName);
-
-            // The order matters: index 0 to 4 pairs with databasePathKeys and with the five fields
-            // set at the end.
-            string[] paths =
+        /// <summary>The five database files of a database folder, in the order of databasePathKeys.</summary>
+        internal static string[] DatabaseFiles(string baseDirectory) => new[]
             {
                 Path.Combine(baseDirectory, "User2", "Data", "AstorAddIn.mdf"),
                 Path.Combine(baseDirectory, "Steel", "Data", "AstorBase.mdf"),
@@ -619,6 +613,15 @@ namespace Allano
                 Path.Combine(baseDirectory, "Steel", "Data", "AstorProfiles.mdf"),
                 Path.Combine(baseDirectory, "Steel", "Data", "AstorGratings.mdf")
             };
+
+        internal static void SaveDatabaseFolderSelection(string folderName)
+        {
+            if (!databaseFolders.TryGetValue(folderName, out string? baseDirectory))
+                throw new DirectoryNotFoundException("Database folder is unavailable: " + folderName);
+
+            // The order matters: index 0 to 4 pairs with databasePathKeys and with the five fields
+            // set at the end.
+            string[] paths = DatabaseFiles(baseDirectory);
             // All five files are checked before anything is written, so a missing file leaves the
             // INI files and fields untouched.
             foreach (string path in paths)

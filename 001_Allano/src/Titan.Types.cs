@@ -324,7 +324,7 @@ namespace Allano
 
         /// <summary>
         /// Finds the Advance Steel database folders (each sub-folder of the product's data folder
-        /// that holds Steel/Data/AstorBase.mdf) and sets the database paths from TTN_DbPaths.ini,
+        /// that holds all the database files of DatabaseFiles) and sets the database paths from TTN_DbPaths.ini,
         /// or, when it has none for this version, from the preferred folder.
         /// </summary>
         public static void InitializeDatabasePaths()
@@ -335,7 +335,7 @@ namespace Allano
             {
                 if (Directory.Exists(root))
                     foreach (string folder in Directory.GetDirectories(root))
-                        if (File.Exists(Path.Combine(folder, "Steel", "Data", "AstorBase.mdf")))
+                        if (DatabaseFiles(folder).All(File.Exists))
                             databaseFolders[Path.GetFileName(folder)] = folder;
             }
             catch (System.Exception ex)
@@ -440,7 +440,11 @@ namespace Allano
                 {
                     string text = reader.ReadToEnd();
                     encoding = reader.CurrentEncoding;
-                    return text.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None).ToList();
+                    List<string> lines = text.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None).ToList();
+                    // The line break that ends the last line starts no line of its own.
+                    if (lines[lines.Count - 1] == "")
+                        lines.RemoveAt(lines.Count - 1);
+                    return lines;
                 }
             }
 

@@ -27,7 +27,8 @@ internal static class TitanAssemblyResolver
         // Any other name returns null so that other handlers or the normal load failure take over.
         if (name != "System.Data.SqlClient"
          && name != "System.ComponentModel.Composition"
-         && name != "Newtonsoft.Json")
+         && name != "Newtonsoft.Json"
+         && name != "System.Resources.Extensions")
             return null;
 
         try
