@@ -29,6 +29,25 @@ namespace Allano.Tests
             Assert.Contains(host.Boxes, box => box.Contains("Database wasn't found!"));
         }
 
+        static string[] Descriptions() => new[] { "60", "61", "62", "63" }.Select(h => ((Camera)Store.Active.Find(h)).Description).ToArray();
+
+        [Fact]
+        public void RunNumbersTheCamerasWithoutNumberAfterTheTakenOnesOrAllWithOverwrite()
+        {
+            using var host = new TestHost("cams.dwg");
+            var dialog = new CamNum();
+            Find<CheckBox>(dialog, "checkBoxNode").Checked = true;
+            Find<TextBox>(dialog, "textBoxDesNode").Text = "N%Num";
+            Find<CheckBox>(dialog, "checkBoxDescript").Checked = false;
+            dialog.RunNumbering();
+            Assert.Equal(new[] { "1", "N2", "3", "N4" }, Descriptions());
+            Assert.Equal(new[] { "60 1", "62 3", "61 N2", "63 N4" }, Titan.CamNumReport.Select(r => r.Item1 + " " + r.Item3));
+
+            Find<CheckBox>(dialog, "checkBoxDescript").Checked = true;
+            dialog.RunNumbering();
+            Assert.Equal(new[] { "N1", "N2", "N3", "N4" }, Descriptions());
+        }
+
         [Fact]
         public void ARefusedRunKeepsTheDialogOpen()
         {
@@ -46,23 +65,18 @@ namespace Allano.Tests
         [Fact]
         public void TheReportMarksTheClickedCameraAndAcceptWritesTheEditedDescriptions()
         {
-            using var host = new TestHost();
-            Titan.CamNumReport = new List<Tuple<string, string, string, string>>
-            {
-                Tuple.Create("50", "Node", "", "-"),
-                Tuple.Create("51", "Overview", "Front", "-"),
-            };
+            using var host = new TestHost("cams.dwg");
+            new CamNum().RunNumbering();
             var report = new CamNumReport();
             report.Show();
             var grid = Find<DataGridView>(report, "dataGridCamRep");
             ClickCell(grid, 0, 1);
-            Assert.Equal(new[] { "51" }, Session.Marked);
+            Assert.Equal(new[] { "63" }, Session.Marked);
 
             grid[2, 0].Value = "N1";
             ClickCell(grid, 2, 0);
             Find<Button>(report, "acceptButton").PerformClick();
-            Assert.Equal("N1", ((Camera)Store.Active.Find("50")).Description);
-            Assert.Equal("Front", ((Camera)Store.Active.Find("51")).Description);
+            Assert.Equal(new[] { "1", "N1", "3", "" }, Descriptions());
         }
     }
 }

@@ -82,11 +82,12 @@ namespace Allano.Tests
         }
 
         [Fact]
-        public void ClickingASheetOpensThatDrawing()
+        public void ClickingASheetOfTheSortedListOpensThatDrawing()
         {
             using var host = Bom();
             var grid = Find<DataGridView>(Form(), "dataGridDrawingsList");
-            ClickCell(grid, 0, 1, content: true);
+            grid.Sort(grid.Columns[0], System.ComponentModel.ListSortDirection.Descending);
+            ClickCell(grid, 0, 0, content: true);
             Assert.EndsWith("sheet2.dwg", Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Name);
         }
 

@@ -108,6 +108,8 @@ namespace Allano.Tests
                 Assert.Equal(("1", "Frame", "513.3"), (cells["A18"], cells["B18"], cells["D18"]));
                 Assert.Equal("HEA 200 по HEA из стали S235", cells["B19"]);
                 Assert.Equal(("2", "Columns", "468"), (cells["A23"], cells["B23"], cells["D23"]));
+                // Coatings: the grouped parts' paint area (two beams and two plates of 0.0964 m², one column), then the primer at 150 g/m².
+                Assert.Equal(("3", "20.69", "3.1"), (cells["A25"], cells["D25"], cells["D26"]));
             }
         }
     }

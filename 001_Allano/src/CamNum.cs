@@ -163,7 +163,15 @@ using System.Windows.Forms;
             // Проверяем разрешение на выполнение команды
             if (!TitanGlobalCondition.TryAuthorizeCommand("CamNum.buttonRun_Click", null))
                 return;
+            RunNumbering();
+        }
 
+        /// <summary>
+        /// RUN behind the licence check: saves the settings, numbers and describes the cameras by
+        /// the templates and fills Titan.CamNumReport for the report.
+        /// </summary>
+        internal void RunNumbering()
+        {
             // Сохраняем выбранные опции в ини
             UsaveCamNumSettings();
 
@@ -374,7 +382,12 @@ using System.Windows.Forms;
                             {
                                 // Если перезапись описаний выключена и номер не существует - находим свободный номер
                                 if (!checkBoxDescript.Checked && ci.CamNum == 0)
+                                {
                                     while (defCamNum.Contains(++camCounter)) ;
+                                    ci.CamNum = camCounter;
+                                    ci.CamDescription = line.Item2.Replace("%Num", camCounter.ToString());
+                                    cam.Description = ci.CamDescription;
+                                }
 
                                 // Если перезапись включена - перезаписываем
                                 if (checkBoxDescript.Checked)

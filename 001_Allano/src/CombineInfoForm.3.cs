@@ -466,8 +466,8 @@ namespace Allano
         {
             if (e.ColumnIndex == 0 && e.RowIndex >= 0)
             {
-                // Получаем DIN напрямую из DataSource через индекс строки
-                string din = Titan.ListOfDrawings[e.RowIndex].diDrawPath;
+                // The sheet of the clicked row itself, whatever the sort order.
+                string din = ((Titan.DetailInfo)dataGridDrawingsList.Rows[e.RowIndex].Tag).diDrawPath;
 
                 string fullPath = din;
 

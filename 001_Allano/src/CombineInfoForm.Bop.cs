@@ -261,7 +261,7 @@ namespace Allano
                     options.ProjectCells[cell] = BopConfiguration.Resolve(options.ProjectCells[cell], projectData);
                 BopItem CreateBopItem(Titan.TSMInfo tsm) => new BopItem(tsm.tsmGroupName,
                     BopConfiguration.SectionName(tsm.tsmSectionName, prefix => names.ReadINI("SectionNames", prefix)),
-                    tsm.tsmStandardShortName, BopConfiguration.MaterialName(tsm.tsmMaterialLongName), tsm.tsmWeight);
+                    tsm.tsmStandardShortName, BopConfiguration.MaterialName(tsm.tsmMaterialLongName), tsm.tsmWeight, tsm.tsmPaint);
                 List<BopItem> items = Titan.ingroupTCMinfo.Select(CreateBopItem).ToList();
                 string temporaryTemplate = null;
                 try

@@ -255,7 +255,8 @@ namespace Allano
                     // The raw status is used as the key into the SystemValues section, so the grid
                     // shows its translated text.
                     string string_18 = Titan.ReadINI(Titan.ini_TransPath, "SystemValues", detailInfo.diDrawStatus);
-                    dataGridDrawingsList.Rows.Add(detailInfo.diDrawNum, string_16, string_18, string_17, detailInfo.diPrototype, detailInfo.diHasAttr);
+                    // The row keeps its sheet, so a click opens it however the list is sorted.
+                    dataGridDrawingsList.Rows[dataGridDrawingsList.Rows.Add(detailInfo.diDrawNum, string_16, string_18, string_17, detailInfo.diPrototype, detailInfo.diHasAttr)].Tag = detailInfo;
                 }
                 // Assemblies whose sub-name is in this list are listed per running metre, not per
                 // piece.

@@ -129,6 +129,12 @@ namespace Allano
                     PrelimSectionName = beam.ProfSectionName;
                     PrelimSectionType = beam.ProfSectionType;
                 }
+                else
+                {
+                    SinglePartInfo mainPart = new SinglePartInfo(objId);
+                    PrelimSectionName = mainPart.SectionFullName ?? "";
+                    PrelimSectionType = mainPart.SectionType;
+                }
                 part.GetConnectedObjects(out IEnumerable<ObjectId> assembly, AtomicElement.eAssemblyLocation.kAssemblyDetails);
                 foreach (ObjectId id in assembly.Where(id => !id.Equals(objId)))
                 {
@@ -140,7 +146,7 @@ namespace Allano
             }
         }
 
-        /// <summary>One row of the steel-structure list (TSM): a part's section, standard and material with its weight and group.</summary>
+        /// <summary>One row of the steel-structure list (TSM): a part's section, standard and material with its weight, paint area and group.</summary>
         public class TSMInfo
         {
             public ObjectId tsmObjId;
@@ -152,6 +158,7 @@ namespace Allano
             public string tsmSortCode = "";
             public string tsmSortName = "";
             public double tsmWeight;
+            public double tsmPaint;
             public List<double> tsmGprWeightList = new List<double>();
         }
 
@@ -586,6 +593,7 @@ namespace Allano
                     tsmSortCode = SortTypeNum(part.SectionType, sort_TSM_sectiontype).ToString(),
                     tsmSortName = AddZerosToNum(part.SectionNickName),
                     tsmWeight = ttn_tsmInTonns ? part.QtyWeight / 1000 : part.QtyWeight,
+                    tsmPaint = part.Paint * part.Quantity,
                 };
                 List<string> owners = groups.Where(group => group.Item2.Contains(id)).Select(group => group.Item1).ToList();
                 if (owners.Count == 1)
