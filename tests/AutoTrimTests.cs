@@ -12,25 +12,14 @@ namespace Allano.Tests
     public class AutoTrimTests
     {
 
-        /// <summary>The host on trim.dwg with the beams grouped by role as TTNAUTOTRIM groups them, and its form.</summary>
-        static (TestHost, AutoConnectionForm) Opened()
+        /// <summary>The host on trim.dwg (or on the picked beams) with TTNAUTOTRIM's form open behind the licence check.</summary>
+        static (TestHost, AutoConnectionForm) Opened(params string[] picked)
         {
             var host = new TestHost("trim.dwg");
             Titan.xmlAutoConnectionSetsPath = Path.Combine(host.Folder, "TTN_AutoConnectionSets.xml");
-            Titan.roleList.Clear();
-            Titan.dictionaryBeams.Clear();
-            Titan.GetObjectiveElementsID();
-            foreach (ObjectId id in Titan.SelectedObjectsASID)
-            {
-                var beam = (Beam)Autodesk.AdvanceSteel.CADAccess.DatabaseManager.Open(id);
-                if (!Titan.roleList.Contains(beam.RoleDescription)) Titan.roleList.Add(beam.RoleDescription);
-                if (!Titan.dictionaryBeams.ContainsKey(beam.RoleDescription)) Titan.dictionaryBeams[beam.RoleDescription] = new List<ObjectId>();
-                Titan.dictionaryBeams[beam.RoleDescription].Add(id);
-            }
-            Titan.roleList.Sort();
-            var form = new AutoConnectionForm();
-            form.Show();
-            return (host, form);
+            Session.PickFirst.AddRange(picked);
+            new Titan().ShowAutoConnectionForm();
+            return (host, Application.OpenForms.OfType<AutoConnectionForm>().Last());
         }
 
         static List<T> Features<T>(string beam) =>
@@ -80,17 +69,34 @@ namespace Allano.Tests
         }
 
         [Fact]
-        public void RunAddsTheJointWhereABeamEndLiesInAnother()
+        public void RunCutsAndNotchesBothEndsOfABeamBetweenTwoColumns()
         {
             var (host, form) = Opened();
             using (host)
             {
                 SetRule(form, 2, "Cut at object", "Column", "Beam");
                 Find<Button>(form, "buttonRun").PerformClick();
+                Assert.Equal(new[] { "FitterJoint 10 11", "FitterJoint 14 11" }, Store.Active.All<UserAutoConstructionObject>().Select(j => j.Get("RunName") + " " + string.Join(" ", j.GetList("Input"))));
+            }
+            (host, form) = Opened();
+            using (host)
+            {
+                SetRule(form, 2, "Notch", "Column", "Beam");
+                Find<Button>(form, "buttonRun").PerformClick();
+                Assert.Equal(new[] { "ParametricNotch 10 11", "ParametricNotch 14 11" }, Store.Active.All<UserAutoConstructionObject>().Select(j => j.Get("RunName") + " " + string.Join(" ", j.GetList("Input"))));
+            }
+        }
 
-                var joint = Store.Active.All<UserAutoConstructionObject>().Single();
-                Assert.Equal("FitterJoint", joint.Get("RunName"));
-                Assert.Equal(new[] { "10", "11" }, joint.GetList("Input"));
+        [Fact]
+        public void AddStringOnTwoRolesAddsANoneRowWithTheFirstRole()
+        {
+            var (host, form) = Opened("10", "11");
+            using (host)
+            {
+                Click(form, "buttonAddString");
+                var rule = Titan.autoConnectionTable.Last();
+                Assert.Equal(("None", "Beam", "Beam", "Beam"), (rule.conType, rule.conRole1, rule.conRole2, rule.conRole3));
+                Assert.Equal("Beam", form.dataGridAutoConnection[1, 2].Value);
             }
         }
 
@@ -106,6 +112,8 @@ namespace Allano.Tests
                 form.dataGridAutoConnection.Rows.Clear();
                 Find<Button>(form, "buttonLoad").PerformClick();
 
+                // Leaving the type cell after the load keeps its type.
+                form.dataGridAutoConnection.CurrentCell = form.dataGridAutoConnection[1, 0];
                 var rule = Titan.autoConnectionTable.Single();
                 Assert.Equal(("Cut at object", "Column", "Beam"), (rule.conType, rule.conRole1, rule.conRole2));
                 Assert.Equal("Column / Beam", form.dataGridAutoConnection[1, 0].Value);

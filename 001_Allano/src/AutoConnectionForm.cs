@@ -384,7 +384,7 @@ namespace Allano
 
 											filerObjects.Add(acBeam, acBeam.CenterPoint);
 											filerObjects.Add(acBeam2, acBeam2.GetPointAtEnd());
-
+											createdObject = new UserAutoConstructionObject(sSaName, filerObjects.Select(o => Tuple.Create(o.Key, o.Value)).ToList(), new List<Point3d>());
 
 											if (createdObject != (UserAutoConstructionObject)null)
 											{
@@ -516,7 +516,7 @@ namespace Allano
 
 										filerObjects.Add(acBeam1, acBeam1.CenterPoint);
 										filerObjects.Add(acBeam2, acBeam2.GetPointAtStart());
-
+										createdObject = new UserAutoConstructionObject("ParametricNotch", filerObjects.Select(o => Tuple.Create(o.Key, o.Value)).ToList(), new List<Point3d>());
 
 										if (createdObject != (UserAutoConstructionObject)null)
 										{
@@ -595,16 +595,16 @@ namespace Allano
 		}
 
 		/// <summary>
-		/// A new row starts as None with the first three roles as defaults, so roleList must hold
-		/// at least three entries here.
+		/// A new row starts as None with the constructor's defaults: the first role, and the second
+		/// and third roles for role 2 and role 3 when there are three or more roles.
 		/// </summary>
 		private void buttonAddString_Click(object sender, EventArgs e)
 		{
 			Titan.AutoConnectionClass autoConnectionItem = new Titan.AutoConnectionClass();
 			autoConnectionItem.conType = sNone;
 			autoConnectionItem.conRole1 = roleList[0];
-			autoConnectionItem.conRole2 = roleList[1];
-			autoConnectionItem.conRole3 = roleList[2];
+			autoConnectionItem.conRole2 = roleList.Count() > 2 ? roleList[1] : roleList[0];
+			autoConnectionItem.conRole3 = roleList.Count() > 2 ? roleList[2] : roleList[0];
 			autoConnectionTable.Add(autoConnectionItem);
 			dataGridAutoConnection.Rows.Add(sNone, roleList[0], sSet, ReadINI(ini_TransPath, "Dialogs", "Remove"));
 		}
@@ -707,6 +707,9 @@ namespace Allano
 						}
 
 					}
+					// The grid may have begun editing the first cell while the rows were added;
+					// the editor takes the loaded value, so leaving the cell keeps the type.
+					dataGridAutoConnection.RefreshEdit();
 				}
 			}
 			else

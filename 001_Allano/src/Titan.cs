@@ -229,7 +229,15 @@ namespace Allano
                 titanOptions.ShowFreeVersionNotice();
                 return;
             }
+            ShowAutoConnectionForm();
+        }
 
+        /// <summary>
+        /// TTNAUTOTRIM behind the licence check: groups the picked beams (or the model's) by role
+        /// and opens AutoConnectionForm on them.
+        /// </summary>
+        internal void ShowAutoConnectionForm()
+        {
             // These collections persist between runs, so they are cleared before each run starts
             // filling them.
             roleList.Clear();
