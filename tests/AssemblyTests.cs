@@ -72,6 +72,22 @@ namespace Allano.Tests
         }
 
         [Fact]
+        public void TheEskdAndWeldTablesBehindTheLicenceHaveTheAssemblysRows()
+        {
+            using var host = SpecOfPart("20");
+            host.Answers.Enqueue("0,0");
+            System.Windows.Forms.Application.OpenForms.OfType<FormAssemblyInfo>().Last().CreateEskdTable();
+            FormAssemblyInfo.DrawWeldTable(Titan.WeldAssemblyInfo);
+
+            var tables = Store.Active.All<Table>().ToList();
+            Assert.Equal(new[] { "b1", "p10", "p9", "" }, Enumerable.Range(2, 4).Select(r => tables[0].Cells[r, 0].TextString));
+            Assert.Equal(new[] { "2", "3.45" }, Row(tables[0], 3).Skip(3).Take(2));
+            Assert.StartsWith("Bolt", tables[0].Cells[5, 2].TextString);
+            Assert.Equal("263.98", tables[0].Cells[6, 5].TextString);
+            Assert.Equal(new[] { "kFillet", "5", "800" }, Enumerable.Range(1, 3).Select(r => tables[1].Cells[r, 1].TextString));
+        }
+
+        [Fact]
         public void ThePaintTableBehindTheLicenceListsThePaintAreas()
         {
             using var host = SpecOfPart("20");

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using ObjectId = Autodesk.AdvanceSteel.CADLink.Database.ObjectId;
 using Autodesk.AutoCAD.DatabaseServices;
 using HostStubs;
 using Xunit;
@@ -12,51 +11,29 @@ namespace Allano.Tests
     {
         static string[] Cells(DataGridViewRow row, params int[] columns) => columns.Select(c => Convert.ToString(row.Cells[c].Value)).ToArray();
 
-        /// <summary>conn.dwg's bolt rows and weld schedule, made through ConnectionInfo and WeldMPinfo as TTNBOMBLT makes them, and the form.</summary>
+        /// <summary>TTNBOMBLT behind the licence check on conn.dwg, and its form.</summary>
         static (TestHost, infoConForm) Opened()
         {
             var host = new TestHost("conn.dwg");
-            Titan.boltsInfo = new[] { "40", "41", "42" }.Select(h => new Titan.ConnectionInfo(new ObjectId(h))).ToList();
-            Titan.screwInfo = new List<Titan.ConnectionInfo>();
-            Titan.WeldSchedule = new List<Titan.WeldMPinfo>();
-            foreach (string main in new[] { "10", "11", "12" })
-            {
-                var info = new Titan.WeldMPinfo(new ObjectId(main));
-                var same = Titan.WeldSchedule.FirstOrDefault(w => w.wldMainPartName == info.wldMainPartName);
-                if (same != null) same.wldMPQty++; else Titan.WeldSchedule.Add(info);
-            }
-            var form = new infoConForm();
-            form.Show();
-            return (host, form);
+            new Titan().ShowConnectionLists();
+            return (host, Application.OpenForms.OfType<infoConForm>().Last());
         }
 
         [Fact]
-        public void WeldMPinfoCollectsTheWeldsOfTheAssembly()
-        {
-            using var host = new TestHost("conn.dwg");
-            var info = new Titan.WeldMPinfo(new ObjectId("10"));
-            Assert.Equal("B1", info.wldMainPartName);
-            Assert.Equal(Titan.AddZerosToNum("B1"), info.wldSort);
-            Assert.Equal(1, info.wldMPQty);
-            Assert.Equal(new[] { "kFillet 5 400", "kFillet 6 300" }, info.wldMPstring.Select(w => w.WeldType + " " + w.WeldThickness + " " + w.WeldLength));
-            Assert.Equal(700, info.wldReduceLenght);
-        }
-
-        [Fact]
-        public void TheFiltersAndTheLocationColumnChangeTheBoltRows()
+        public void TheBoltRowsMergeAlikePatternsAndTheFiltersChangeThem()
         {
             var (host, form) = Opened();
             using (host)
             {
                 var grid = form.dataGridBlt;
-                Assert.Equal(new[] { "16 4 On site", "16 2 On shop", "20 4 On site" },
+                Assert.Equal(new[] { "16 6 On site", "16 2 On shop", "20 4 On site" },
                     grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", Cells(r, 1, 4, 8))));
 
                 Find<CheckBox>(form, "checkBoxLocation").Checked = false;
-                Assert.Equal(new[] { "16 6", "20 4" }, grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", Cells(r, 1, 4))));
+                Assert.Equal(new[] { "16 8", "20 4" }, grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", Cells(r, 1, 4))));
 
                 Find<CheckBox>(form, "checkBox2").Checked = false;
-                Assert.Equal(new[] { "16 4", "20 4" }, grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", Cells(r, 1, 4))));
+                Assert.Equal(new[] { "16 6", "20 4" }, grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", Cells(r, 1, 4))));
 
                 Assert.Equal(new[] { "B1 2 kFillet 5", "  kFillet 6", "C1 1 kFillet 6" },
                     form.dataGridWld.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", Cells(r, 0, 1, 2, 3))));
@@ -73,7 +50,7 @@ namespace Allano.Tests
                 form.CreateListOfBolts();
                 var table = Store.Active.All<Table>().Single();
                 Assert.Equal("Bolt M16", table.Cells[2, 0].TextString);
-                Assert.Equal(new[] { "20", "50", "4" }, new[] { 1, 2, 3 }.Select(c => table.Cells[2, c].TextString));
+                Assert.Equal(new[] { "20", "50", "6" }, new[] { 1, 2, 3 }.Select(c => table.Cells[2, c].TextString));
                 Assert.Equal("Bolt M20", table.Cells[4, 0].TextString);
             }
         }

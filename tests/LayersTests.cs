@@ -47,10 +47,33 @@ namespace Allano.Tests
         }
 
         [Fact]
-        public void RestoreLayersPutsThePartsBackOnTheSavedLayersAndPurgesTheEmptyOnes()
+        public void PositionMaterialAndCoatingPutEachPartOnTheLayerOfItsValueWithItsColour()
         {
             using var host = new TestHost();
-            new Indication().SaveOriginalLayers();
+            string[] parts = { "10", "11", "12", "20", "21", "22" };
+            foreach (string handle in parts)
+                ((AtomicElement)Store.Active.Find(handle)).Coating = handle == "12" || handle == "22" ? "Zinc" : "Paint";
+            var indication = new Indication();
+            short[] Colours(string[] layers) => layers.Select(l => Layer(l).Color.ColorIndex).ToArray();
+
+            indication.PutPositionsOnLayers();
+            Assert.Equal(new[] { "b1", "b1", "c1", "p1", "p1", "p2" }, parts.Select(LayerOf));
+            Assert.Equal(new short[] { 30, 50, 80, 120 }, Colours(new[] { "b1", "c1", "p1", "p2" }));
+
+            indication.PutMaterialsOnLayers();
+            Assert.Equal(new[] { "S235", "S235", "S355", "S235", "S235", "S355" }, parts.Select(LayerOf));
+            Assert.Equal(new short[] { 230, 50 }, Colours(new[] { "S235", "S355" }));
+
+            indication.PutCoatingsOnLayers();
+            Assert.Equal(new[] { "Paint", "Paint", "Zinc", "Paint", "Paint", "Zinc" }, parts.Select(LayerOf));
+            Assert.Equal(new short[] { 230, 50 }, Colours(new[] { "Paint", "Zinc" }));
+        }
+
+        [Fact]
+        public void RestoreLayersPutsThePartsBackOnTheLayersThatSaveKeptAndPurgesTheEmptyOnes()
+        {
+            using var host = new TestHost();
+            new Indication().SaveLayerState();
             host.Run("TTNABYLAY");
             Assert.Equal("B1", LayerOf("10"));
 

@@ -59,7 +59,7 @@ namespace Allano.Tests
         }
 
         [Fact]
-        public void TurboBoostShowsTheFreeVersionNoticeAndChangesNothing()
+        public void TurboBoostShowsTheFreeVersionNoticeAndBehindItSetsTheRepresentationModes()
         {
             using var host = new TestHost();
             string title = null;
@@ -67,6 +67,10 @@ namespace Allano.Tests
             host.Run("TTNBOOST");
             Assert.Equal("Free version", title);
             Assert.Equal(0, Part("10").ReprMode);
+
+            new Titan().SetRepresentationModes();
+            Assert.Equal(new[] { 2, 2, 1, 0 }, new[] { "10", "20", "40", "30" }.Select(h => ((Autodesk.AdvanceSteel.CADAccess.FilerObject)Store.Active.Find(h)).ReprMode));
+            Assert.Contains("._vscurrent", host.Output.ToString());
         }
 
         [Fact]

@@ -92,12 +92,26 @@ namespace Allano.Tests
         }
 
         [Fact]
-        public void TransferWritesTheDrawingNameIntoTheSheetsTitleBlock()
+        public void TheDrawingsTableBehindTheLicenceListsTheSheets()
         {
             using var host = Bom();
-            Assert.True(CombineInfoForm.SetBlockAttributeValue(Titan.ListOfDrawings[0], "HYPERSTEELPAGEHEADER", Titan.ttn_attDrawName, "Main beam"));
-            var sheet = HostStubs.Store.Read(Path.Combine(host.Folder, "sheet1.dwg"));
-            Assert.Equal("Main beam", sheet.All<AttributeReference>().Single().TextString);
+            host.Answers.Enqueue("0,0");
+            Form().CreateDrawingsTable();
+            Assert.Equal(new[] { "1", "Beam B1", "2", "Column C1" }, Texts(Store.Active.All<Table>().Single()).SkipWhile(t => t != "1").Take(4));
+        }
+
+        [Fact]
+        public void TransferWritesTheNamesOfTheTickedRowsIntoTheirSheetsTitleBlocks()
+        {
+            using var host = Bom();
+            var grid = Find<DataGridView>(Form(), "dataGridDrawingsList");
+            grid[1, 0].Value = "Main beam";
+            grid[1, 1].Value = "Main column";
+            grid[5, 1].Value = false;
+            Form().TransferDrawingNames();
+            string Title(string sheet) => HostStubs.Store.Read(Path.Combine(host.Folder, sheet)).All<AttributeReference>().Single().TextString;
+            Assert.Equal(("Main beam", "Column C1"), (Title("sheet1.dwg"), Title("sheet2.dwg")));
+            Assert.Equal("Titan for Advance Steel: Drawing names updated: 1 pcs", host.Boxes.Last());
         }
     }
 }

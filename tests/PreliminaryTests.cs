@@ -74,6 +74,21 @@ namespace Allano.Tests
         }
 
         [Fact]
+        public void TheSectionsTableBehindTheLicenceHasARowPerPreliminaryNumber()
+        {
+            var (host, form) = Opened();
+            using (host)
+            {
+                host.Answers.Enqueue("0,0");
+                form.CreateSectionsTable();
+                var table = Store.Active.All<Autodesk.AutoCAD.DatabaseServices.Table>().Single();
+                Assert.Equal(5, table.NumRows);
+                Assert.Equal(new[] { "1", "HEA", "", "HEA 200", "", "", "", "S235" }, Enumerable.Range(0, 8).Select(c => table.Cells[3, c].TextString));
+                Assert.Equal(new[] { "2", "HEB", "HEB 300", "S355" }, new[] { 0, 1, 3, 7 }.Select(c => table.Cells[4, c].TextString));
+            }
+        }
+
+        [Fact]
         public void UpdateFillsTheWeightsPerGroupAndTheCheckListsThePartsInNoGroup()
         {
             var (host, form) = Opened();

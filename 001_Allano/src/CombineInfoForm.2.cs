@@ -308,6 +308,14 @@ namespace Allano
         private void buttonSetDrawNames_Click(object sender, EventArgs e)
         {
             if (!TitanGlobalCondition.TryAuthorizeCommand("CombineInfoForm.ModelEditing.buttonSetDrawNames_Click", null)) return;
+            TransferDrawingNames();
+        }
+
+        /// <summary>
+        /// Writes the names of the ticked drawings into their sheets' title blocks (behind the licence check).
+        /// </summary>
+        internal void TransferDrawingNames()
+        {
             int m = 0;
 
             foreach (DataGridViewRow row in dataGridDrawingsList.Rows)

@@ -519,6 +519,14 @@ namespace Allano
             {
                 return;
             }
+            CreateSectionsTable();
+        }
+
+        /// <summary>
+        /// Draws the sections table of the preliminary list at a picked point (behind the licence check).
+        /// </summary>
+        internal void CreateSectionsTable()
+        {
             Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
             // The form writes to the drawing from outside a command, so the document is locked
             // until the end of the method.

@@ -19,7 +19,14 @@ namespace Allano
 		{
 			if (!TitanGlobalCondition.TryAuthorizeCommand("CombineInfoForm.Tables.buttonCreateV4_Click"))
 				return;
-			
+			CreateDrawingsTable();
+		}
+
+		/// <summary>
+		/// Draws the table of the model's drawings at a picked point (behind the licence check).
+		/// </summary>
+		internal void CreateDrawingsTable()
+		{
 			// The document lock is held while the transaction runs and is released only after the
 			// using block has ended.
 			DocumentLock doclock = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();

@@ -617,6 +617,14 @@ namespace Allano
             {
                 return;
             }
+            CreateEskdTable();
+        }
+
+        /// <summary>
+        /// Draws the ESKD specification table of the assembly at a picked point (behind the licence check).
+        /// </summary>
+        internal void CreateEskdTable()
+        {
             DocumentLock acLckDoc3 = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
             Database acCurDb3 = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase;
 
@@ -903,7 +911,14 @@ namespace Allano
             {
                 return;
             }
+            DrawWeldTable(WeldAssemblyInfo);
+        }
 
+        /// <summary>
+        /// Draws the weld table of the assembly at a picked point (behind the licence check).
+        /// </summary>
+        internal static void DrawWeldTable(List<Titan.WeldInfo> WeldAssemblyInfo)
+        {
             DocumentLock acLckDoc3 = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
             Database acCurDb3 = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase;
 

@@ -220,7 +220,14 @@ namespace Allano
                 titanOptions.ShowFreeVersionNotice(null);
                 return;
             }
+            SaveLayerState();
+        }
 
+        /// <summary>
+        /// TTNSVLAY behind the licence check: saves the layers of the objects for TTNRESTLAY.
+        /// </summary>
+        internal void SaveLayerState()
+        {
             // Replaces any earlier saved state with the current one.
             originalLayers.Clear();
             SaveOriginalLayers();
@@ -235,7 +242,14 @@ namespace Allano
                 titanOptions.ShowFreeVersionNotice(null);
                 return;
             }
+            PutPositionsOnLayers();
+        }
 
+        /// <summary>
+        /// TTNPBYLAY behind the licence check: puts each object on the layer of its position number.
+        /// </summary>
+        internal void PutPositionsOnLayers()
+        {
             //workaround for not working close document command
             //number of saved originalLayers = 0 means that document was closed and Resore layer command won't work anymore
             //trying to save document layers state again
@@ -318,7 +332,14 @@ namespace Allano
                 titanOptions.ShowFreeVersionNotice(null);
                 return;
             }
+            PutMaterialsOnLayers();
+        }
 
+        /// <summary>
+        /// TTNMATBYLAY behind the licence check: puts each object on the layer of its material.
+        /// </summary>
+        internal void PutMaterialsOnLayers()
+        {
             //workaround for not working close document command
             //number of saved originalLayers = 0 means that document was closed and Resore layer command won't work anymore
             //trying to save document layers state again
@@ -399,7 +420,14 @@ namespace Allano
                 titanOptions.ShowFreeVersionNotice(null);
                 return;
             }
+            PutCoatingsOnLayers();
+        }
 
+        /// <summary>
+        /// TTNCSBYCOA behind the licence check: puts each object on the layer of its coating.
+        /// </summary>
+        internal void PutCoatingsOnLayers()
+        {
             //workaround for not working close document command
             //number of saved originalLayers = 0 means that document was closed and Resore layer command won't work anymore
             //trying to save document layers state again

@@ -58,6 +58,15 @@ namespace Allano
                 titanOptions.ShowFreeVersionNotice(null);
                 return;
             }
+            ShowConnectionLists();
+        }
+
+        /// <summary>
+        /// TTNBOMBLT behind the licence check: collects the bolt and weld rows of the picked
+        /// connections (or the model's) and opens infoConForm on them.
+        /// </summary>
+        internal void ShowConnectionLists()
+        {
             DocumentManager.LockCurrentDocument();
             Autodesk.AdvanceSteel.CADAccess.Transaction tr = Autodesk.AdvanceSteel.CADAccess.TransactionManager.StartTransaction();
             GetConnectionElementsID();

@@ -308,7 +308,15 @@ namespace Allano
                 titanOptions.ShowFreeVersionNotice();
                 return;
             }
+            ShowHolesList();
+        }
 
+        /// <summary>
+        /// TTNGETHOLES behind the licence check: collects the holes of the picked parts (or the
+        /// model's) and opens techForm on them.
+        /// </summary>
+        internal void ShowHolesList()
+        {
             Autodesk.AdvanceSteel.DocumentManagement.DocumentManager.LockCurrentDocument();
             Transaction t = Autodesk.AdvanceSteel.CADAccess.TransactionManager.StartTransaction();
 
@@ -488,7 +496,14 @@ namespace Allano
             {
                 return;
             }
+            SetRepresentationModes();
+        }
 
+        /// <summary>
+        /// TTNBOOST behind the licence check: sets the representation modes of the model's objects.
+        /// </summary>
+        internal void SetRepresentationModes()
+        {
             Autodesk.AdvanceSteel.DocumentManagement.DocumentManager.LockCurrentDocument();
             Transaction t = Autodesk.AdvanceSteel.CADAccess.TransactionManager.StartTransaction();
 
