@@ -20,6 +20,17 @@ namespace Allano.Tests
             return (host, Titan.combineInfoForm2);
         }
 
+        /// <summary>Clicks the first row's "+" and adds the first attached position in VEaddPos.</summary>
+        static void AddFirstAttachedPosition(TestHost host, CombineInfoForm form)
+        {
+            host.OnDialog = dialog =>
+            {
+                Find<CheckedListBox>(dialog, "checkedListBoxElements").SetItemChecked(0, true);
+                Find<Button>(dialog, "buttonOK").PerformClick();
+            };
+            ClickCell(form.dataGridPrelim, 5, 0);
+        }
+
         static string[] Row(DataGridView grid, int row, params int[] columns) => columns.Select(c => Convert.ToString(grid[c, row].Value)).ToArray();
 
         [Fact]
@@ -40,12 +51,7 @@ namespace Allano.Tests
             var (host, form) = Opened();
             using (host)
             {
-                host.OnDialog = dialog =>
-                {
-                    Find<CheckedListBox>(dialog, "checkedListBoxElements").SetItemChecked(0, true);
-                    Find<Button>(dialog, "buttonOK").PerformClick();
-                };
-                ClickCell(form.dataGridPrelim, 5, 0);
+                AddFirstAttachedPosition(host, form);
 
                 Assert.Equal(3, form.dataGridPrelim.RowCount);
                 Assert.Equal("1", Convert.ToString(form.dataGridPrelim[3, 0].Value));
@@ -85,6 +91,38 @@ namespace Allano.Tests
                 Assert.Equal(5, table.NumRows);
                 Assert.Equal(new[] { "1", "HEA", "", "HEA 200", "", "", "", "S235" }, Enumerable.Range(0, 8).Select(c => table.Cells[3, c].TextString));
                 Assert.Equal(new[] { "2", "HEB", "HEB 300", "S355" }, new[] { 0, 1, 3, 7 }.Select(c => table.Cells[4, c].TextString));
+            }
+        }
+
+        [Fact]
+        public void TheSectionsTableMergesAnAssemblyWithTwoAddedPositionsOverItsRows()
+        {
+            var (host, form) = Opened();
+            using (host)
+            {
+                AddFirstAttachedPosition(host, form);
+                AddFirstAttachedPosition(host, form);
+                host.Answers.Enqueue("0,0");
+                form.CreateSectionsTable();
+                var table = Store.Active.All<Autodesk.AutoCAD.DatabaseServices.Table>().Single();
+                Assert.Equal(7, table.NumRows);
+                Assert.Equal(new[] { "1", "", "", "2" }, Enumerable.Range(3, 4).Select(r => table.Cells[r, 0].TextString));
+                Assert.Equal(new[] { 0, 1, 4, 5, 6 }.Select(c => $"3,{c},5,{c}"), table.GetList("Merged").Where(m => m.StartsWith("3,")));
+            }
+        }
+
+        [Fact]
+        public void TheTsmTableMergesMoveDownWithTheInsertedTitleRow()
+        {
+            var (host, form) = Opened();
+            using (host)
+            {
+                Click(form, "buttonTCMgenerate");
+                host.Answers.Enqueue("0,0");
+                Titan.DrawTableTSM(Titan.finalTCMinfo2);
+                var table = Store.Active.All<Autodesk.AutoCAD.DatabaseServices.Table>().Single();
+                Assert.Equal(("Total metal weight:", "Including material names"), (table.Cells[6, 0].TextString, table.Cells[7, 0].TextString));
+                Assert.Equal("1,0,2,0 1,1,2,1 1,2,2,2 1,3,2,3 1,6,2,6 1,4,1,5 6,0,6,1 7,0,7,1", string.Join(" ", table.GetList("Merged")));
             }
         }
 

@@ -28,13 +28,17 @@ namespace Autodesk.AutoCAD.DatabaseServices
             if (range.TopRow < 0 || range.LeftColumn < 0 || range.BottomRow >= NumRows || range.RightColumn >= NumColumns
                 || range.TopRow > range.BottomRow || range.LeftColumn > range.RightColumn)
                 throw new Runtime.Exception(Runtime.ErrorStatus.InvalidInput, "Invalid cell range");
+            // A range that wholly holds an earlier merge replaces it; one that only partly overlaps it is refused.
+            var kept = new List<string>();
             foreach (string merged in GetList("Merged"))
             {
                 var m = merged.Split(',').Select(int.Parse).ToArray();
-                if (range.TopRow <= m[2] && m[0] <= range.BottomRow && range.LeftColumn <= m[3] && m[1] <= range.RightColumn)
+                bool holds = range.TopRow <= m[0] && range.LeftColumn <= m[1] && m[2] <= range.BottomRow && m[3] <= range.RightColumn;
+                if (!holds && range.TopRow <= m[2] && m[0] <= range.BottomRow && range.LeftColumn <= m[3] && m[1] <= range.RightColumn)
                     throw new Runtime.Exception(Runtime.ErrorStatus.InvalidInput, "Cells already merged");
+                if (!holds) kept.Add(merged);
             }
-            SetList("Merged", GetList("Merged").Concat(new[] { $"{range.TopRow},{range.LeftColumn},{range.BottomRow},{range.RightColumn}" }));
+            SetList("Merged", kept.Concat(new[] { $"{range.TopRow},{range.LeftColumn},{range.BottomRow},{range.RightColumn}" }));
         }
 
         public void InsertRows(int row, double height, int rows)
@@ -50,6 +54,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 if (Values.TryGetValue("H" + r, out var h)) Values["H" + (r + rows)] = h;
             }
             for (int r = row; r < row + rows; r++) Set("H" + r, height);
+            // Merged ranges move down with their cells; one that spans the inserted row grows.
+            SetList("Merged", GetList("Merged").Select(merged => merged.Split(',').Select(int.Parse).ToArray())
+                .Select(m => $"{(m[0] >= row ? m[0] + rows : m[0])},{m[1]},{(m[2] >= row ? m[2] + rows : m[2])},{m[3]}").ToList());
             Set("Rows", old + rows);
         }
 
