@@ -1,5 +1,6 @@
 using Autodesk.AdvanceSteel.BuildingStructure;
 using Autodesk.AdvanceSteel.Modelling;
+using System.Windows.Forms;
 using HostStubs;
 using Xunit;
 
@@ -7,16 +8,11 @@ namespace Allano.Tests
 {
     public class GridTests
     {
-        /// <summary>grdForm filled from [GridOptions] as TTNGRID fills it.</summary>
-        static grdForm OpenedAsTtnGridOpensIt()
+        /// <summary>TTNGRID behind its licence check; inDialog gets the open grdForm.</summary>
+        static void OpenTtnGrid(TestHost host, Action<grdForm> inDialog)
         {
-            var form = new grdForm();
-            form.txtBoxNumAx.Text = Titan.ReadINI(Titan.iniOptionsPath, "GridOptions", "numAxes");
-            form.txtBoxLetAx.Text = Titan.ReadINI(Titan.iniOptionsPath, "GridOptions", "letAxes");
-            form.txtBoxLvls.Text = Titan.ReadINI(Titan.iniOptionsPath, "GridOptions", "levels");
-            form.txtBoxNumSym.Text = Titan.ReadINI(Titan.iniOptionsPath, "GridOptions", "numLabels");
-            form.txtBoxLetSym.Text = Titan.ReadINI(Titan.iniOptionsPath, "GridOptions", "letLabels");
-            return form;
+            host.OnModal = form => { inDialog((grdForm)form); return DialogResult.OK; };
+            new Ubergrid().ShowGridForm();
         }
 
         static int Axes(Grid1D grid) => grid.GetInt("AxisCount") + grid.GetList("Sequences").Sum(s => int.Parse(s.Split('*')[0]));
@@ -25,17 +21,20 @@ namespace Allano.Tests
         public void OkCreatesTheLevelsTheAxesNamedByTheLabelsAndTheViews()
         {
             using var host = new TestHost();
-            var form = OpenedAsTtnGridOpensIt();
-            Assert.Equal("2*2000 6*6000 3000", form.txtBoxNumAx.Text);
-            form.txtBoxNumAx.Text = "3*6000";
-            form.txtBoxLetAx.Text = "2*5000";
-            form.txtBoxLvls.Text = "0 3000";
-            form.chBxAutoLet.Checked = false;
-            form.txtBoxLetSym.Text = "A B C";
-            form.chckBoxAutoView.Checked = true;
-            form.Show();
-            form.CreateGrid();
+            string opened = null;
+            OpenTtnGrid(host, form =>
+            {
+                opened = form.txtBoxNumAx.Text;
+                form.txtBoxNumAx.Text = "3*6000";
+                form.txtBoxLetAx.Text = "2*5000";
+                form.txtBoxLvls.Text = "0 3000";
+                form.chBxAutoLet.Checked = false;
+                form.txtBoxLetSym.Text = "A B C";
+                form.chckBoxAutoView.Checked = true;
+                form.CreateGrid();
+            });
 
+            Assert.Equal("2*2000 6*6000 3000", opened);
             Assert.Empty(host.Boxes);
             Assert.Equal(new[] { "Level 0", "Level 3000" }, Store.Active.All<LevelObject>().Select(l => l.Get("Name")));
             var grids = Store.Active.All<Grid1D>().ToList();
@@ -45,7 +44,8 @@ namespace Allano.Tests
             Assert.Equal(new[] { "A", "B", "C" }, grids[1].GetList("Labels"));
             Assert.Equal(new[] { "Axis 1", "Axis 2", "Axis 3", "Axis 4", "Axis A", "Axis B", "Axis C" },
                 Store.Active.All<ModelViewObject>().Select(v => v.Get("Name")));
-            Assert.Equal("3*6000", Titan.ReadINI(Titan.iniOptionsPath, "GridOptions", "numAxes"));
+            OpenTtnGrid(host, form => opened = form.txtBoxNumAx.Text);
+            Assert.Equal("3*6000", opened);
         }
 
         [Theory]
@@ -57,11 +57,12 @@ namespace Allano.Tests
             Titan.ttn_language = language;
             try
             {
-                var form = OpenedAsTtnGridOpensIt();
-                form.txtBoxLetAx.Text = "24*1000";
-                form.txtBoxLvls.Text = "0";
-                form.Show();
-                form.CreateGrid();
+                OpenTtnGrid(host, form =>
+                {
+                    form.txtBoxLetAx.Text = "24*1000";
+                    form.txtBoxLvls.Text = "0";
+                    form.CreateGrid();
+                });
 
                 Assert.Empty(host.Boxes);
                 var labels = Store.Active.All<Grid1D>().Last().GetList("Labels").Take(25).ToList();

@@ -32,6 +32,12 @@ namespace Allano
                 return;
             }
 
+            ShowGridForm();
+        }
+
+        /// <summary>TTNGRID behind the licence check: fills grdForm from [GridOptions] and shows it modal.</summary>
+        internal void ShowGridForm()
+        {
             try
             {
                 DocumentManager.LockCurrentDocument();
