@@ -48,6 +48,9 @@ namespace Allano.Tests
             Session.ShowModal = form => OnModal != null ? OnModal(form) : throw new InvalidOperationException("Unexpected modal dialog: " + form.GetType().Name);
             Session.PickFirst.Clear();
             Session.Marked.Clear();
+            Autodesk.AdvanceSteel.DocumentManagement.DocumentManager.Locks = 0;
+            Autodesk.AdvanceSteel.CADAccess.Transaction.Open = 0;
+            Autodesk.AutoCAD.ApplicationServices.DocumentLock.Held = 0;
             foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data")))
                 File.Copy(file, Path.Combine(Folder, Path.GetFileName(file)));
             Dispatcher.OpenDrawing(Path.Combine(Folder, drawing));
@@ -69,6 +72,10 @@ namespace Allano.Tests
                 else if (form.Modal && OnDialog != null && driven.Add(form))
                     OnDialog(form);
         }
+
+        /// <summary>Document locks and Advance Steel transactions still held: (0, 0, 0) once the code released them all.</summary>
+        public static (int, int, int) Held => (Autodesk.AdvanceSteel.DocumentManagement.DocumentManager.Locks,
+            Autodesk.AdvanceSteel.CADAccess.Transaction.Open, Autodesk.AutoCAD.ApplicationServices.DocumentLock.Held);
 
         public string Run(string line)
         {

@@ -121,9 +121,14 @@ namespace Autodesk.AdvanceSteel.CADAccess
 
     public class Transaction : IDisposable
     {
-        public void Commit() { }
-        public void Abort() { }
-        public void Dispose() { }
+        /// <summary>Transactions started and not yet committed, aborted or disposed.</summary>
+        public static int Open;
+        bool ended;
+        public Transaction() => Open++;
+        void End() { if (!ended) { ended = true; Open--; } }
+        public void Commit() => End();
+        public void Abort() => End();
+        public void Dispose() => End();
     }
 
     public static class TransactionManager
@@ -161,8 +166,10 @@ namespace Autodesk.AdvanceSteel.DocumentManagement
 {
     public static class DocumentManager
     {
-        public static bool LockCurrentDocument() => true;
-        public static bool UnlockCurrentDocument() => true;
+        /// <summary>Locks taken and not yet released: one left over keeps the document locked.</summary>
+        public static int Locks;
+        public static bool LockCurrentDocument() { Locks++; return true; }
+        public static bool UnlockCurrentDocument() { Locks--; return true; }
         public static Document GetCurrentDocument() => new Document();
     }
 

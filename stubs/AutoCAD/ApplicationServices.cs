@@ -65,7 +65,11 @@ namespace Autodesk.AutoCAD.ApplicationServices
 
     public class DocumentLock : IDisposable
     {
-        public void Dispose() { }
+        /// <summary>Locks taken and not yet disposed.</summary>
+        public static int Held;
+        bool released;
+        public DocumentLock() => Held++;
+        public void Dispose() { if (!released) { released = true; Held--; } }
     }
 }
 

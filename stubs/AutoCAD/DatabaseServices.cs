@@ -202,9 +202,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
         readonly Database database;
         internal Transaction(Database database) => this.database = database;
         public DBObject GetObject(ObjectId id, OpenMode mode) => GetObject(id, mode, false);
-        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
+        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased) => GetObject(id, mode, openErased, false);
+        /// <summary>An entity on a locked layer opens for write only when forced.</summary>
+        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased, bool forceOpenOnLockedLayer)
         {
-            var record = (DBObject)(id.Database ?? database).Store.Find(id.Handle);
+            var store = (id.Database ?? database).Store;
+            var record = (DBObject)store.Find(id.Handle);
+            if (mode == OpenMode.ForWrite && !forceOpenOnLockedLayer && record is Entity entity && store.All<LayerTableRecord>().Any(l => l.IsLocked && l.Name == entity.Layer))
+                throw new Runtime.Exception(Runtime.ErrorStatus.OnLockedLayer, "Entity on locked layer " + entity.Layer);
             return record ?? throw new Runtime.Exception(Runtime.ErrorStatus.NullObjectId, "No object with id " + id);
         }
         public void AddNewlyCreatedDBObject(DBObject obj, bool add)
@@ -254,6 +259,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public class LayerTableRecord : SymbolTableRecord
     {
+        public bool IsLocked => GetInt("IsLocked") != 0;
         public Color Color { get => Color.FromColorIndex(ColorMethod.ByAci, (short)GetInt("Color", 7)); set => Set("Color", value.ColorIndex); }
     }
 

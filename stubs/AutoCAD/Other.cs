@@ -142,7 +142,7 @@ namespace Autodesk.AutoCAD.EditorInput
 
 namespace Autodesk.AutoCAD.Runtime
 {
-    public enum ErrorStatus { OK = 0, InvalidInput = 5, KeyNotFound = 14, NullObjectId = 91, FileNotFound = 85, NotApplicable = 3 }
+    public enum ErrorStatus { OK = 0, InvalidInput = 5, KeyNotFound = 14, NullObjectId = 91, FileNotFound = 85, NotApplicable = 3, OnLockedLayer = 61 }
 
     public class Exception : System.Exception
     {
