@@ -29,6 +29,19 @@ namespace Allano.Tests
         }
 
         [Fact]
+        public void TheSpecReleasesTheDocumentWhenNothingIsPickedOrTheWarningIsCancelled()
+        {
+            using var host = SpecOfPart("");
+            Store.Active.Find("22").Set("SinglePartNumber", "Not defined");
+            host.BoxAnswer = System.Windows.Forms.DialogResult.Cancel;
+            host.Answers.Enqueue("22");
+            host.Run("TTNSPEC");
+            Assert.StartsWith("Warning!: Nothing selected!", host.Boxes[0]);
+            Assert.StartsWith("Warning!: Unnumbered single parts", host.Boxes.Last());
+            Assert.Equal((0, 0, 0), TestHost.Held);
+        }
+
+        [Fact]
         public void TheSpecSortFollowsTheSortSettings()
         {
             using var host = SpecOfPart("22");
@@ -55,6 +68,22 @@ namespace Allano.Tests
             Assert.Equal(new[] { "p10", "2", "t10x200", "220", "3.45", "6.9" }, Row(table, 4).Skip(1).Take(6));
             Assert.Equal("263.98", table.Cells[3, 7].TextString);
             Assert.Equal("0", Titan.ReadINI(Titan.iniOptionsPath, "CoordinatesMetric", "Model_x"));
+        }
+
+        [Fact]
+        public void AnInchDrawingTakesTheDefaultHeadFontHeightWhenTheSettingsLackIt()
+        {
+            using var host = new TestHost("spec.dwg");
+            Titan.WriteINI(Titan.iniOptionsPath, "Options", "fontHeightHead", "");
+            Titan.ReadOptions();
+            Autodesk.AutoCAD.ApplicationServices.Core.Application.SystemVariables["INSUNITS"] = (short)1;
+            try
+            {
+                host.Answers.Enqueue("0,0");
+                Titan.CreateTextStyleAndGetCoordinates();
+                Assert.Equal(3 / 25.4, Titan.ttn_fontHeightHead, 6);
+            }
+            finally { Autodesk.AutoCAD.ApplicationServices.Core.Application.SystemVariables["INSUNITS"] = (short)4; }
         }
 
         [Fact]

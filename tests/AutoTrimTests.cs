@@ -45,6 +45,49 @@ namespace Allano.Tests
                 Assert.Equal(new[] { "Beam", "Brace", "Column" }, Titan.autoConnectionTable.Select(r => r.conRole1));
                 SetRule(form, 1, "Cut at object", "Column", "Brace");
                 Assert.Equal(("Cut at object", "Column", "Brace"), (Titan.autoConnectionTable[1].conType, Titan.autoConnectionTable[1].conRole1, Titan.autoConnectionTable[1].conRole2));
+
+                // A click on a column header leaves the rows in the order of their rules.
+                typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(form.dataGridAutoConnection, new object[] { new DataGridViewCellMouseEventArgs(0, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+                Assert.Equal(new[] { "None", "Cut at object", "None" }, form.dataGridAutoConnection.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
+            }
+        }
+
+        [Fact]
+        public void ASelectionWithoutBeamsReleasesTheDocument()
+        {
+            using var host = new TestHost("sheet1.dwg");
+            new Titan().ShowAutoConnectionForm();
+            Assert.Equal("Warning!: Model doesn't contains beams or roles are not defined!", host.Boxes.Single());
+            Assert.Equal((0, 0, 0), TestHost.Held);
+        }
+
+        [Fact]
+        public void ImperialSettingsOfACutRuleSaveTheGapAndFlagsAndABadGapKeepsTheDialogOpen()
+        {
+            var (host, form) = Opened();
+            using (host)
+            {
+                Titan.ttn_units = "imperial";
+                try
+                {
+                    SetRule(form, 2, "Cut at object", "Column", "Beam");
+                    var settings = new ACSetForm(2);
+                    settings.Show();
+                    Find<TextBox>(settings, "textBox1").Text = "1'";
+                    Find<CheckBox>(settings, "checkBox1").Checked = true;
+                    Find<Button>(settings, "acceptButton").PerformClick();
+                    Assert.Equal((304.8, true), (Math.Round(Titan.autoConnectionTable[2].conShortening1, 1), Titan.autoConnectionTable[2].conStraightCut));
+
+                    var bad = new ACSetForm(2);
+                    bad.Show();
+                    Find<TextBox>(bad, "textBox1").Text = "one foot";
+                    Find<Button>(bad, "acceptButton").PerformClick();
+                    Assert.True(bad.Visible);
+                    Assert.Equal(": An incorrect value has been entered, use Architectural format for dimensions!", host.Boxes.Single());
+                    bad.Close();
+                }
+                finally { Titan.ReadOptions(); }
             }
         }
 
@@ -117,6 +160,11 @@ namespace Allano.Tests
                 var rule = Titan.autoConnectionTable.Single();
                 Assert.Equal(("Cut at object", "Column", "Beam"), (rule.conType, rule.conRole1, rule.conRole2));
                 Assert.Equal("Column / Beam", form.dataGridAutoConnection[1, 0].Value);
+
+                File.WriteAllText(Titan.xmlAutoConnectionSetsPath, "<damaged");
+                Find<Button>(form, "buttonLoad").PerformClick();
+                Assert.Equal(": Save file is damaged or doesn’t exist!", host.Boxes.Single());
+                Assert.Single(Titan.autoConnectionTable);
             }
         }
     }

@@ -74,9 +74,11 @@ namespace Allano.Tests
             Assert.Equal(new[] { "63" }, Session.Marked);
 
             grid[2, 0].Value = "N1";
+            grid[2, 1].Value = null;
             ClickCell(grid, 2, 0);
             Find<Button>(report, "acceptButton").PerformClick();
             Assert.Equal(new[] { "1", "N1", "3", "" }, Descriptions());
+            Assert.Equal((0, 0, 0), TestHost.Held);
         }
     }
 }

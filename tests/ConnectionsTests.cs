@@ -56,6 +56,27 @@ namespace Allano.Tests
         }
 
         [Fact]
+        public void AnImperialWeldBillByThicknessSumsTheWeldsOfOneThickness()
+        {
+            using var host = new TestHost("conn.dwg");
+            var butt = Store.Active.Add(new Autodesk.AdvanceSteel.Modelling.WeldLine());
+            foreach (var (key, value) in new[] { ("MainPart", "12"), ("WeldType", "kButt"), ("Thickness", "6"), ("Length", "300") })
+                butt.Set(key, value);
+            Titan.ttn_units = "imperial";
+            try
+            {
+                new Titan().ShowConnectionLists();
+                host.Answers.Enqueue("0,0");
+                Application.OpenForms.OfType<infoConForm>().Last().CreateWeldList();
+                var table = Store.Active.All<Table>().Single();
+                var c1 = Enumerable.Range(0, table.NumRows).Single(r => table.Cells[r, 0].TextString == "C1");
+                Assert.Equal(Autodesk.AutoCAD.Runtime.Converter.DistanceToString(1500 / 25.4, Autodesk.AutoCAD.Runtime.DistanceUnitFormat.Architectural, Titan.ttn_roundLenght),
+                    table.Cells[c1, 2].TextString);
+            }
+            finally { Titan.ReadOptions(); }
+        }
+
+        [Fact]
         public void TheWeldBillTableListsTheLengthsByWeldAndAssembly()
         {
             var (host, form) = Opened();

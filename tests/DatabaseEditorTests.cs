@@ -26,6 +26,21 @@ namespace Allano.Tests
         }
 
         [Fact]
+        public void TheTableDialogReportsAFailedConnectionOnLoadAndPastesRowsWithMoreFieldsThanTheHeader()
+        {
+            using var host = new TestHost();
+            var table = new Resources.DBaseTab("Data Source=(LocalDB)\\MSSQLLocalDB; AttachDbFilename=AstorProfiles.mdf; Integrated Security=True", "USR_Flats");
+            table.Show();
+            Find<Button>(table, "buttonLoadTableToDB").PerformClick();
+            Assert.Equal("Error: An error occurred while saving data: LocalDB is not supported on this platform.", host.Boxes.Last());
+
+            Clipboard.SetData(DataFormats.CommaSeparatedValue, new MemoryStream(System.Text.Encoding.UTF8.GetBytes("\uFEFFName;Width\nFL 10;100;x;y\n")));
+            Find<Button>(table, "buttonPasteXLS").PerformClick();
+            var grid = Find<DataGridView>(table, "dataGridDB");
+            Assert.Equal(new[] { "FL 10", "100", "x", "y" }, grid.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
+        }
+
+        [Fact]
         public void AddStandardsListsTheScriptsChecksThemAllAndRunsThem()
         {
             using var host = new TestHost();

@@ -34,6 +34,22 @@ namespace Allano.Tests
             host.Answers.Enqueue("22");
             host.Run("TTNWHTGRP");
             Assert.Equal("Titan: Element is in group Column", host.Boxes.Single());
+            Assert.Equal((0, 0, 0), TestHost.Held);
+        }
+
+        [Fact]
+        public void TheGroupCommandsReleaseTheDocumentWhenTheyStopEarly()
+        {
+            using var host = new TestHost();
+            host.Answers.Enqueue("");
+            host.Run("TTNWHTGRP");
+            host.Run("TTNDELGRP");
+            ((AtomicElement)Store.Active.Find("20")).MainPartNumber = "";
+            host.Run("TTNGRPBYROLE");
+            ((AtomicElement)Store.Active.Find("20")).MainPartNumber = "Not defined";
+            host.Run("TTNGRPBYROLE");
+            Assert.Equal(new[] { "Titan: You missed", "Information: No groups to delete.", "Warning!: Unnumbered single parts or assemblies were found. For this command to work correctly, the model must be fully numbered.", "Warning!: Main part not defined. Need full numbering!" }, host.Boxes);
+            Assert.Equal((0, 0, 0), TestHost.Held);
         }
 
         [Fact]

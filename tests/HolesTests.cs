@@ -28,6 +28,17 @@ namespace Allano.Tests
         }
 
         [Fact]
+        public void CancellingTheUnnumberedWarningShowsNoListAndReleasesTheDocument()
+        {
+            using var host = new TestHost("holes.dwg");
+            Store.Active.Find("22").Set("SinglePartNumber", "Не определено");
+            host.BoxAnswer = DialogResult.Cancel;
+            new Titan().ShowHolesList();
+            Assert.DoesNotContain(Application.OpenForms.OfType<techForm>(), f => f.Visible);
+            Assert.Equal((0, 0, 0), TestHost.Held);
+        }
+
+        [Fact]
         public void TheTableHasARowPerPartAndDiameterWithTheQuantities()
         {
             var (host, form) = Opened();

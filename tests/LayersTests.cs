@@ -24,6 +24,17 @@ namespace Allano.Tests
         }
 
         [Fact]
+        public void StandardLayersWithoutTheSettingsDatabaseEndInItsMessagesAndReleaseTheDocument()
+        {
+            using var host = new TestHost();
+            string output = host.Run("TTNSTNDLAY");
+            Assert.DoesNotContain("Exception", output);
+            Assert.All(host.Boxes, box => Assert.Equal(": AstorSettings.mdf database doesn't found!", box));
+            Assert.Equal("0", LayerOf("10"));
+            Assert.Equal((0, 0, 0), TestHost.Held);
+        }
+
+        [Fact]
         public void AssembliesByLayersPutsEachAssemblyOnItsMarkWithTheColourOfItsRole()
         {
             using var host = new TestHost();

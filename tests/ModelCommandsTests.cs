@@ -25,6 +25,18 @@ namespace Allano.Tests
         }
 
         [Fact]
+        public void MarkingInAPaperLayoutWarnsAndReleasesTheDocument()
+        {
+            using var host = new TestHost();
+            LayoutManager.Current.CurrentLayout = "Layout1";
+            try { Titan.MarkByHandler(new List<string> { "10" }, 0); }
+            finally { LayoutManager.Current.CurrentLayout = "Model"; }
+            Assert.Equal("Warning!: You are in layout space. Switch to the model!", host.Boxes.Single());
+            Assert.Empty(Session.Marked);
+            Assert.Equal((0, 0, 0), TestHost.Held);
+        }
+
+        [Fact]
         public void BoltModelRoleSetsTheRoleOfTheSelectedBoltPatterns()
         {
             using var host = new TestHost();

@@ -41,6 +41,30 @@ namespace Allano.Tests
         }
 
         [Fact]
+        public void TheListsOfAModelWithoutPartsReleaseTheDocument()
+        {
+            using var host = new TestHost("sheet1.dwg");
+            host.Run("TTNBOM");
+            host.Run("TTNBOMPRELIM");
+            new Titan().ShowPreliminaryList();
+            Assert.Equal(2, host.Boxes.Count(box => box == "Warning!: Model doesn't contains elements!"));
+            Assert.Equal((0, 0, 0), TestHost.Held);
+        }
+
+        [Fact]
+        public void ASinglePartListsEachOfItsAssembliesEvenWhenOneNumberHoldsTheOther()
+        {
+            using var host = new TestHost("bom.dwg");
+            foreach (string handle in new[] { "10", "20", "11", "21" })
+                Store.Active.Find(handle).Set("MainPartNumber", "B12");
+            foreach (string handle in new[] { "12", "22" })
+                Store.Active.Find(handle).Set("MainPartNumber", "B1");
+            Store.Active.Find("22").Set("SinglePartNumber", "p1");
+            host.Run("TTNBOM");
+            Assert.Equal("B12, B1", Titan.SPgroupedInfo.Single(p => p.SPnumber == "p1").MPnumber);
+        }
+
+        [Fact]
         public void TheFreeTablesAreDrawnWithTheirCells()
         {
             using var host = Bom("Lang_RU");

@@ -49,5 +49,14 @@ namespace Allano.Tests
             Assert.Equal(1, shown);
             Assert.Equal(before, ((AtomicElement)Store.Active.Find(handle)).Material);
         }
+
+        [Fact]
+        public void UnlockMaterialOnAnEmptySelectionEndsItsTransactionWithoutTheDialog()
+        {
+            using var host = new TestHost();
+            host.Answers.Enqueue("");
+            Assert.DoesNotContain("Exception", host.Run("TTNUNLCKMAT"));
+            Assert.Equal((0, 0, 0), TestHost.Held);
+        }
     }
 }

@@ -180,14 +180,16 @@ namespace Allano {
         /// false for both flags.
         /// </summary>
         private void acceptButton_Click(object sender, EventArgs e) {
-            // Any exception closes the dialog. Fields assigned before the failure keep their new
-            // values, and the rest stay as they were.
+            // An entry that does not convert shows the input rule and keeps the dialog open with
+            // nothing written.
             try {
                 if (Titan.ttn_units == "imperial") {
                     // Converts the entered inches back to millimetres, reversing the display
-                    // conversion.
-                    Titan.autoConnectionTable[x].conShortening1 = Converter.StringToDistance(textBox1.Text, DistanceUnitFormat.Architectural) * 25.4;
-                    Titan.autoConnectionTable[x].conShortening2 = Converter.StringToDistance(textBox2.Text, DistanceUnitFormat.Architectural) * 25.4;
+                    // conversion. A hidden second box saves 0, as in metric.
+                    double shortening1 = Converter.StringToDistance(textBox1.Text, DistanceUnitFormat.Architectural) * 25.4;
+                    double shortening2 = textBox2.Visible ? Converter.StringToDistance(textBox2.Text, DistanceUnitFormat.Architectural) * 25.4 : 0;
+                    Titan.autoConnectionTable[x].conShortening1 = shortening1;
+                    Titan.autoConnectionTable[x].conShortening2 = shortening2;
 
                 } else {
                     // TryParse uses the current culture and stores 0 when the text does not parse,
@@ -206,7 +208,7 @@ namespace Allano {
 
                 Close();
             } catch {
-                Close();
+                MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "An incorrect value has been entered, use Architectural format for dimensions!"));
             }
         }// acceptButton
 

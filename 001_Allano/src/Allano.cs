@@ -300,6 +300,7 @@ namespace Allano
                 }
                 else
                 {
+                    ((Editor)sender).PointMonitor -= OnPointMonitor;
                     return;
                 }
                 
@@ -325,6 +326,7 @@ namespace Allano
                 }
                 else
                 {
+                    ((Editor)sender).PointMonitor -= OnPointMonitor;
                     return;
                 }
             }

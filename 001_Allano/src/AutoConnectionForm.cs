@@ -109,9 +109,9 @@ namespace Allano
 				autoConnectionItem.conRole3 = sRole3;
 				// The rule is listed before its row is added: adding a row may raise
 				// CellValueChanged, which reads the rule at the row's index.
-				autoConnectionTable.Add(autoConnectionItem);
 				if (item != sNone)
 				{
+					autoConnectionTable.Add(autoConnectionItem);
 					dataGridAutoConnection.Rows.Add(sNone, item, sSet, ReadINI(ini_TransPath, "Dialogs", "Remove"));
 				}
 			}
@@ -534,8 +534,11 @@ namespace Allano
 												assignments.WriteItem(1, "CutParallel");
 											}
 
-											assignments.WriteItem(1, "CreateWeld");
-											assignments.WriteItem(1, "WeldLocation");
+											if (item.conWeld)
+											{
+												assignments.WriteItem(1, "CreateWeld");
+												assignments.WriteItem(1, "WeldLocation");
+											}
 
 											createdObject.Load(assignments);
 											createdObject.Update();
@@ -662,8 +665,8 @@ namespace Allano
 		}
 
 		/// <summary>
-		/// Loading replaces autoConnectionTable with the file contents and rebuilds the grid. Rows
-		/// are added only for types that match the current labels.
+		/// Loading replaces autoConnectionTable with the file's rules whose types match the current
+		/// labels and rebuilds the grid, one row per rule. A damaged file changes nothing.
 		/// </summary>
 		private void buttonLoad_Click(object sender, EventArgs e)
 		{
@@ -673,9 +676,20 @@ namespace Allano
 				XmlSerializer setsAutoconnection = new XmlSerializer(typeof(AutoConnectionArrayClass));
 				using (StreamReader streamReader = new StreamReader(Titan.xmlAutoConnectionSetsPath))
 				{
-					AutoConnectionArrayClass loadedArray = (AutoConnectionArrayClass)setsAutoconnection.Deserialize(streamReader);
+					AutoConnectionArrayClass loadedArray;
+					try
+					{
+						loadedArray = (AutoConnectionArrayClass)setsAutoconnection.Deserialize(streamReader);
+					}
+					catch (InvalidOperationException)
+					{
+						MessageBox.Show(ReadINI(ini_TransPath, "Dialogs", "Save file is damaged or doesn’t exist!"));
+						return;
+					}
 					Titan.autoConnectionTable.Clear();
-					Titan.autoConnectionTable = loadedArray.cutoutSets.ToList<Titan.AutoConnectionClass>();
+					// Only rules of the types this form lists get a row, so the others are not loaded
+					// and each row stays at the index of its rule.
+					Titan.autoConnectionTable = loadedArray.cutoutSets.Where(item => item.conType != sNone && typeColumn.Items.Contains(item.conType)).ToList<Titan.AutoConnectionClass>();
 					dataGridAutoConnection.Rows.Clear();
 
 					foreach (Titan.AutoConnectionClass item in Titan.autoConnectionTable)
@@ -769,7 +783,7 @@ namespace Allano
 			this.typeColumn.HeaderText = "Type";
 			this.typeColumn.Name = "typeColumn";
 			this.typeColumn.Resizable = System.Windows.Forms.DataGridViewTriState.True;
-			this.typeColumn.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
+			this.typeColumn.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
 			this.typeColumn.Width = 140;
 			// 
 			// roleColumn
@@ -778,21 +792,21 @@ namespace Allano
 			this.roleColumn.HeaderText = "Element roles";
 			this.roleColumn.Name = "roleColumn";
 			this.roleColumn.Resizable = System.Windows.Forms.DataGridViewTriState.True;
-			this.roleColumn.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
+			this.roleColumn.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
 			// 
 			// settingColumn
 			// 
 			this.settingColumn.HeaderText = "Settings";
 			this.settingColumn.Name = "settingColumn";
 			this.settingColumn.Resizable = System.Windows.Forms.DataGridViewTriState.True;
-			this.settingColumn.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
+			this.settingColumn.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
 			// 
 			// delColumn
 			// 
 			this.delColumn.HeaderText = "Remove";
 			this.delColumn.Name = "delColumn";
 			this.delColumn.Resizable = System.Windows.Forms.DataGridViewTriState.True;
-			this.delColumn.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
+			this.delColumn.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
 			this.delColumn.Width = 55;
 			// 
 			// buttonRun

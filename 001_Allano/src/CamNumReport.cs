@@ -96,21 +96,27 @@ namespace Allano
 
             int i = dataGridCamRep.RowCount;
 
-            for (int j = 0; j < i; j++)
+            try
             {
-                string Camhandle = dataGridCamRep[0, j].Value.ToString();
-                string descr = dataGridCamRep[2, j].Value.ToString();
-                // Handles that don't resolve to a Camera are skipped.
-                Camera cam = FilerObject.GetFilerObjectByHandle(Camhandle) as Camera;
-                if(cam is not null)
+                for (int j = 0; j < i; j++)
                 {
-                    // Every row is written back, changed or not.
-                    cam.Description = descr;
+                    string Camhandle = dataGridCamRep[0, j].Value.ToString();
+                    // A cleared description cell gives an empty description.
+                    string descr = Convert.ToString(dataGridCamRep[2, j].Value);
+                    // Handles that don't resolve to a Camera are skipped.
+                    Camera cam = FilerObject.GetFilerObjectByHandle(Camhandle) as Camera;
+                    if(cam is not null)
+                    {
+                        // Every row is written back, changed or not.
+                        cam.Description = descr;
+                    }
                 }
             }
-
-            ts.Commit();
-            DocumentManager.UnlockCurrentDocument();
+            finally
+            {
+                ts.Commit();
+                DocumentManager.UnlockCurrentDocument();
+            }
             this.Close();
         }
     }

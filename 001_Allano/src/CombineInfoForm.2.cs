@@ -380,7 +380,8 @@ namespace Allano
 
                         foreach (ObjectId entId in ms)
                         {
-                            BlockReference br = tr.GetObject(entId, OpenMode.ForWrite) as BlockReference;
+                            // Forced open: an entity or title block on a locked layer does not stop the write.
+                            BlockReference br = tr.GetObject(entId, OpenMode.ForWrite, false, true) as BlockReference;
                             if (br != null)
                             {
                                 // Проверяем имя блока
@@ -394,7 +395,7 @@ namespace Allano
 
                                 foreach (ObjectId attId in attCol)
                                 {
-                                    AttributeReference att = tr.GetObject(attId, OpenMode.ForWrite) as AttributeReference;
+                                    AttributeReference att = tr.GetObject(attId, OpenMode.ForWrite, false, true) as AttributeReference;
                                     if (att != null && att.Tag.Equals(attributeTag, StringComparison.OrdinalIgnoreCase))
                                     {
                                         // Устанавливаем новое значение

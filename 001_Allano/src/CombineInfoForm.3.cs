@@ -530,7 +530,7 @@ namespace Allano
             Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
             // The form writes to the drawing from outside a command, so the document is locked
             // until the end of the method.
-            DocumentLock acLckDoc = doc.LockDocument();
+            using DocumentLock acLckDoc = doc.LockDocument();
 
             Database dwg = HostApplicationServices.WorkingDatabase;
 
@@ -722,7 +722,6 @@ namespace Allano
                 Titan.SetTableOptions(acTable, acTextStyleTbl);
                 acTrans2.Commit();
             }
-            acLckDoc.Dispose();
         }
 
 

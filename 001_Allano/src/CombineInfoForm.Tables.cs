@@ -29,7 +29,7 @@ namespace Allano
 		{
 			// The document lock is held while the transaction runs and is released only after the
 			// using block has ended.
-			DocumentLock doclock = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
+			using DocumentLock doclock = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
 			Database db = HostApplicationServices.WorkingDatabase;
 			using (Transaction acTrans = db.TransactionManager.StartTransaction())
 			{
@@ -98,12 +98,11 @@ namespace Allano
 				acTrans.AddNewlyCreatedDBObject(V4, true);
 				acTrans.Commit();
 			}
-			doclock.Dispose();
 		}
 		
 		void buttonCreateVTM_Click(object sender, EventArgs e)
 		{
-			DocumentLock doclock = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
+			using DocumentLock doclock = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
 			Table VTM = new Table();
 			Database db = HostApplicationServices.WorkingDatabase;
 			using (Transaction acTrans = db.TransactionManager.StartTransaction())
@@ -116,7 +115,7 @@ namespace Allano
 				// Row layout: title, captions, then the data from row 2.
 				VTM.SetRowHeight(Titan.ttn_rowHeightDet);
 				((BlockReference)VTM).Position = new Point3d(Titan.as_XcoordinateSpec-185, Titan.as_YcoordinateSpec, 0);
-				VTM.MergeCells(CellRange.Create(VTM, 0, 0, 0, 2));
+				VTM.MergeCells(CellRange.Create(VTM, 0, 0, 0, col - 1));
 				VTM.Cells[0,0].TextString = "Ведомость стальных типовых элементов";
 				VTM.Cells[1,0].TextString = "Поз.";
 				VTM.Cells[1,1].TextString = "Обозначение";
@@ -154,19 +153,18 @@ namespace Allano
 				}
 				VTM.Columns[0].Alignment = (CellAlignment)Titan.ttn_fontAlignHead;;
 				VTM.BreakOptions = TableBreakOptions.EnableBreaking;
-				VTM.BreakOptions = TableBreakOptions.RepeatTopAndBottomTitle;
+				VTM.BreakOptions |= TableBreakOptions.RepeatTopAndBottomTitle;
 				VTM.GenerateLayout();
 				acBlkTblRec.AppendEntity(VTM);
 				acTrans.AddNewlyCreatedDBObject(VTM, true);
 				acTrans.Commit();
 			}
-			doclock.Dispose();
 		}
 
 		void ButtonCreateSP_Click(object sender, EventArgs e)
 		{
 			ApplicationServices.Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
-			DocumentLock doclock = doc.LockDocument();
+			using DocumentLock doclock = doc.LockDocument();
 			Database db = HostApplicationServices.WorkingDatabase;
 			Table table = new Table();
 			double wtTable = 0;
@@ -280,12 +278,11 @@ namespace Allano
 				Titan.SetTableOptions(table, styleTable);
 				acTrans.Commit();
 			}
-			doclock.Dispose();
 		}
 		
 		void buttonVeskdCreate_Click(object sender, EventArgs e)
 		{
-			DocumentLock doclock = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
+			using DocumentLock doclock = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
 			Table VED = new Table();
 			Database db = HostApplicationServices.WorkingDatabase;
 			using (Transaction acTrans = db.TransactionManager.StartTransaction())
@@ -299,7 +296,7 @@ namespace Allano
 				// Row layout: title, captions, data from row 2, and the total row at rows+2.
 				VED.SetSize(rows + 3, col);
 				VED.SetRowHeight(Titan.ttn_rowHeightDet);
-				Titan.SetTableTextMargin(VED, col, rows + 4);
+				Titan.SetTableTextMargin(VED, col, rows + 3);
 				double[] width = new double[col];
 				try {
 					for(int i=0; i<col; i++) {
@@ -395,7 +392,6 @@ namespace Allano
 				acTrans.AddNewlyCreatedDBObject(VED, true);
 				acTrans.Commit();
 			}
-			doclock.Dispose();
 			// The note/weight choice is saved after the table is built; a failed write is ignored.
 			try
 			{

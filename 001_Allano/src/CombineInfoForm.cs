@@ -437,10 +437,15 @@ namespace Allano
                     }
                     // A combo cell whose value is not in Items raises the grid's DataError, so the
                     // symbol is added first. The case-insensitive test keeps entries that differ
-                    // only in case from being added twice.
-                    if (!dataGridPrelimColumn2.Items.Cast<string>().Any(x => x.Equals(symbolName, StringComparison.OrdinalIgnoreCase)))
+                    // only in case from being added twice; such a symbol takes the listed entry.
+                    string listedName = dataGridPrelimColumn2.Items.Cast<string>().FirstOrDefault(x => x.Equals(symbolName, StringComparison.OrdinalIgnoreCase));
+                    if (listedName == null)
                     {
                         dataGridPrelimColumn2.Items.Add(symbolName);
+                    }
+                    else
+                    {
+                        symbolName = listedName;
                     }
                     // Column layout: 0 handle, 1 part number, 2 figure, 3 position, 4 section, 5
                     // expand marker, 6 A, 7 N, 8 M, 9 material, 10 note.

@@ -29,8 +29,8 @@ namespace Allano
         }
 
         /// <summary>
-        /// Static, so the list outlives a single dialog. In mode 2 HighlightMatchingFiles matches
-        /// against whatever the last UpdateAsProfTableNames call loaded.
+        /// The AstorProfiles table names that UpdateAsProfTableNames last loaded, which
+        /// HighlightMatchingFiles matches the standards against.
         /// </summary>
         public static List<string> tableNames = new List<string>();
         private List<int> protectedIndices = new List<int>(); // индексы защищённых файлов
@@ -68,6 +68,8 @@ namespace Allano
             else if (dialogMode == 2)
             {
                 LoadFilesIntoCheckedListBox();
+                // The existing tables decide which standards are already added.
+                UpdateAsProfTableNames();
                 HighlightMatchingFiles();
                 // Обработка событий
                 checkListBoxProfTabs.ItemCheck += CheckListBoxProfTabs_ItemCheck;
@@ -224,6 +226,7 @@ namespace Allano
         {
             // If authorization fails, the handler returns without any message or change.
             if (!TitanGlobalCondition.TryAuthorizeCommand("DBase.buttonCopy_Click", null)) return;
+            if (comboDB.SelectedItem == null) return;
             // This expects a table to be selected in comboDB.
             string SourceTableName = comboDB.SelectedItem.ToString();
             var form = new DbTabName(SourceTableName, TabCopyMode.Copy);
@@ -250,6 +253,7 @@ namespace Allano
         private void buttonCopyScheme_Click(object sender, EventArgs e)
         {
             if (!TitanGlobalCondition.TryAuthorizeCommand("DBase.buttonCopyScheme_Click", null)) return;
+            if (comboDB.SelectedItem == null) return;
             string SourceTableName = comboDB.SelectedItem.ToString();
             var form = new DbTabName(SourceTableName, TabCopyMode.Scheme);
             form.Text = _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Copy table scheme") + " " + SourceTableName;
@@ -275,6 +279,7 @@ namespace Allano
         private void buttonClear_Click(object sender, EventArgs e)
         {
             if (!TitanGlobalCondition.TryAuthorizeCommand("DBase.buttonClear_Click", null)) return;
+            if (comboDB.SelectedItem == null) return;
             // Получаем имя выбранной таблицы из ComboBox
             string SourceTableName = comboDB.SelectedItem.ToString();
 
@@ -313,6 +318,7 @@ namespace Allano
         private void buttonRemove_Click(object sender, EventArgs e)
         {
             if (!TitanGlobalCondition.TryAuthorizeCommand("DBase.buttonRemove_Click", null)) return;
+            if (comboDB.SelectedItem == null) return;
 
             string SourceTableName = comboDB.SelectedItem.ToString();
 
@@ -361,6 +367,7 @@ namespace Allano
         private void buttonToXLS_Click(object sender, EventArgs e)
         {
             if (!TitanGlobalCondition.TryAuthorizeCommand("DBase.buttonToXLS_Click", null)) return;
+            if (comboDB.SelectedItem == null) return;
 
             string connectionString = "Data Source=(LocalDB)\\" + _ti.localDBname + "; AttachDbFilename=" + _ti.as_AstorProfilesBasePath + "; Integrated Security=True";
             string tableName = comboDB.SelectedItem.ToString();
@@ -523,8 +530,9 @@ namespace Allano
 
             MessageBox.Show(recordingResult, _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "DB recording results"));
 
-            // The reload lets the next highlighting pass protect the tables just created.
+            // The reload protects the tables just created, so they are not run again.
             UpdateAsProfTableNames(); // чтобы имена таблиц перезагрузились
+            HighlightMatchingFiles();
         }
 
         private void tabControlDBase_SelectedIndexChanged(object sender, EventArgs e)

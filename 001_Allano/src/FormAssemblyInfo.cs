@@ -291,7 +291,7 @@ namespace Allano
 
         public static void DrawTableAssemblySpecification(List<Titan.SinglePartInfo> AssemblyInfo, string AssemblyName)
         {
-            DocumentLock acLckDoc3 = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
+            using DocumentLock acLckDoc3 = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
             double TotalWeight = 0;
             Database acCurDb3 = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase;
 
@@ -469,12 +469,11 @@ namespace Allano
                 acTrans3.AddNewlyCreatedDBObject(acTable, true);
                 acTrans3.Commit();
             }
-            acLckDoc3.Dispose();
         }
 
         public static void DrawTableAssemblyPaint(List<Titan.SinglePartInfo> AssemblyInfo, string AssemblyName)
         {
-            DocumentLock acLckDoc3 = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
+            using DocumentLock acLckDoc3 = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
             double TotalPaint = 0;
             Database acCurDb3 = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase;
 
@@ -608,7 +607,6 @@ namespace Allano
                 acTrans3.AddNewlyCreatedDBObject(acTable, true);
                 acTrans3.Commit();
             }
-            acLckDoc3.Dispose();
         }
 
         private void buttonCreateSOESKD_Click(object sender, EventArgs e)
@@ -625,7 +623,7 @@ namespace Allano
         /// </summary>
         internal void CreateEskdTable()
         {
-            DocumentLock acLckDoc3 = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
+            using DocumentLock acLckDoc3 = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
             Database acCurDb3 = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase;
 
             using (Transaction acTrans3 = acCurDb3.TransactionManager.StartTransaction())
@@ -645,7 +643,7 @@ namespace Allano
 
                 acTable.SetSize(Row + 3, Column);
                 acTable.SetRowHeight(Titan.ttn_rowHeightDet);
-                Titan.SetTableTextMargin(acTable, Column, Row + 4);
+                Titan.SetTableTextMargin(acTable, Column, Row + 3);
                 // определение ширины колонок таблицы
                 double[] theArray = new double[Column];
 
@@ -758,12 +756,11 @@ namespace Allano
                 acTrans3.AddNewlyCreatedDBObject(acTable, true);
                 acTrans3.Commit();
             }
-            acLckDoc3.Dispose();
         }
 
         public static void DrawTableMetalVyborka(List<Titan.SinglePartInfo> UniteAssemblyInfo, List<Titan.MainPartInfo> Assemblylist)
         {
-            DocumentLock acLckDoc3 = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
+            using DocumentLock acLckDoc3 = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
             double TotalWeight = 0;
             Database acCurDb3 = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase;
 
@@ -902,7 +899,6 @@ namespace Allano
                 acTrans3.AddNewlyCreatedDBObject(acTable, true);
                 acTrans3.Commit();
             }
-            acLckDoc3.Dispose();
         }
 
         public static void DrawTableWeldingList(List<Titan.WeldInfo> WeldAssemblyInfo)
@@ -919,7 +915,7 @@ namespace Allano
         /// </summary>
         internal static void DrawWeldTable(List<Titan.WeldInfo> WeldAssemblyInfo)
         {
-            DocumentLock acLckDoc3 = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
+            using DocumentLock acLckDoc3 = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
             Database acCurDb3 = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase;
 
             using (Transaction acTrans3 = acCurDb3.TransactionManager.StartTransaction())
@@ -1021,7 +1017,6 @@ namespace Allano
                 acTrans3.AddNewlyCreatedDBObject(acTable, true);
                 acTrans3.Commit();
             }
-            acLckDoc3.Dispose();
         }
 
         /// <summary>

@@ -93,6 +93,8 @@ namespace Allano
 					// stops at the first such element.
 					MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Unnumbered single parts or assemblies were found.") + " " + Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "For this command to work correctly, the model must be fully numbered."),
 					Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Warning!"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					tr.Commit();
+					DocumentManager.UnlockCurrentDocument();
 					return;
 				}
 
@@ -161,6 +163,8 @@ namespace Allano
 					else
 					{
 						MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Main part not defined. Need full numbering!"), Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Warning!"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						tr.Commit();
+						DocumentManager.UnlockCurrentDocument();
 						return;
 					}
 				}
@@ -216,6 +220,8 @@ namespace Allano
 			if (elemid == null)
 			{
 				MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "You missed"), "Titan");
+				Tr.Commit();
+				DocumentManager.UnlockCurrentDocument();
 				return;
 			}
 			BuildingStructureManager bsm = BuildingStructureManager.getBuildingStructureManager();
@@ -262,6 +268,7 @@ namespace Allano
 				MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Element is in groups") + " " + grparray, "Titan", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
 			Tr.Commit();
+			DocumentManager.UnlockCurrentDocument();
 		}
 
 		[CommandMethod("TEST_GROUP", "TTNDELGRP", "ТТНУДАЛГРУП", CommandFlags.Modal | CommandFlags.Redraw)]
@@ -301,6 +308,8 @@ namespace Allano
 				MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "No groups to delete."),
 					Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Information"),
 					MessageBoxButtons.OK, MessageBoxIcon.Information);
+				tr.Commit();
+				DocumentManager.UnlockCurrentDocument();
 				return;
 			}
 

@@ -58,6 +58,10 @@ namespace Allano
         {
             //get layers names
             string[] layerNames = ASLayerNames();
+            // Without the nine default names (the settings database is unreachable, as its
+            // messages have said) there are no layers to sort the objects onto.
+            if (layerNames.Length < 9)
+                return;
 
             // One color per default layer, paired by index with the first nine entries of
             // layerNames.
@@ -149,7 +153,7 @@ namespace Allano
         [CmdMethod("TEST_GROUP", "TTNRESTLAY", "TTNRESTLAY", CmdFlags.UsePickSet | CmdFlags.Redraw)]
         public void RestoreLayers()
         {
-            Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
+            using var docLock = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
             Database db = HostApplicationServices.WorkingDatabase;
 
             List<string> curLayerNames = new List<string>();    //collected layer names from current document, use to add new layer names and colors found in saved originalLayers
@@ -679,7 +683,7 @@ namespace Allano
         public void CreateLayer(string layerName, int layerNum)
         {
             string correctLN = LayerName(layerName);
-            Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
+            using var docLock = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
             Database acCurDb = HostApplicationServices.WorkingDatabase;
 
             using (AcadDb.Transaction trans = acCurDb.TransactionManager.StartTransaction())
@@ -756,7 +760,7 @@ namespace Allano
         public void CreateLayer(string layerName, short color)
         {
             string correctLN = LayerName(layerName);
-            Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
+            using var docLock = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
             Database acCurDb = HostApplicationServices.WorkingDatabase;
 
             using (AcadDb.Transaction trans = acCurDb.TransactionManager.StartTransaction())
@@ -790,7 +794,7 @@ namespace Allano
         //command to save document layers state
         public void SaveOriginalLayers()
         {
-            Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
+            using var docLock = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
             Database db = HostApplicationServices.WorkingDatabase;
 
             using (AcadDb.Transaction transactionAC = db.TransactionManager.StartTransaction())
@@ -894,7 +898,7 @@ namespace Allano
         //filter to create layer by default named one of designed to do it. Units with roles enter to layers by roles
         public void FilterToLayers(ClassTypeFilter filter, string layerName)
         {
-            Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
+            using var docLock = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
             Database db = HostApplicationServices.WorkingDatabase;
             // Layer names are read once per call and then updated as layers are created, so
             // CreateLayer is not reached again for a layer this call already made.
@@ -966,6 +970,7 @@ namespace Allano
                     }
                 }
             }
+            DocumentManager.UnlockCurrentDocument();
         }
 
         //get layers names for task 1.38

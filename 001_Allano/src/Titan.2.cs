@@ -335,6 +335,7 @@ namespace Allano
                 MessageBox.Show(ReadINI(ini_TransPath, "Dialogs", "Nothing selected! Select beam, plate or grating."), ReadINI(ini_TransPath, "Dialogs", "Warning!"), MessageBoxButtons.OK);
                 // End of transaction
                 tr.Commit();
+                DocumentManager.UnlockCurrentDocument();
                 return;
             }
 
@@ -350,6 +351,8 @@ namespace Allano
             {
                 if (MessageBox.Show(ReadINI(ini_TransPath, "Dialogs", "Unnumbered single parts or assemblies were found.") + " " + ReadINI(ini_TransPath, "Dialogs", "Correct calculation of some lists requires full numbering. Continue?"), ReadINI(ini_TransPath, "Dialogs", "Warning!"), MessageBoxButtons.OKCancel) == DialogResult.Cancel)
                 {
+                    tr.Commit();
+                    DocumentManager.UnlockCurrentDocument();
                     return;
                 }
             }
@@ -425,6 +428,8 @@ namespace Allano
             else
             {
                 MessageBox.Show(ReadINI(ini_TransPath, "Dialogs", "Model doesn't contains elements!"), ReadINI(ini_TransPath, "Dialogs", "Warning!"), MessageBoxButtons.OK);
+                tr.Commit();
+                DocumentManager.UnlockCurrentDocument();
                 return;
             }
 
@@ -557,7 +562,7 @@ namespace Allano
 
                         // Collects the distinct assembly numbers a single part belongs to as
                         // comma-separated text.
-                        if(!member.MPnumber.Contains(SPgroup_listnew.MPnumber))
+                        if (!member.MPnumber.Split(new[] { ", " }, StringSplitOptions.None).Contains(SPgroup_listnew.MPnumber))
                             member.MPnumber = member.MPnumber + ", " + SPgroup_listnew.MPnumber;
                         contains2 = true;
                         break;
@@ -635,9 +640,6 @@ namespace Allano
         [CommandMethod("TEST_GROUP", "TTNBOMPRELIM", "ТТНВЕДКМ", CommandFlags.Session | CommandFlags.Modal)]
         public void GetModelInfoKM()
         {
-            // Lock document
-            DocumentManager.LockCurrentDocument();
-
             // The preliminary list is license-only. The free version shows a notice and stops.
             if (!CheckLicense())
             {
@@ -669,6 +671,8 @@ namespace Allano
             else
             {
                 MessageBox.Show(ReadINI(ini_TransPath, "Dialogs", "Model doesn't contains elements!"), ReadINI(ini_TransPath, "Dialogs", "Warning!"), MessageBoxButtons.OK);
+                tr.Commit();
+                DocumentManager.UnlockCurrentDocument();
                 return;
             }
 

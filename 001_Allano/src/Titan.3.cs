@@ -698,9 +698,9 @@ namespace Allano
             {
                 try
                 {
-                    // NoShare opening fails when another process holds the file. Any error is
-                    // swallowed, returning an empty string and leaving diHasAttr unchanged.
-                    database.ReadDwgFile(drawItem.diDrawPath, FileOpenMode.OpenForReadAndWriteNoShare, true, "");
+                    // The sheet is only read, so it opens while another process holds it too. Any
+                    // error is swallowed, returning an empty string and leaving diHasAttr unchanged.
+                    database.ReadDwgFile(drawItem.diDrawPath, FileOpenMode.OpenForReadAndAllShare, true, "");
                     using (var transaction = database.TransactionManager.StartTransaction())
                     {
                         var blockTable = (BlockTable)transaction.GetObject(database.BlockTableId, OpenMode.ForRead);

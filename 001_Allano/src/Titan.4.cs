@@ -296,7 +296,7 @@ namespace Allano
         {
             String space;
             var mainDoc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
-            Autodesk.AutoCAD.ApplicationServices.DocumentLock docLock = mainDoc.LockDocument();
+            using Autodesk.AutoCAD.ApplicationServices.DocumentLock docLock = mainDoc.LockDocument();
 
             Autodesk.AutoCAD.DatabaseServices.Database db = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase;
             using (Autodesk.AutoCAD.DatabaseServices.Transaction transaction = db.TransactionManager.StartTransaction())
@@ -362,7 +362,6 @@ namespace Allano
                     // the operation normally.
                     transaction.Commit();
                 }
-                docLock.Dispose();
             }
             else
             {
@@ -451,9 +450,8 @@ namespace Allano
                 prefix = section.Substring(0, x);
             }
 
-            // Trim removes any of the prefix's characters from both ends, not the prefix as one
-            // string.
-            string restn = section.Trim(prefix.ToCharArray());
+            // The rest is what follows the prefix.
+            string restn = section.Substring(prefix.Length);
             // Only the first letter after the prefix is looked up, but Replace swaps every
             // occurrence of that letter. For "L50x5", prefix is "L" and each 'x' becomes the
             // SectionSymbols entry for "x", or stays "x" when there is none.
@@ -463,10 +461,10 @@ namespace Allano
                 if (Char.IsLetter(c))
                 {
                     letter = ReadINI(ini_NamesPath, "SectionSymbols", c.ToString());
-                    rest = section.Trim(prefix.ToCharArray()).Replace(c.ToString(), letter);
+                    rest = restn.Replace(c.ToString(), letter);
                     break;
                 }
-                else { rest = section.Trim(prefix.ToCharArray()); };
+                else { rest = restn; };
             }
 
             // The prefix is replaced by its SectionNames text, or kept as is when untranslated:

@@ -22,7 +22,7 @@ namespace Allano
         {
             Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
             // The lock is held across both transactions and released only at the end.
-            DocumentLock docLock = doc.LockDocument();
+            using DocumentLock docLock = doc.LockDocument();
             Database db = HostApplicationServices.WorkingDatabase;
             Table tableList = new Table();
 
@@ -174,7 +174,6 @@ namespace Allano
                 SetTableOptions(tableList, tst);
                 tr.Commit();
             }
-            docLock.Dispose();
         }
         #endregion
 
@@ -186,7 +185,7 @@ namespace Allano
         public static void DrawTableListOfPaint(List<MainPartInfo> Assemblylist)
         {
             Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
-            DocumentLock docLock = doc.LockDocument();
+            using DocumentLock docLock = doc.LockDocument();
             Database db = HostApplicationServices.WorkingDatabase;
             Table tableTrebuetsyaIzgotovit = new Table();
 
@@ -312,7 +311,6 @@ namespace Allano
                 SetTableOptions(tableTrebuetsyaIzgotovit, tst);
                 tr.Commit();
             }
-            docLock.Dispose();
         }
         #endregion
 
@@ -324,7 +322,7 @@ namespace Allano
         public static void DrawTableTrebuetsyaIzgotovit(List<MainPartInfo> Assemblylist)
         {
             Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
-            DocumentLock docLock = doc.LockDocument();
+            using DocumentLock docLock = doc.LockDocument();
             Database db = HostApplicationServices.WorkingDatabase;
             Table tableTrebuetsyaIzgotovit = new Table();
 
@@ -438,7 +436,6 @@ namespace Allano
                 SetTableOptions(tableTrebuetsyaIzgotovit, tst);
                 tr.Commit();
             }
-            docLock.Dispose();
         }
         #endregion
     }

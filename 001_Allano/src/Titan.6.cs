@@ -17,7 +17,7 @@ namespace Allano
         public static void DrawTableTSM(List<TSMInfo> finalTCMinfo)
         {
             Document curDrawing = AcadApp.DocumentManager.MdiActiveDocument;
-            DocumentLock docLock = curDrawing.LockDocument();
+            using DocumentLock docLock = curDrawing.LockDocument();
 
             Table table = new Table();
             Database db = HostApplicationServices.WorkingDatabase;
@@ -293,14 +293,11 @@ namespace Allano
                     }
 
                     tsmTable.BreakOptions = TableBreakOptions.EnableBreaking;
-                    tsmTable.BreakOptions = TableBreakOptions.RepeatTopLabels;
+                    tsmTable.BreakOptions |= TableBreakOptions.RepeatTopLabels;
 
                     transaction.Commit();
                 }
             }
-
-            // The document stays locked through both transactions and is released only here.
-            docLock.Dispose();
         }
 
         /// <summary>
@@ -339,7 +336,7 @@ namespace Allano
                 tab.Rows[2].Alignment = (CellAlignment)ttn_fontAlignHead;
                 tab.Rows[2].Height = ttn_rowHeightHead;
                 tab.BreakOptions = TableBreakOptions.EnableBreaking;
-                tab.BreakOptions = TableBreakOptions.RepeatTopLabels;
+                tab.BreakOptions |= TableBreakOptions.RepeatTopLabels;
             }
         }
 
@@ -456,6 +453,7 @@ namespace Allano
                 catch
                 {
                     double unit = inchDrawUnit ? 25.4 : 1;
+                    ttn_fontHeightHead = 3 / unit;
                     ttn_fontHeightDet = 2.5 / unit;
                     ttn_rowHeightHead = 3 / unit;
                     ttn_rowHeightDet = 8 / unit;

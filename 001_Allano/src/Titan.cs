@@ -158,6 +158,7 @@ namespace Allano
             }
             else
             {
+                t.Commit();
                 return;
             }
             // A null pickMaterial means no material was chosen, and no element is changed.
@@ -284,6 +285,8 @@ namespace Allano
             if (dictionaryBeams.Count() < 1)
             {
                 _ = MessageBox.Show(ReadINI(ini_TransPath, "Dialogs", "Model doesn't contains beams or roles are not defined!"), ReadINI(ini_TransPath, "Dialogs", "Warning!"));
+                t.Commit();
+                Autodesk.AdvanceSteel.DocumentManagement.DocumentManager.UnlockCurrentDocument();
                 return;
             }
 
@@ -454,6 +457,8 @@ namespace Allano
                 // Cancel ends the command here, and the hole table is never shown.
                 if (MessageBox.Show(ReadINI(ini_TransPath, "Dialogs", "Unnumbered single parts or assemblies were found.") + " " + ReadINI(ini_TransPath, "Dialogs", "Correct calculation of some lists requires full numbering. Continue?"), ReadINI(ini_TransPath, "Dialogs", "Warning!"), MessageBoxButtons.OKCancel) == DialogResult.Cancel)
                 {
+                    t.Commit();
+                    Autodesk.AdvanceSteel.DocumentManagement.DocumentManager.UnlockCurrentDocument();
                     return;
                 }
             }
@@ -634,14 +639,15 @@ namespace Allano
                 }
                 #endregion
             }
-            catch
+            catch (System.Exception ex)
             {
+                MessageBox.Show(ReadINI(ini_TransPath, "Dialogs", "Error") + ": " + ex.Message, ReadINI(ini_TransPath, "Dialogs", "Warning!"));
             }
 
             t.Commit();
             Autodesk.AdvanceSteel.DocumentManagement.DocumentManager.UnlockCurrentDocument();
 
-            if ((ttn_language != "Lang_RU") || (ttn_language != "Lang_UA"))
+            if ((ttn_language != "Lang_RU") && (ttn_language != "Lang_UA"))
             {
                 Document doc = Application.DocumentManager.MdiActiveDocument;
 

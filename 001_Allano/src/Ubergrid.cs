@@ -38,10 +38,10 @@ namespace Allano
         /// <summary>TTNGRID behind the licence check: fills grdForm from [GridOptions] and shows it modal.</summary>
         internal void ShowGridForm()
         {
+            DocumentManager.LockCurrentDocument();
+            Transaction tr = TransactionManager.StartTransaction();
             try
             {
-                DocumentManager.LockCurrentDocument();
-                Transaction tr = TransactionManager.StartTransaction();
                 grdForm dlg = new grdForm();
                 dlg.txtBoxNumAx.Text = Titan.ReadINI(Titan.iniOptionsPath, "GridOptions", "numAxes");
                 dlg.txtBoxLetAx.Text = Titan.ReadINI(Titan.iniOptionsPath, "GridOptions", "letAxes");
@@ -49,15 +49,15 @@ namespace Allano
                 dlg.txtBoxNumSym.Text = Titan.ReadINI(Titan.iniOptionsPath, "GridOptions", "numLabels");
                 dlg.txtBoxLetSym.Text = Titan.ReadINI(Titan.iniOptionsPath, "GridOptions", "letLabels");
                 // Blocks until the dialog closes. The transaction is committed and the document
-                // unlocked only after it returns.
+                // unlocked only after it returns, or after an error has been shown.
                 Application.ShowModalDialog(dlg);
-                tr.Commit();
-                DocumentManager.UnlockCurrentDocument();
             }
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show(ex.Message);
             }
+            tr.Commit();
+            DocumentManager.UnlockCurrentDocument();
         }
     }
 }

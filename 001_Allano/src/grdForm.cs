@@ -494,7 +494,7 @@ namespace Allano
                     MessageBox.Show(
                         Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Check entered values.") + " "
                         + Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Input rule for spans: [Number of spans]*[Size of span (ft'-inch'')][ _ ].")
-                        + " " + Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Input rule for levels: [Level (ft'-inch'')][ _ ].\r\n" + ex),
+                        + " " + Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Input rule for levels: [Level (ft'-inch'')][ _ ].") + "\r\n" + ex,
                     Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Warning!"));
                 }
                 else
@@ -502,7 +502,7 @@ namespace Allano
                     MessageBox.Show(
                         Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Check entered values.") + " "
                         + Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Input rule for spans: [Number of spans]*[Size of span][space].")
-                        + " " + Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Input rule for levels: [Level][space].\r\n" + ex),
+                        + " " + Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Input rule for levels: [Level][space].") + "\r\n" + ex,
                     Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Warning!"));
                 }
 

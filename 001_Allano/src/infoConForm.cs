@@ -399,7 +399,7 @@ namespace Allano
             var doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
             // Changing the drawing from a form event needs the document lock. It is released only
             // after the transaction has ended.
-            DocumentLock docLock = doc.LockDocument();
+            using DocumentLock docLock = doc.LockDocument();
             Database acCurDb = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase;
             using (Transaction tr = acCurDb.TransactionManager.StartTransaction())
             {
@@ -569,7 +569,7 @@ namespace Allano
                 }
 
                 acTable.BreakOptions = TableBreakOptions.EnableBreaking; //разрыв на страницы
-                acTable.BreakOptions = TableBreakOptions.RepeatTopLabels; //повторение строки заголовка при разрыве страницы
+                acTable.BreakOptions |= TableBreakOptions.RepeatTopLabels; //повторение строки заголовка при разрыве страницы
                 acTable.GenerateLayout();
                 acBlkTblRec.AppendEntity(acTable);
                 tr.AddNewlyCreatedDBObject(acTable, true);
@@ -577,7 +577,6 @@ namespace Allano
                 // Сохраняем изменения
                 tr.Commit();
             }
-            docLock.Dispose();
         }
 
         /// <summary>
@@ -701,7 +700,7 @@ namespace Allano
 
             //Выводим в ведомость
             var doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
-            DocumentLock docLock = doc.LockDocument();
+            using DocumentLock docLock = doc.LockDocument();
             Database acCurDb = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase;
             using (Transaction tr = acCurDb.TransactionManager.StartTransaction())
             {
@@ -878,7 +877,10 @@ namespace Allano
                                 {
                                     if (symbolK + Converter.DistanceToString(strings.WeldThickness, DistanceUnitFormat.Architectural, Titan.ttn_roundThickness) == weldItems[y].Item1)
                                     {
-                                        acTable.Cells[x + 4, y + 2].TextString = Converter.DistanceToString(strings.WeldLength, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght);
+                                        // Lengths that share a label are summed, as in metric.
+                                        string previous = acTable.Cells[x + 4, y + 2].TextString;
+                                        double sum = string.IsNullOrEmpty(previous) ? 0 : Converter.StringToDistance(previous, DistanceUnitFormat.Architectural);
+                                        acTable.Cells[x + 4, y + 2].TextString = Converter.DistanceToString(sum + strings.WeldLength, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght);
                                     }
                                 }
                                 else
@@ -1000,7 +1002,7 @@ namespace Allano
 
 
                 acTable.BreakOptions = TableBreakOptions.EnableBreaking; //разрыв на страницы
-                acTable.BreakOptions = TableBreakOptions.RepeatTopLabels; //повторение строки заголовка при разрыве страницы
+                acTable.BreakOptions |= TableBreakOptions.RepeatTopLabels; //повторение строки заголовка при разрыве страницы
                 acTable.GenerateLayout();
                 acBlkTblRec.AppendEntity(acTable);
                 tr.AddNewlyCreatedDBObject(acTable, true);
@@ -1008,7 +1010,6 @@ namespace Allano
                 // Сохраняем изменения
                 tr.Commit();
             }
-            docLock.Dispose();
 
         }
     }

@@ -108,7 +108,7 @@ namespace Allano
         {
             // The button runs outside a command, so the document is locked before writing to its
             // database.
-            DocumentLock docLoc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
+            using DocumentLock docLoc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
             Database db = HostApplicationServices.WorkingDatabase;
 
             using (Transaction ts = db.TransactionManager.StartTransaction())
@@ -204,7 +204,6 @@ namespace Allano
                 ts.AddNewlyCreatedDBObject(tb, true);
                 ts.Commit();
             }
-            docLoc.Dispose();
         }
 
         /// <summary>

@@ -285,7 +285,7 @@ namespace Allano
             
             // Only fonts with a non-empty family name are offered. A stored font not installed on
             // this machine cannot be selected in the drop-down list.
-            InstalledFontCollection installedFontCollection = new InstalledFontCollection();
+            using InstalledFontCollection installedFontCollection = new InstalledFontCollection();
 
             foreach (System.Drawing.FontFamily font in installedFontCollection.Families)
             {
@@ -731,7 +731,7 @@ Telegram канал автора: {\field{\*\fldinst HYPERLINK ""https://t.me/ex
                 {
                     // The first unparsable field stops the rest. Fields written before it keep
                     // their new values.
-                    MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "An incorrect value has been entered, use Architectural format for dimensions!\n" + exc.ToString()));
+                    MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "An incorrect value has been entered, use Architectural format for dimensions!") + "\n" + exc.ToString());
                 }
 
                                

@@ -216,6 +216,12 @@ namespace Allano.Resources
                     // Получаем строки и убираем пробелы
                     string[] values = line.Split(';').Select(cell => cell.Trim()).ToArray();
 
+                    // A row with more fields than the header (a separator inside a cell) gets
+                    // extra columns, so its text is shown rather than lost.
+                    while (dataTable.Columns.Count < values.Length)
+                    {
+                        dataTable.Columns.Add();
+                    }
                     dataTable.Rows.Add(values); // Добавляем строку в таблицу
                 }
 
@@ -257,9 +263,16 @@ namespace Allano.Resources
         {
             using (SqlConnection conn = new SqlConnection(this.connectionString))
             {
-                // Open sits outside the try, so a connection failure is not reported by the
-                // message below and leaves the handler.
-                conn.Open();
+                // A connection failure is reported like a failed save.
+                try
+                {
+                    conn.Open();
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show("An error occurred while saving data: " + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
                 // All inserts share one transaction, so a failure on any row undoes every row
                 // inserted by this click.
                 using (SqlTransaction transaction = conn.BeginTransaction()) // Начинаем транзакцию
@@ -268,8 +281,10 @@ namespace Allano.Resources
                     {
                         foreach (DataGridViewRow row in dataGridDB.Rows)
                         {
-                            // The placeholder row for adding new entries has no data to save.
-                            if (!row.IsNewRow) // Игнорируем последнюю строку для добавления
+                            // The placeholder row for adding new entries has no data to save,
+                            // and rows loaded from the table are already in it: only added rows
+                            // (pasted or typed) are inserted.
+                            if (!row.IsNewRow && row.DataBoundItem is DataRowView view && view.Row.RowState == DataRowState.Added) // Игнорируем последнюю строку для добавления
                             {
                                 using (SqlCommand command = new SqlCommand())
                                 {
@@ -311,8 +326,6 @@ namespace Allano.Resources
                                     string columns = string.Join(", ", insertColumns); // Список idтелефикаторов столбцов соответствует параметрам
                                     string paramsList = string.Join(", ", parametersList.Select(p => p.ParameterName));
 
-                                    // Every grid row except the placeholder becomes an INSERT,
-                                    // including rows that came from the initial load.
                                     command.CommandText = $"INSERT INTO {sourceTableName} ({columns}) VALUES ({paramsList})";
 
                                     // Добавляем параметры к команде по циклу
@@ -325,6 +338,8 @@ namespace Allano.Resources
                         }
 
                         transaction.Commit(); // Подтверждаем транзакцию, если сохранение прошло успешно
+                        // The saved rows now stand in the table, so a second save does not insert them again.
+                        (dataGridDB.DataSource as DataTable)?.AcceptChanges();
                         MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Data saved successfully!"), 
                             Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Success"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
