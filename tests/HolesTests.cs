@@ -31,7 +31,7 @@ namespace Allano.Tests
         public void CancellingTheUnnumberedWarningShowsNoListAndReleasesTheDocument()
         {
             using var host = new TestHost("holes.dwg");
-            Store.Active.Find("22").Set("SinglePartNumber", "Не определено");
+            Store.Active.Find("22").Set("SinglePartNumber", "Not defined");
             host.BoxAnswer = DialogResult.Cancel;
             new Titan().ShowHolesList();
             Assert.DoesNotContain(Application.OpenForms.OfType<techForm>(), f => f.Visible);

@@ -88,7 +88,7 @@ namespace Allano
 						string groupName = bsm.CurrentBSO.GroupsTreeObject.GetStructureItemName(group);
 						// Groups whose name starts with an underscore are ignored. An element that
 						// sits only in such groups ends up marked "Without group".
-						if (groupName.Substring(0, 1) == "_")
+						if (groupName.StartsWith("_"))
 						{
 							continue;
 						}

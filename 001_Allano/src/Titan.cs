@@ -341,10 +341,10 @@ namespace Allano
                 AtomicElement oper = DatabaseManager.Open(currentSelectedObjID) as AtomicElement;
                 if (null != oper)
                 {
-                    // Parts whose number is the literal text "Не определено" count as unnumbered.
-                    // They are still added to the table, and the only effect is the warning
-                    // further down.
-                    if (oper.SinglePartNumber == "Не определено")
+                    // Parts whose number is the translated "Not defined" text count as
+                    // unnumbered. They are still added to the table, and the only effect is the
+                    // warning further down.
+                    if (oper.SinglePartNumber == ReadINI(ini_TransPath, "SystemValues", "Not defined"))
                     {
                         unNumberedElements = true;
                     }
