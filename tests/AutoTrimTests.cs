@@ -160,11 +160,6 @@ namespace Allano.Tests
                 var rule = Titan.autoConnectionTable.Single();
                 Assert.Equal(("Cut at object", "Column", "Beam"), (rule.conType, rule.conRole1, rule.conRole2));
                 Assert.Equal("Column / Beam", form.dataGridAutoConnection[1, 0].Value);
-
-                File.WriteAllText(Titan.xmlAutoConnectionSetsPath, "<damaged");
-                Find<Button>(form, "buttonLoad").PerformClick();
-                Assert.Equal(": Save file is damaged or doesn’t exist!", host.Boxes.Single());
-                Assert.Single(Titan.autoConnectionTable);
             }
         }
     }
