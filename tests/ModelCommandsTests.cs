@@ -29,7 +29,7 @@ namespace Allano.Tests
         {
             using var host = new TestHost();
             LayoutManager.Current.CurrentLayout = "Layout1";
-            try { Titan.MarkByHandler(new List<string> { "10" }, 0); }
+            try { Titan.MarkByHandles(new List<string> { "10" }, 0); }
             finally { LayoutManager.Current.CurrentLayout = "Model"; }
             Assert.Equal("Warning!: You are in layout space. Switch to the model!", host.Boxes.Single());
             Assert.Empty(Session.Marked);

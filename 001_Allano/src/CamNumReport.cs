@@ -52,7 +52,7 @@ namespace Allano
             if (pointedColm == 0 && pointedRow >= 0)
             {
                 string pointedHandle = dataGridCamRep[0, pointedRow].Value.ToString();
-                Titan.MarkByHandler(new List<string> { pointedHandle }, 3);
+                Titan.MarkByHandles(new List<string> { pointedHandle }, 3);
             }
 
             // Column 2 is the only editable one.

@@ -247,7 +247,7 @@ namespace Allano
             buttonCreateSVOM.TabIndex = 5;
             buttonCreateSVOM.Text = "Ведомость площади";
             buttonCreateSVOM.UseVisualStyleBackColor = true;
-            buttonCreateSVOM.Click += button1_Click;
+            buttonCreateSVOM.Click += buttonCreateSVOM_Click;
             // 
             // buttonCreateVOM
             // 

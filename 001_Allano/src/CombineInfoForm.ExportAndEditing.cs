@@ -6,9 +6,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using VybSinglePartInfo = Allano.Titan.SinglePartInfo;
-using VybDetailInfo = Allano.Titan.DetailInfo;
-using VybTitan = Allano.Titan;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.ApplicationServices;
 using Transaction = Autodesk.AdvanceSteel.CADAccess.Transaction;
@@ -25,43 +22,43 @@ namespace Allano
             // Each copy button checks authorization with its own command key before anything
             // reaches the clipboard.
             if (!TitanGlobalCondition.TryAuthorizeCommand("CombineInfoForm.Export.buttonCopyVM_Click", null)) return;
-            VybTitan.CopyDataGridToClipboard(dataGridVOM);
+            Titan.CopyDataGridToClipboard(dataGridVOM);
         }
 
         private void buttonCopyVYB_Click(object sender, EventArgs e)
         {
             if (!TitanGlobalCondition.TryAuthorizeCommand("CombineInfoForm.Export.buttonCopyVYB_Click", null)) return;
-            VybTitan.CopyDataGridToClipboard(dataGridVYB);
+            Titan.CopyDataGridToClipboard(dataGridVYB);
         }
 
         private void buttonCopyV4_Click(object sender, EventArgs e)
         {
             if (!TitanGlobalCondition.TryAuthorizeCommand("CombineInfoForm.Export.buttonCopyV4_Click", null)) return;
-            VybTitan.CopyDataGridToClipboard(dataGridDrawingsList);
+            Titan.CopyDataGridToClipboard(dataGridDrawingsList);
         }
 
         private void buttonCopyTSM_Click(object sender, EventArgs e)
         {
             if (!TitanGlobalCondition.TryAuthorizeCommand("CombineInfoForm.Export.buttonCopyTSM_Click", null)) return;
-            VybTitan.CopyDataGridToClipboard(dataGridTCM);
+            Titan.CopyDataGridToClipboard(dataGridTCM);
         }
 
         private void buttonCopyVE_Click(object sender, EventArgs e)
         {
             if (!TitanGlobalCondition.TryAuthorizeCommand("CombineInfoForm.Export.buttonCopyVE_Click", null)) return;
-            VybTitan.CopyDataGridToClipboard(dataGridPrelim);
+            Titan.CopyDataGridToClipboard(dataGridPrelim);
         }
 
         private void ButtonCopySP_Click(object sender, EventArgs e)
         {
             if (!TitanGlobalCondition.TryAuthorizeCommand("CombineInfoForm.Export.ButtonCopySP_Click", null)) return;
-            VybTitan.CopyDataGridToClipboard(dataGridDet);
+            Titan.CopyDataGridToClipboard(dataGridDet);
         }
 
         private void buttonVeskdCopy_Click(object sender, EventArgs e)
         {
             if (!TitanGlobalCondition.TryAuthorizeCommand("CombineInfoForm.Export.buttonVeskdCopy_Click", null)) return;
-            VybTitan.CopyDataGridToClipboard(dataGridVedEskd);
+            Titan.CopyDataGridToClipboard(dataGridVedEskd);
         }
 
         /// <summary>
@@ -69,7 +66,7 @@ namespace Allano
         /// </summary>
         static string T(string key)
         {
-            return VybTitan.ReadINI(VybTitan.ini_TransPath, "Dialogs", key);
+            return Titan.ReadINI(Titan.ini_TransPath, "Dialogs", key);
         }
 
         private void buttonMSPerm_Click(object sender, EventArgs e)
@@ -78,8 +75,8 @@ namespace Allano
             string output = null;
             try
             {
-                TitanLog.Info("1C export started. Items=" + (VybTitan.UniteVybInfo?.Count ?? 0) + "; Units=" + VybTitan.ttn_units);
-                if (VybTitan.UniteVybInfo == null || VybTitan.UniteVybInfo.Count == 0)
+                TitanLog.Info("1C export started. Items=" + (Titan.UniteVybInfo?.Count ?? 0) + "; Units=" + Titan.ttn_units);
+                if (Titan.UniteVybInfo == null || Titan.UniteVybInfo.Count == 0)
                     throw new InvalidOperationException(T("There are no items to export."));
                 string model = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument?.Database.Filename;
                 // The export folder is derived from the model path, so the model must be a saved,
@@ -91,7 +88,7 @@ namespace Allano
 
                 // This snapshot is used for both validation and writing, so both see the same
                 // items.
-                var parts = VybTitan.UniteVybInfo.ToArray();
+                var parts = Titan.UniteVybInfo.ToArray();
                 // Excel sheets hold 1,048,576 rows and data starts at row 2, so at most 1,048,575
                 // items fit. Every weight is checked before anything is written, so a bad row
                 // stops the export without leaving a partial file.
@@ -137,7 +134,7 @@ namespace Allano
                         sheet.Set(row, 6, "т");
                         // Imperial weights are taken as pounds and converted to kilograms with the
                         // exact factor, e.g. 2000 lb gives 907.18474 kg.
-                        double weightKg = VybTitan.ttn_units == "imperial" ? item.QtyWeight * 0.45359237 : item.QtyWeight;
+                        double weightKg = Titan.ttn_units == "imperial" ? item.QtyWeight * 0.45359237 : item.QtyWeight;
                         // Column 7 is in tonnes to three decimals, matching the "т" unit in column
                         // 6, e.g. 1234.4 kg becomes 1.234.
                         sheet.Set(row, 7, Math.Round(weightKg / 1000.0, 3));
@@ -187,13 +184,13 @@ namespace Allano
             // Material handlers compare the active document with this one, so edits reach only the
             // model the report was built from.
             vybDocument = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
-            VybTitan.ReadSQLMat(VybTitan.as_UserBasePath);
-            foreach (var material in VybTitan.matArr.Where(m => !string.IsNullOrWhiteSpace(m)))
+            Titan.ReadSQLMat(Titan.as_UserBasePath);
+            foreach (var material in Titan.matArr.Where(m => !string.IsNullOrWhiteSpace(m)))
                 vybMaterials.Add(material);
             // Current part materials are added even when they are absent from the database, so
             // existing cell values stay valid combo items. Duplicates are removed and the list is
             // sorted.
-            Column11.Items.AddRange(vybMaterials.Concat(VybTitan.UniteVybInfo.Select(p => p.Material ?? "")).Distinct()
+            Column11.Items.AddRange(vybMaterials.Concat(Titan.UniteVybInfo.Select(p => p.Material ?? "")).Distinct()
                 .OrderBy(m => m).Cast<object>().ToArray());
             dataGridVYB.ReadOnly = false;
             // Only the material column is editable. It stays read-only when the database supplied
@@ -214,7 +211,7 @@ namespace Allano
             // A row counts as changed when its cell differs ordinally from the part's material,
             // with a null material taken as empty. Rows without a part tag are ignored.
             return dataGridVYB.Rows.Cast<DataGridViewRow>().Where(row =>
-                row.Tag is VybSinglePartInfo item &&
+                row.Tag is Titan.SinglePartInfo item &&
                 !string.Equals(
                     Convert.ToString(row.Cells[Column11.Index].Value),
                     item.Material ?? "",
@@ -231,9 +228,9 @@ namespace Allano
             // A click in column 0 highlights the group's objects, but only while the report's
             // document is active.
             if (e.ColumnIndex != 0 || e.RowIndex < 0 ||
-                !(dataGridVYB.Rows[e.RowIndex].Tag is VybSinglePartInfo item) ||
+                !(dataGridVYB.Rows[e.RowIndex].Tag is Titan.SinglePartInfo item) ||
                 Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument != vybDocument) return;
-            VybTitan.MarkByHandler(item.HandleList, 3);
+            Titan.MarkByHandles(item.HandleList, 3);
         }
 
         private void ApplyVybMaterials(object sender, EventArgs e)
@@ -252,7 +249,7 @@ namespace Allano
                 var updates = new System.Collections.Generic.Dictionary<string, string>(System.StringComparer.OrdinalIgnoreCase);
                 foreach (var row in changed)
                 {
-                    var item = (VybSinglePartInfo)row.Tag;
+                    var item = (Titan.SinglePartInfo)row.Tag;
                     string material = Convert.ToString(row.Cells[Column11.Index].Value);
                     // Only materials read from the database are accepted, even though the list
                     // also shows the parts' current materials.
@@ -289,17 +286,17 @@ namespace Allano
                 // The cached materials are updated only after the commit. ChangedVybRows then sees
                 // no difference and the apply button is disabled again.
                 foreach (var row in changed)
-                    ((VybSinglePartInfo)row.Tag).Material = Convert.ToString(row.Cells[Column11.Index].Value);
+                    ((Titan.SinglePartInfo)row.Tag).Material = Convert.ToString(row.Cells[Column11.Index].Value);
                 UpdateVybMaterialButton();
                 TitanLog.Info($"VYB materials updated. Groups={changed.Count}; Objects={updates.Count}");
-                MessageBox.Show(VybTitan.ReadINI(VybTitan.ini_TransPath, "Dialogs", "Materials have been assigned. The model needs to be numbered.") + "\n" +
-                                VybTitan.ReadINI(VybTitan.ini_TransPath, "Dialogs", "After numbering, reopen the schedules to update the data."),
+                MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Materials have been assigned. The model needs to be numbered.") + "\n" +
+                                Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "After numbering, reopen the schedules to update the data."),
                                 "Titan", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {
                 TitanLog.Error("VYB material update failed.", ex);
-                MessageBox.Show(VybTitan.ReadINI(VybTitan.ini_TransPath, "Dialogs", "Failed to assign materials.") + "\n" + ex.Message,
+                MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Failed to assign materials.") + "\n" + ex.Message,
                     "Titan", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 UpdateVybMaterialButton();
             }
@@ -340,7 +337,7 @@ namespace Allano
 
                     // All drawing entries with this sheet number are updated, and m counts each
                     // file where an attribute was set.
-                    if (SetBlockAttributeValue(drawItem, "HYPERSTEELPAGEHEADER", VybTitan.ttn_attDrawName, drawingName))
+                    if (SetBlockAttributeValue(drawItem, "HYPERSTEELPAGEHEADER", Titan.ttn_attDrawName, drawingName))
                     {
                         m++;
                     }
@@ -353,7 +350,7 @@ namespace Allano
             }
         }
 
-        public static bool SetBlockAttributeValue(VybDetailInfo drawItem, string blockName, string attributeTag, string newValue)
+        public static bool SetBlockAttributeValue(Titan.DetailInfo drawItem, string blockName, string attributeTag, string newValue)
         {
             bool result = false;
 
@@ -443,13 +440,13 @@ namespace Allano
                 if (!string.IsNullOrEmpty(assemblyMark))
                 {
                     string handle = row.Cells[0].Value?.ToString()?.Trim() ?? "";
-                    string shortName = row.Cells[2].Value?.ToString()?.Trim() ?? "";
-                    string sectionName = row.Cells[3].Value?.ToString()?.Trim() ?? "";
-                    string materialName = row.Cells[4].Value?.ToString()?.Trim() ?? "";
-                    string insum = row.Cells[6].Value?.ToString()?.Trim() ?? "";
-                    string asPls = row.Cells[7].Value?.ToString()?.Trim() ?? "";
-                    string bolts = row.Cells[8].Value?.ToString()?.Trim() ?? "";
-                    string position = row.Cells[9].Value?.ToString()?.Trim() ?? "";
+                    string sectionType = row.Cells[2].Value?.ToString()?.Trim() ?? "";
+                    string position = row.Cells[3].Value?.ToString()?.Trim() ?? "";
+                    string sectionName = row.Cells[4].Value?.ToString()?.Trim() ?? "";
+                    string effortA = row.Cells[6].Value?.ToString()?.Trim() ?? "";
+                    string effortN = row.Cells[7].Value?.ToString()?.Trim() ?? "";
+                    string effortM = row.Cells[8].Value?.ToString()?.Trim() ?? "";
+                    string material = row.Cells[9].Value?.ToString()?.Trim() ?? "";
                     string note = row.Cells[10].Value?.ToString()?.Trim() ?? "";
 
                     // Пропускаем строки без основного обозначения или Handle
@@ -463,29 +460,30 @@ namespace Allano
                                 string efforts = "";
                                 // Each tag is added only when its cell is filled, so a row with
                                 // only N gives ";N=5" with a leading separator.
-                                if (!string.IsNullOrEmpty(insum))
-                                    efforts += "A=" + insum;
-                                if (!string.IsNullOrEmpty(asPls))
-                                    efforts += ";N=" + asPls;
-                                if (!string.IsNullOrEmpty(bolts))
-                                    efforts += ";M=" + bolts;
+                                if (!string.IsNullOrEmpty(effortA))
+                                    efforts += "A=" + effortA;
+                                if (!string.IsNullOrEmpty(effortN))
+                                    efforts += ";N=" + effortN;
+                                if (!string.IsNullOrEmpty(effortM))
+                                    efforts += ";M=" + effortM;
 
                                 // The saved Denotation has the form
-                                // "efforts#|#section:material:position:short#|#mark:material:position;...".
-                                // For example, A=12, M=4, I20, S245, position 1, B1 and one part
-                                // p5:S245:3 give "A=12;M=4#|#I20:S245:1:B1#|#p5:S245:3".
-                                string assemblyText = $"{sectionName}:{materialName}:{position}:{shortName}";
+                                // "efforts#|#position:section:material:figure#|#position:section:material;...".
+                                // For example, A=12, M=4, position 1, section I20, material S245,
+                                // figure B1 and one part row 2:I20:S245 give
+                                // "A=12;M=4#|#1:I20:S245:B1#|#2:I20:S245".
+                                string assemblyText = $"{position}:{sectionName}:{material}:{sectionType}";
 
                                 // Бежим в цикле по следующим строкам вниз, чтобы собрать все детали этой сборки
                                 var detailsList = new System.Collections.Generic.List<string>();
-                                int volume = i + 1;
+                                int nextRow = i + 1;
 
                                 // Rows with no handle that follow an assembly row belong to that
                                 // assembly. Collection stops at the next row that has a handle, or
                                 // at the new-row placeholder.
-                                while (volume < dataGridPrelim.Rows.Count)
+                                while (nextRow < dataGridPrelim.Rows.Count)
                                 {
-                                    DataGridViewRow childRow = dataGridPrelim.Rows[volume];
+                                    DataGridViewRow childRow = dataGridPrelim.Rows[nextRow];
                                     if (childRow.IsNewRow)
                                         break;
 
@@ -496,18 +494,18 @@ namespace Allano
                                         break;
 
                                     // Если это деталь (Handle нет, значит строка принадлежит предыдущей сборке)
-                                    string childAssemblyMark = childRow.Cells[3].Value?.ToString()?.Trim() ?? "";
-                                    string childMaterial = childRow.Cells[4].Value?.ToString()?.Trim() ?? "";
-                                    string childPosition = childRow.Cells[9].Value?.ToString()?.Trim() ?? "";
+                                    string childPosition = childRow.Cells[3].Value?.ToString()?.Trim() ?? "";
+                                    string childSection = childRow.Cells[4].Value?.ToString()?.Trim() ?? "";
+                                    string childMaterial = childRow.Cells[9].Value?.ToString()?.Trim() ?? "";
 
-                                    // A part row with an empty mark is consumed but adds nothing
-                                    // to the list.
-                                    if (!string.IsNullOrEmpty(childAssemblyMark)) {
-                                        // Формируем подстроку в формате Марка:Материал:Позиция
-                                        detailsList.Add($"{childAssemblyMark}:{childMaterial}:{childPosition}");
+                                    // A part row with an empty position is consumed but adds
+                                    // nothing to the list.
+                                    if (!string.IsNullOrEmpty(childPosition)) {
+                                        // Формируем подстроку в формате Позиция:Сечение:Материал
+                                        detailsList.Add($"{childPosition}:{childSection}:{childMaterial}");
                                     }
 
-                                    volume++;
+                                    nextRow++;
                                 }
 
                                 // ---> ФОРМАТИРУЕМ: СБОРКА #|# ДЕТАЛЬ1;ДЕТАЛЬ2;ДЕТАЛЬ3
@@ -522,7 +520,7 @@ namespace Allano
                                 element.Note = note;
 
                                 // Смещаем переменную цикла i на количество обработанных деталей, чтобы не обрабатывать их повторно
-                                i = volume - 1;
+                                i = nextRow - 1;
                             }
                             else
                             {
@@ -558,7 +556,7 @@ namespace Allano
 
         }
 
-        private string GetDrawingName(VybDetailInfo item)
+        private string GetDrawingName(Titan.DetailInfo item)
         {
             var parts = new System.Collections.Generic.List<string>();
 
@@ -595,16 +593,16 @@ namespace Allano
         private void buttonTCMcheck_Click(object sender, EventArgs e)
         {
             // Checking runs only while the report's document is active.
-            if (Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Name != VybTitan.docName)
+            if (Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Name != Titan.docName)
             {
-                MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "For further correct operation, return to the file window") + " " + VybTitan.docName, Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Warning!"));
+                MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "For further correct operation, return to the file window") + " " + Titan.docName, Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Warning!"));
             }
             else
             {
-                VybTitan.SortTSM();
+                Titan.SortTSM();
                 // Issues from a previous check are cleared before the new list is shown.
                 dataGridTCMerr.Rows.Clear();
-                if (VybTitan.troubleObjsTCMinfo.Count() > 0) //-- Если конструктивные группы найдены
+                if (Titan.troubleObjsTCMinfo.Count() > 0) //-- Если конструктивные группы найдены
                 {
                     runCheckGridTSM(); //запускаем соответствующую таблицу
                 }
@@ -622,28 +620,28 @@ namespace Allano
         private void runCheckGridTSM()
         {
             labelTCMcheck.Visible = true;
-            labelTCMcheck.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Issues of construction groups has been found:") + "\n" + VybTitan.troubleObjsTCMinfo.Count().ToString() + Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "pcs");
+            labelTCMcheck.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Issues of construction groups has been found:") + "\n" + Titan.troubleObjsTCMinfo.Count().ToString() + Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "pcs");
 
 
-            foreach (var i in VybTitan.troubleObjsTCMinfo)
+            foreach (var i in Titan.troubleObjsTCMinfo)
             {
                 // Weight is rounded to the configured number of decimals.
-                dataGridTCMerr.Rows.Add(new object[] { i.tsmObjId.Handle, i.tsmStandardShortName, i.tsmSectionName, i.tsmMaterialLongName, Math.Round(i.tsmWeight, VybTitan.ttn_roundWeight), i.tsmGroupName });
+                dataGridTCMerr.Rows.Add(new object[] { i.tsmObjId.Handle, i.tsmStandardShortName, i.tsmSectionName, i.tsmMaterialLongName, Math.Round(i.tsmWeight, Titan.ttn_roundWeight), i.tsmGroupName });
             }
         }
 
         private void buttonTCMgenerate_Click(object sender, EventArgs e)
         {
-            if (Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Name != VybTitan.docName)
+            if (Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Name != Titan.docName)
             {
-                MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "For further correct operation, return to the file window") + " " + VybTitan.docName, Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Warning!"));
+                MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "For further correct operation, return to the file window") + " " + Titan.docName, Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Warning!"));
             }
             else
             {
-                VybTitan.SortTSM();
+                Titan.SortTSM();
 
                 // Issues only raise a warning here; the table is generated either way.
-                if (VybTitan.troubleObjsTCMinfo.Count() > 0) //-- Если конструктивные группы найдены
+                if (Titan.troubleObjsTCMinfo.Count() > 0) //-- Если конструктивные группы найдены
                 {
                     lblCheckStatus.Visible = true;
                     lblCheckStatus.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "There are objects not in a group or") + "\n" + Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "objects in several groups");

@@ -188,8 +188,8 @@ namespace Allano
 
         private String removeNamePref(string name)
         {
-            string del = name;
-            int number = 0;
+            string result = name;
+            int prefixLength = 0;
             try
             {
                 // Counts leading non-digits. Example: "PL10" gives "10". A name with no digit
@@ -197,15 +197,15 @@ namespace Allano
                 foreach (char item in name)
                 {
                     if (Char.IsDigit(item)) break;
-                    else number++;
+                    else prefixLength++;
                 }
-                del = name.Substring(number);
+                result = name.Substring(prefixLength);
             }
             catch
             {
 
             }
-            return del;
+            return result;
         }
 
         private void radioButtonTWeight_CheckedChanged(object sender, EventArgs e)
@@ -277,61 +277,61 @@ namespace Allano
             if (e.ColumnIndex == 0 && e.RowIndex >= 0)
             {
                 string handle = dataGridTCMerr[0, e.RowIndex].Value.ToString();
-                Titan.MarkByHandler(new List<string> { handle }, 0);
+                Titan.MarkByHandles(new List<string> { handle }, 0);
             }
         }
 
         private void buttonMarkAll_Click(object sender, EventArgs e)
         {
-            List<string> hands = new List<string>();
+            List<string> handles = new List<string>();
             for (int i = 0; i < dataGridTCMerr.RowCount; i++)
             {
                 // Marks every row in the error grid, not just the selected ones.
-                hands.Add(dataGridTCMerr[0, i].Value.ToString());
+                handles.Add(dataGridTCMerr[0, i].Value.ToString());
             }
-            Titan.MarkByHandler(hands, 3);
+            Titan.MarkByHandles(handles, 3);
         }
 
         private void buttonSelectMP_Click(object sender, EventArgs e)
         {
             string val = "";
-            List<string> hands = new List<string>();
+            List<string> handles = new List<string>();
             foreach (DataGridViewCell item in dataGridVOM.SelectedCells)
             {
                 val = dataGridVOM.Rows[item.RowIndex].Cells[0].Value.ToString();
-                foreach (Titan.MainPartInfo SP in Titan.Assemblylist)
+                foreach (Titan.MainPartInfo assembly in Titan.Assemblylist)
                 {
-                    if (SP.mpiMainPartName == val)
+                    if (assembly.mpiMainPartName == val)
                     {
                         // Several selected cells in one row visit that row once per cell. The
                         // Contains test on the main part handle guards against adding its
                         // handleList again.
-                        if (!hands.Contains(SP.mpiMPinfo.Handle))
-                            hands.AddRange(SP.handleList);
+                        if (!handles.Contains(assembly.mpiMPinfo.Handle))
+                            handles.AddRange(assembly.handleList);
                     }
                 }
             }
 
-            // The unmark checkbox picks between two MarkByHandler modes; part grids use 3 and 0,
+            // The unmark checkbox picks between two MarkByHandles modes; part grids use 3 and 0,
             // assembly grids use 2 and 4.
             if (checkBoxUnMark.Checked)
-                Titan.MarkByHandler(hands, 2);
+                Titan.MarkByHandles(handles, 2);
             else
-                Titan.MarkByHandler(hands, 4);
+                Titan.MarkByHandles(handles, 4);
         }
 
         private void dataGridVOM_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
             if (e.ColumnIndex == 0 && e.RowIndex >= 0)
             {
-                foreach (Titan.MainPartInfo SP in Titan.Assemblylist)
+                foreach (Titan.MainPartInfo assembly in Titan.Assemblylist)
                 {
-                    if (SP.mpiMainPartName == dataGridVOM[0, e.RowIndex].Value.ToString())
+                    if (assembly.mpiMainPartName == dataGridVOM[0, e.RowIndex].Value.ToString())
                     {
                         if (checkBoxUnMark.Checked)
-                            Titan.MarkByHandler(SP.handleList, 2);
+                            Titan.MarkByHandles(assembly.handleList, 2);
                         else
-                            Titan.MarkByHandler(SP.handleList, 4);
+                            Titan.MarkByHandles(assembly.handleList, 4);
                     }
 
                 }
@@ -342,40 +342,40 @@ namespace Allano
         private void buttonSelectESKD_Click(object sender, EventArgs e)
         {
             string val = "";
-            List<string> hands = new List<string>();
+            List<string> handles = new List<string>();
             foreach (DataGridViewCell item in dataGridVedEskd.SelectedCells)
             {
                 val = dataGridVedEskd.Rows[item.RowIndex].Cells[0].Value.ToString();
-                foreach (Titan.MainPartInfo SP in Titan.Assemblylist)
+                foreach (Titan.MainPartInfo assembly in Titan.Assemblylist)
                 {
-                    if (SP.mpiMainPartName == val)
+                    if (assembly.mpiMainPartName == val)
                     {
-                        if (!hands.Contains(SP.mpiMPinfo.Handle))
-                            hands.AddRange(SP.handleList);
+                        if (!handles.Contains(assembly.mpiMPinfo.Handle))
+                            handles.AddRange(assembly.handleList);
                     }
                 }
             }
 
             if (checkBoxUnMarkESKD.Checked)
-                Titan.MarkByHandler(hands, 2);
+                Titan.MarkByHandles(handles, 2);
             else
-                Titan.MarkByHandler(hands, 4);
+                Titan.MarkByHandles(handles, 4);
         }
 
         private void dataGridVedEskd_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
             if (e.ColumnIndex == 0 && e.RowIndex >= 0)
             {
-                foreach (Titan.MainPartInfo SP in Titan.Assemblylist)
+                foreach (Titan.MainPartInfo assembly in Titan.Assemblylist)
                 {
-                    if (SP.mpiMainPartName == dataGridVedEskd[0, e.RowIndex].Value.ToString())
+                    if (assembly.mpiMainPartName == dataGridVedEskd[0, e.RowIndex].Value.ToString())
                     {
                         // UpdateCheckBoxes keeps all three unmark checkboxes in one state, so
                         // checkBoxUnMark gives the same answer as checkBoxUnMarkESKD.
                         if (checkBoxUnMark.Checked)
-                            Titan.MarkByHandler(SP.handleList, 2);
+                            Titan.MarkByHandles(assembly.handleList, 2);
                         else
-                            Titan.MarkByHandler(SP.handleList, 4);
+                            Titan.MarkByHandles(assembly.handleList, 4);
                     }
 
                 }
@@ -386,7 +386,7 @@ namespace Allano
         private void buttonSelect_Click(object sender, EventArgs e)
         {
             string val = "";
-            List<string> hands = new List<string>();
+            List<string> handles = new List<string>();
             foreach (DataGridViewCell item in dataGridDet.SelectedCells)
             {
                 val = dataGridDet.Rows[item.RowIndex].Cells[0].Value.ToString();
@@ -395,16 +395,16 @@ namespace Allano
                     if (SP.SPnumber == val)
                     {
                         // Same repeat guard as for assemblies, keyed on the part's own handle.
-                        if (!hands.Contains(SP.Handle))
-                            hands.AddRange(SP.HandleList);
+                        if (!handles.Contains(SP.Handle))
+                            handles.AddRange(SP.HandleList);
                     }
                 }
             }
 
             if (checkBoxUnMarkSP.Checked)
-                Titan.MarkByHandler(hands, 3);
+                Titan.MarkByHandles(handles, 3);
             else
-                Titan.MarkByHandler(hands, 0);
+                Titan.MarkByHandles(handles, 0);
         }
 
         private void DataGridDet_CellContentClick(object sender, DataGridViewCellEventArgs e)
@@ -416,9 +416,9 @@ namespace Allano
                     if (SP.SPnumber == dataGridDet[0, e.RowIndex].Value.ToString())
                     {
                         if (checkBoxUnMarkSP.Checked)
-                            Titan.MarkByHandler(SP.HandleList, 3);
+                            Titan.MarkByHandles(SP.HandleList, 3);
                         else
-                            Titan.MarkByHandler(SP.HandleList, 0);
+                            Titan.MarkByHandles(SP.HandleList, 0);
                     }
 
                 }
@@ -467,9 +467,7 @@ namespace Allano
             if (e.ColumnIndex == 0 && e.RowIndex >= 0)
             {
                 // The sheet of the clicked row itself, whatever the sort order.
-                string din = ((Titan.DetailInfo)dataGridDrawingsList.Rows[e.RowIndex].Tag).diDrawPath;
-
-                string fullPath = din;
+                string fullPath = ((Titan.DetailInfo)dataGridDrawingsList.Rows[e.RowIndex].Tag).diDrawPath;
 
                 // Проверяем существование и открываем
                 if (!string.IsNullOrEmpty(fullPath) && System.IO.File.Exists(fullPath))
@@ -493,7 +491,7 @@ namespace Allano
             Titan.DrawTableListOfAssemblyes(Titan.Assemblylist);
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonCreateSVOM_Click(object sender, EventArgs e)
         {
             Titan.DrawTableListOfPaint(Titan.Assemblylist);
         }
@@ -636,7 +634,7 @@ namespace Allano
                         using (Database artDB = new Database(false, true))
                         {
                             artDB.ReadDwgFile(Titan.ttn_sketchPath + @"\" + vedskBlock + ".dwg", System.IO.FileShare.Read, true, "");
-                            ObjectId blkObjectId = (dwg as Database).Insert(vedskBlock, artDB, true);
+                            ObjectId blkObjectId = dwg.Insert(vedskBlock, artDB, true);
                             Cell cl = acTable.Cells[j + 3, 1];
                             cl.Contents.Add();
 

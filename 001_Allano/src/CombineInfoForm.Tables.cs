@@ -66,7 +66,7 @@ namespace Allano
 						summWidth += width[i];
 					}
 				}
-				((BlockReference)V4).Position = new Point3d(Titan.as_XcoordinateSpec-summWidth, Titan.as_YcoordinateSpec, 0);
+				V4.Position = new Point3d(Titan.as_XcoordinateSpec-summWidth, Titan.as_YcoordinateSpec, 0);
 				// The title cell spans all three columns.
 				V4.MergeCells(CellRange.Create(V4, 0, 0, 0, 2));
 				V4.Cells[0,0].TextString = Titan.ReadINI(Titan.ini_TransPath, "ACADtables", "Bill of working drawings");
@@ -79,7 +79,7 @@ namespace Allano
 					// Value throws here. The Note column is left empty.
 					V4.Cells[i+2,0].TextString = dataGridDrawingsList[0,i].Value.ToString();
 					V4.Cells[i+2,1].TextString = dataGridDrawingsList[1,i].Value.ToString();
-					V4.Rows[i+2].TextHeight = (double)Titan.ttn_fontHeightDet;
+					V4.Rows[i+2].TextHeight = Titan.ttn_fontHeightDet;
 					V4.Rows[i+2].Alignment = (CellAlignment)Titan.ttn_fontAlignDet;
 					V4.Rows[i+2].TextStyleId = styleTable[Titan.as_textStyle];
 				}
@@ -87,12 +87,12 @@ namespace Allano
 				// Title and caption formatting is applied after the data rows and uses the head
 				// settings.
 				for (int i=0; i < 2; i++) {
-					V4.Rows[i].TextHeight = (double)Titan.ttn_fontHeightHead;
+					V4.Rows[i].TextHeight = Titan.ttn_fontHeightHead;
 					V4.Rows[i].Alignment = (CellAlignment)Titan.ttn_fontAlignHead;
-					V4.Rows[i].Height = (double)Titan.ttn_rowHeightHead;
+					V4.Rows[i].Height = Titan.ttn_rowHeightHead;
 					V4.Rows[i].TextStyleId = styleTable[Titan.as_textStyle];
 				}
-				V4.Columns[0].Alignment = (CellAlignment)Titan.ttn_fontAlignHead;;
+				V4.Columns[0].Alignment = (CellAlignment)Titan.ttn_fontAlignHead;
 				V4.GenerateLayout();
 				acBlkTblRec.AppendEntity(V4);
 				acTrans.AddNewlyCreatedDBObject(V4, true);
@@ -114,7 +114,7 @@ namespace Allano
 				VTM.SetSize(rows + 2, col);
 				// Row layout: title, captions, then the data from row 2.
 				VTM.SetRowHeight(Titan.ttn_rowHeightDet);
-				((BlockReference)VTM).Position = new Point3d(Titan.as_XcoordinateSpec-185, Titan.as_YcoordinateSpec, 0);
+				VTM.Position = new Point3d(Titan.as_XcoordinateSpec-185, Titan.as_YcoordinateSpec, 0);
 				VTM.MergeCells(CellRange.Create(VTM, 0, 0, 0, col - 1));
 				VTM.Cells[0,0].TextString = "Ведомость стальных типовых элементов";
 				VTM.Cells[1,0].TextString = "Поз.";
@@ -140,18 +140,18 @@ namespace Allano
 					VTM.Cells[i+2,3].TextString = dataGridVTM[3,i].Value.ToString();
 					VTM.Cells[i+2,4].TextString = dataGridVTM[4,i].Value.ToString();
 					VTM.Cells[i+2,5].TextString = dataGridVTM[5,i].Value.ToString();
-					VTM.Rows[i+2].TextHeight = (double)Titan.ttn_fontHeightDet;
+					VTM.Rows[i+2].TextHeight = Titan.ttn_fontHeightDet;
 					VTM.Rows[i+2].Alignment = (CellAlignment)Titan.ttn_fontAlignDet;
 					VTM.Rows[i+2].TextStyleId = styleTable[Titan.as_textStyle];
 				}
 
 				for (int i=0; i < 2; i++) {
-					VTM.Rows[i].TextHeight = (double)Titan.ttn_fontHeightHead;
+					VTM.Rows[i].TextHeight = Titan.ttn_fontHeightHead;
 					VTM.Rows[i].Alignment = (CellAlignment)Titan.ttn_fontAlignHead;
-					VTM.Rows[i].Height = (double)Titan.ttn_rowHeightHead;
+					VTM.Rows[i].Height = Titan.ttn_rowHeightHead;
 					VTM.Rows[i].TextStyleId = styleTable[Titan.as_textStyle];
 				}
-				VTM.Columns[0].Alignment = (CellAlignment)Titan.ttn_fontAlignHead;;
+				VTM.Columns[0].Alignment = (CellAlignment)Titan.ttn_fontAlignHead;
 				VTM.BreakOptions = TableBreakOptions.EnableBreaking;
 				VTM.BreakOptions |= TableBreakOptions.RepeatTopAndBottomTitle;
 				VTM.GenerateLayout();
@@ -196,7 +196,7 @@ namespace Allano
 						table.Columns[i].Width = width[i];
 						summWidth += width[i];
 					}
-					table.Columns[i].TextHeight = (double)Titan.ttn_fontHeightDet;
+					table.Columns[i].TextHeight = Titan.ttn_fontHeightDet;
 					table.Columns[i].TextStyleId = styleTable[Titan.as_textStyle];
 					table.Columns[i].Alignment = (CellAlignment)Titan.ttn_fontAlignDet;		
 				}
@@ -224,10 +224,10 @@ namespace Allano
 				table.MergeCells(CellRange.Create(table, 0, 0, 0, 8));
 				table.MergeCells(CellRange.Create(table, 1, 4, 1, 5));
 				for (int i=0; i < 3; i++) {
-					table.Rows[i].TextHeight = (double)Titan.ttn_fontHeightHead;
+					table.Rows[i].TextHeight = Titan.ttn_fontHeightHead;
 					table.Rows[i].Alignment = (CellAlignment)Titan.ttn_fontAlignHead;
 					table.Rows[i].TextStyleId = styleTable[Titan.as_textStyle];
-					table.Rows[i].Height = (double)Titan.ttn_rowHeightHead;
+					table.Rows[i].Height = Titan.ttn_rowHeightHead;
 				}
 				// Every other column merges rows 1–2, so its caption fills both header levels.
 				// Only columns 4 and 5 keep their separate "pcs" and "all" cells.
@@ -263,7 +263,7 @@ namespace Allano
 				table.MergeCells(CellRange.Create(table, rows + 3, 5, rows + 3, 8));
 				table.Cells[rows + 3, 0].TextString = Titan.ReadINI(Titan.ini_TransPath, "ACADtables", "Total:");
 				table.Cells[rows + 3, 5].TextString = Math.Round(wtTable, Titan.ttn_roundFinalWeight).ToString();
-				((BlockReference)table).Position = new Point3d(Titan.as_XcoordinateSpec-summWidth, Titan.as_YcoordinateSpec, 0);
+				table.Position = new Point3d(Titan.as_XcoordinateSpec-summWidth, Titan.as_YcoordinateSpec, 0);
 				table.GenerateLayout();
 				acBlkTblRec.AppendEntity(table);
 				acTrans.AddNewlyCreatedDBObject(table, true);
@@ -313,7 +313,7 @@ namespace Allano
 						summWidth += width[i];
 					}
 				}
-				((BlockReference)VED).Position = new Point3d(Titan.as_XcoordinateSpec-summWidth, Titan.as_YcoordinateSpec, 0);
+				VED.Position = new Point3d(Titan.as_XcoordinateSpec-summWidth, Titan.as_YcoordinateSpec, 0);
 				// The title spans all six columns.
 				VED.MergeCells(CellRange.Create(VED, 0, 0, 0, 5));
 				VED.Cells[0,0].TextString = Titan.ReadINI(Titan.ini_TransPath, "ACADtables", "List of structure elements");
@@ -336,19 +336,19 @@ namespace Allano
 					// "/" is dropped.
 					if(dataGridVedEskd[2,i].Value.ToString().Contains("/")) {
 						try {
-							string[] namm = dataGridVedEskd[2,i].Value.ToString().Split(new char[] {'/'});
-							string topString = namm[0];
+							string[] nameParts = dataGridVedEskd[2,i].Value.ToString().Split(new char[] {'/'});
+							string topString = nameParts[0];
 							string botString;
 							string lenString = "";
 							// When the bottom part contains lenSymbol, it is split off into
 							// lenString. For example, "B" + lenSymbol + "600" gives bottom "B" and
 							// lenString "600".
-							if (namm[1].Contains(lenSymbol)){
-								int lenPos = namm[1].IndexOf(lenSymbol);
-								botString = lenPos >= 0 ? namm[1].Substring(0, lenPos) : "";
-								lenString = lenPos >= 0 ? namm[1].Substring(lenPos + lenSymbol.Length): "";
+							if (nameParts[1].Contains(lenSymbol)){
+								int lenPos = nameParts[1].IndexOf(lenSymbol);
+								botString = lenPos >= 0 ? nameParts[1].Substring(0, lenPos) : "";
+								lenString = lenPos >= 0 ? nameParts[1].Substring(lenPos + lenSymbol.Length): "";
 							}else
-								botString = namm[1];
+								botString = nameParts[1];
 							// Any exception while building the fraction is swallowed and leaves
 							// the name cell empty.
 							nameText = eskdFraction(topString, botString, lenString);
@@ -360,7 +360,7 @@ namespace Allano
 					VED.Cells[i+2,3].TextString = dataGridVedEskd[3,i].Value.ToString();
 					VED.Cells[i+2,4].TextString = dataGridVedEskd[4,i].Value.ToString();
 					VED.Cells[i+2,5].TextString = dataGridVedEskd[5,i].Value.ToString();
-					VED.Rows[i+2].TextHeight = (double)Titan.ttn_fontHeightDet;
+					VED.Rows[i+2].TextHeight = Titan.ttn_fontHeightDet;
 					VED.Rows[i+2].Alignment = (CellAlignment)Titan.ttn_fontAlignDet;
 					VED.Rows[i+2].TextStyleId = styleTable[Titan.as_textStyle];
 				}
@@ -372,18 +372,18 @@ namespace Allano
 					masSoed += mpi.mpiWeight*mpi.mpiQty;
 				}
 				VED.MergeCells(CellRange.Create(VED, rows+2, 0, rows+2, 4));
-				VED.Rows[rows+2].TextHeight = (double)Titan.ttn_fontHeightDet;;
+				VED.Rows[rows+2].TextHeight = Titan.ttn_fontHeightDet;
 				// The merged label is right-aligned so it sits next to the value in column 5.
-				VED.Cells[rows+2,0].Alignment = (CellAlignment)CellAlignment.MiddleRight;
+				VED.Cells[rows+2,0].Alignment = CellAlignment.MiddleRight;
 				VED.Cells[rows+2,5].Alignment = (CellAlignment)Titan.ttn_fontAlignDet;
 				VED.Rows[rows+2].TextStyleId = styleTable[Titan.as_textStyle];
 				VED.Cells[rows+2,0].TextString = Titan.ReadINI(Titan.ini_TransPath, "ACADtables", "Total, including welds, kg.");
 				VED.Cells[rows+2,5].TextString = Math.Round(masSoed, Titan.ttn_roundFinalWeight).ToString();
 
 				for (int i=0; i < 2; i++) {
-					VED.Rows[i].TextHeight = (double)Titan.ttn_fontHeightHead;
+					VED.Rows[i].TextHeight = Titan.ttn_fontHeightHead;
 					VED.Rows[i].Alignment = (CellAlignment)Titan.ttn_fontAlignHead;
-					VED.Rows[i].Height = (double)Titan.ttn_rowHeightHead;
+					VED.Rows[i].Height = Titan.ttn_rowHeightHead;
 					VED.Rows[i].TextStyleId = styleTable[Titan.as_textStyle];
 				}
 
@@ -409,7 +409,7 @@ namespace Allano
 		/// </summary>
 		private string eskdFraction(string topString, string botString, string lenString)
 		{
-			string eskdText = topString + " " + botString;;
+			string eskdText = topString + " " + botString;
 			string sect = "";
 			foreach (Titan.MainPartInfo mpi in Titan.Assemblylist) {
 				if (topString.Contains(mpi.mpiMPinfo.Standard)) {

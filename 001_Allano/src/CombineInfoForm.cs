@@ -191,7 +191,7 @@ namespace Allano
 
                 if (Titan.ttn_mode == "caltaro") {
                     foreach (Titan.MainPartInfo mainPartInfo in Titan.Assemblylist) {
-                        double double_0 = Math.Round(mainPartInfo.mpiMPinfo.WeightPerMeter, Titan.ttn_roundWeight);
+                        double weightPerMeter = Math.Round(mainPartInfo.mpiMPinfo.WeightPerMeter, Titan.ttn_roundWeight);
                         dataGridVOM.Rows.Add(
                             mainPartInfo.mpiMainPartName,
                             mainPartInfo.mpiQty,
@@ -203,7 +203,7 @@ namespace Allano
                             mainPartInfo.mpiDraw,
                             mainPartInfo.mpiNote,
                             mainPartInfo.mpiMPinfo.SectionNickName,
-                            double_0
+                            weightPerMeter
                         );
                     }
                 }
@@ -242,25 +242,25 @@ namespace Allano
                 }
                 dataGridDrawingsList.MultiSelect = false;
                 foreach (Titan.DetailInfo detailInfo in Titan.ListOfDrawings) {
-                    string string_16;
+                    string drawingName;
                     // Only an exact empty string falls back to GetDrawingName. A null name is
                     // passed through as it is.
                     if (detailInfo.diDrawName != "") {
-                        string_16 = detailInfo.diDrawName;
+                        drawingName = detailInfo.diDrawName;
                     }
                     else {
-                        string_16 = GetDrawingName(detailInfo);
+                        drawingName = GetDrawingName(detailInfo);
                     }
-                    string string_17 = System.IO.Path.GetFileName(detailInfo.diDrawPath);
+                    string fileName = System.IO.Path.GetFileName(detailInfo.diDrawPath);
                     // The raw status is used as the key into the SystemValues section, so the grid
                     // shows its translated text.
-                    string string_18 = Titan.ReadINI(Titan.ini_TransPath, "SystemValues", detailInfo.diDrawStatus);
+                    string status = Titan.ReadINI(Titan.ini_TransPath, "SystemValues", detailInfo.diDrawStatus);
                     // The row keeps its sheet, so a click opens it however the list is sorted.
-                    dataGridDrawingsList.Rows[dataGridDrawingsList.Rows.Add(detailInfo.diDrawNum, string_16, string_18, string_17, detailInfo.diPrototype, detailInfo.diHasAttr)].Tag = detailInfo;
+                    dataGridDrawingsList.Rows[dataGridDrawingsList.Rows.Add(detailInfo.diDrawNum, drawingName, status, fileName, detailInfo.diPrototype, detailInfo.diHasAttr)].Tag = detailInfo;
                 }
                 // Assemblies whose sub-name is in this list are listed per running metre, not per
                 // piece.
-                List<string> list = new List<string>
+                List<string> perMetreAssemblies = new List<string>
                 {
                     "Ограждение ОПБГ-12",
                     "Ограждение ОПБГ-11",
@@ -269,7 +269,7 @@ namespace Allano
 
                 foreach (Titan.MainPartInfo mainPartInfo in Titan.TypeAssemblylist) {
                     // mpiSubName must not be null, because ToString is called on it.
-                    if(list.Contains(mainPartInfo.mpiSubName.ToString())) {
+                    if(perMetreAssemblies.Contains(mainPartInfo.mpiSubName.ToString())) {
                         // Length is rounded in mm, then shown in metres, and weight is given per
                         // metre. For example, 2500 mm and 50 kg give 2.5 and 20. The last column
                         // holds the unit text instead of a note.
@@ -297,7 +297,7 @@ namespace Allano
                 }
 
                 foreach (Titan.SinglePartInfo singlePartInfo in Titan.SPgroupedInfo) {
-                    string string_20 = GetSinglePartNote(singlePartInfo);
+                    string note = GetSinglePartNote(singlePartInfo);
                     int index;
                     // Imperial is tested before caltaro. In that combination the row has nine
                     // values, the weight-per-metre column stays empty, and length is shown as an
@@ -312,11 +312,11 @@ namespace Allano
                             Math.Round(singlePartInfo.Quantity * singlePartInfo.Weight, Titan.ttn_roundFinalWeight),
                             singlePartInfo.Material,
                             singlePartInfo.Standard,
-                            string_20
+                            note
                         );
                     }
                     else if (Titan.ttn_mode == "caltaro") {
-                        double double_0 = Math.Round(singlePartInfo.WeightPerMeter, Titan.ttn_roundWeight);
+                        double weightPerMeter = Math.Round(singlePartInfo.WeightPerMeter, Titan.ttn_roundWeight);
 
                         index = dataGridDet.Rows.Add(
                             singlePartInfo.SPnumber,
@@ -327,8 +327,8 @@ namespace Allano
                             Math.Round(singlePartInfo.Quantity * singlePartInfo.Weight, Titan.ttn_roundFinalWeight),
                             singlePartInfo.Material, 
                             singlePartInfo.Standard, 
-                            string_20, 
-                            double_0
+                            note, 
+                            weightPerMeter
                         );
                     }
                     else {
@@ -341,7 +341,7 @@ namespace Allano
                             Math.Round(singlePartInfo.Quantity * singlePartInfo.Weight, Titan.ttn_roundFinalWeight),
                             singlePartInfo.Material,
                             singlePartInfo.Standard,
-                            string_20
+                            note
                         );
                     }
                     // The row keeps its source part, so later code can reach the part behind a row

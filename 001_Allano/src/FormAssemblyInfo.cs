@@ -233,22 +233,22 @@ namespace Allano
 
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonCreateSOE_Click(object sender, EventArgs e)
         {
             DrawTableAssemblySpecification(Titan.AssemblyInfo, Titan.AssemblyName);
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void buttonCreateVM_Click(object sender, EventArgs e)
         {
             DrawTableMetalVyborka(Titan.UniteAssemblyInfo, Titan.Assemblylist);
         }
 
-        private void button1_Click_1(object sender, EventArgs e)
+        private void buttonCreateP_Click(object sender, EventArgs e)
         {
             DrawTableAssemblyPaint(Titan.AssemblyInfo, Titan.AssemblyName);
         }
 
-        private void button2_Click_1(object sender, EventArgs e)
+        private void buttonCreateWL_Click(object sender, EventArgs e)
         {
             DrawTableWeldingList(Titan.WeldAssemblyInfo);
         }
@@ -291,19 +291,19 @@ namespace Allano
 
         public static void DrawTableAssemblySpecification(List<Titan.SinglePartInfo> AssemblyInfo, string AssemblyName)
         {
-            using DocumentLock acLckDoc3 = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
+            using DocumentLock acLckDoc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
             double TotalWeight = 0;
-            Database acCurDb3 = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase;
+            Database acCurDb = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase;
 
-            using (Transaction acTrans3 = acCurDb3.TransactionManager.StartTransaction())
+            using (Transaction acTrans = acCurDb.TransactionManager.StartTransaction())
             {
                 Titan.CreateTextStyleAndGetCoordinates();
 
-                BlockTableRecord acBlkTblRec = (BlockTableRecord)acTrans3.GetObject(Titan.msId, OpenMode.ForWrite);
+                BlockTableRecord acBlkTblRec = (BlockTableRecord)acTrans.GetObject(Titan.msId, OpenMode.ForWrite);
 
                 Table acTable = new Table();
 
-                TextStyleTable acTextStyleTbl = acTrans3.GetObject(acCurDb3.TextStyleTableId, OpenMode.ForRead) as TextStyleTable;
+                TextStyleTable acTextStyleTbl = acTrans.GetObject(acCurDb.TextStyleTableId, OpenMode.ForRead) as TextStyleTable;
 
                 int Row = AssemblyInfo.Count;
                 int Column = 10;
@@ -354,18 +354,18 @@ namespace Allano
                 acTable.MergeCells(CellRange.Create(acTable, 1, 5, 1, 7));
 
                 // определение ширины колонок таблицы
-                double[] theArray = new double[10];
+                double[] columnWidths = new double[10];
 
                 try
                 {
                     for (int l = 0; l < 10; l++)
                     {
-                        theArray[l] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "ALSC" + l.ToString()));
+                        columnWidths[l] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "ALSC" + l.ToString()));
                     }
                 }
                 catch
                 {
-                    theArray = [20, 10, 10, 30, 20, 15, 15, 15, 20, 30];
+                    columnWidths = [20, 10, 10, 30, 20, 15, 15, 15, 20, 30];
                 }
 
                 double TableWidth = 0;
@@ -373,13 +373,13 @@ namespace Allano
                 {
                     if (Titan.inchDrawUnit)
                     {
-                        acTable.Columns[ls].Width = theArray[ls] / 25.4;
-                        TableWidth += theArray[ls] / 25.4;
+                        acTable.Columns[ls].Width = columnWidths[ls] / 25.4;
+                        TableWidth += columnWidths[ls] / 25.4;
                     }
                     else
                     {
-                        acTable.Columns[ls].Width = theArray[ls];
-                        TableWidth += theArray[ls];
+                        acTable.Columns[ls].Width = columnWidths[ls];
+                        TableWidth += columnWidths[ls];
                     }
 
                     acTable.Columns[ls].TextHeight = Titan.ttn_fontHeightDet;
@@ -466,26 +466,26 @@ namespace Allano
             
                 acTable.GenerateLayout();
                 acBlkTblRec.AppendEntity(acTable);
-                acTrans3.AddNewlyCreatedDBObject(acTable, true);
-                acTrans3.Commit();
+                acTrans.AddNewlyCreatedDBObject(acTable, true);
+                acTrans.Commit();
             }
         }
 
         public static void DrawTableAssemblyPaint(List<Titan.SinglePartInfo> AssemblyInfo, string AssemblyName)
         {
-            using DocumentLock acLckDoc3 = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
+            using DocumentLock acLckDoc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
             double TotalPaint = 0;
-            Database acCurDb3 = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase;
+            Database acCurDb = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase;
 
-            using (Transaction acTrans3 = acCurDb3.TransactionManager.StartTransaction())
+            using (Transaction acTrans = acCurDb.TransactionManager.StartTransaction())
             {
                 Titan.CreateTextStyleAndGetCoordinates();
 
-                BlockTableRecord acBlkTblRec = (BlockTableRecord)acTrans3.GetObject(Titan.msId, OpenMode.ForWrite);
+                BlockTableRecord acBlkTblRec = (BlockTableRecord)acTrans.GetObject(Titan.msId, OpenMode.ForWrite);
 
                 Table acTable = new Table();
 
-                TextStyleTable acTextStyleTbl = acTrans3.GetObject(acCurDb3.TextStyleTableId, OpenMode.ForRead) as TextStyleTable;
+                TextStyleTable acTextStyleTbl = acTrans.GetObject(acCurDb.TextStyleTableId, OpenMode.ForRead) as TextStyleTable;
 
                 int Row = AssemblyInfo.Count;
                 int Column = 10;
@@ -530,29 +530,29 @@ namespace Allano
                 }
 
                 // определение ширины колонок таблицы
-                double[] theArray = new double[10];
+                double[] columnWidths = new double[10];
 
                 try
                 {
                     for (int l = 0; l < 10; l++)
                     {
-                        theArray[l] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "PASC" + l.ToString()));
+                        columnWidths[l] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "PASC" + l.ToString()));
                     }
                 }
                 catch
                 {
-                    theArray = [20, 10, 10, 30, 20, 15, 15, 15, 25, 25];
+                    columnWidths = [20, 10, 10, 30, 20, 15, 15, 15, 25, 25];
                 }
 
                 for (int ls = 0; ls < 10; ls++)
                 {
                     if (Titan.inchDrawUnit)
                     {
-                        acTable.Columns[ls].Width = theArray[ls] / 25.4;
+                        acTable.Columns[ls].Width = columnWidths[ls] / 25.4;
                     }
                     else
                     {
-                        acTable.Columns[ls].Width = theArray[ls];
+                        acTable.Columns[ls].Width = columnWidths[ls];
                     }
 
                     acTable.Columns[ls].TextHeight = Titan.ttn_fontHeightDet;
@@ -604,8 +604,8 @@ namespace Allano
 
                 acTable.GenerateLayout();
                 acBlkTblRec.AppendEntity(acTable);
-                acTrans3.AddNewlyCreatedDBObject(acTable, true);
-                acTrans3.Commit();
+                acTrans.AddNewlyCreatedDBObject(acTable, true);
+                acTrans.Commit();
             }
         }
 
@@ -623,20 +623,20 @@ namespace Allano
         /// </summary>
         internal void CreateEskdTable()
         {
-            using DocumentLock acLckDoc3 = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
-            Database acCurDb3 = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase;
+            using DocumentLock acLckDoc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
+            Database acCurDb = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase;
 
-            using (Transaction acTrans3 = acCurDb3.TransactionManager.StartTransaction())
+            using (Transaction acTrans = acCurDb.TransactionManager.StartTransaction())
             {
                 Titan.CreateTextStyleAndGetCoordinates();
 
-                BlockTableRecord acBlkTblRec = (BlockTableRecord)acTrans3.GetObject(Titan.msId, OpenMode.ForWrite);
+                BlockTableRecord acBlkTblRec = (BlockTableRecord)acTrans.GetObject(Titan.msId, OpenMode.ForWrite);
 
                 Table acTable = new Table();
 
                 acTable.BreakOptions = TableBreakOptions.RepeatTopLabels;
 
-                TextStyleTable acTextStyleTbl = acTrans3.GetObject(acCurDb3.TextStyleTableId, OpenMode.ForRead) as TextStyleTable;
+                TextStyleTable acTextStyleTbl = acTrans.GetObject(acCurDb.TextStyleTableId, OpenMode.ForRead) as TextStyleTable;
 
                 int Row = dataGridSOESKD.RowCount;
                 int Column = 6;
@@ -645,19 +645,19 @@ namespace Allano
                 acTable.SetRowHeight(Titan.ttn_rowHeightDet);
                 Titan.SetTableTextMargin(acTable, Column, Row + 3);
                 // определение ширины колонок таблицы
-                double[] theArray = new double[Column];
+                double[] columnWidths = new double[Column];
 
                 // Ширина колонок с данными из ini файла
                 try
                 {
                     for (int l = 0; l < Column; l++)
                     {
-                        theArray[l] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "ESKD" + l.ToString()) );
+                        columnWidths[l] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "ESKD" + l.ToString()) );
                     }
                 }
                 catch
                 {
-                    theArray = [15, 60, 65, 10, 15, 20];
+                    columnWidths = [15, 60, 65, 10, 15, 20];
                 }
 
                 // Перевод в дюймы при необходимости
@@ -666,13 +666,13 @@ namespace Allano
                 {
                     if (Titan.inchDrawUnit)
                     {
-                        acTable.Columns[l].Width = theArray[l] / 25.4;
-                        TableWidth += theArray[l] / 25.4;
+                        acTable.Columns[l].Width = columnWidths[l] / 25.4;
+                        TableWidth += columnWidths[l] / 25.4;
                     }
                     else
                     {
-                        acTable.Columns[l].Width = theArray[l];
-                        TableWidth += theArray[l];
+                        acTable.Columns[l].Width = columnWidths[l];
+                        TableWidth += columnWidths[l];
                     }
                 }
                 acTable.Position = new Point3d(Titan.as_XcoordinateSpec - TableWidth, Titan.as_YcoordinateSpec, 0);
@@ -753,28 +753,28 @@ namespace Allano
             
                 acTable.GenerateLayout();
                 acBlkTblRec.AppendEntity(acTable);
-                acTrans3.AddNewlyCreatedDBObject(acTable, true);
-                acTrans3.Commit();
+                acTrans.AddNewlyCreatedDBObject(acTable, true);
+                acTrans.Commit();
             }
         }
 
         public static void DrawTableMetalVyborka(List<Titan.SinglePartInfo> UniteAssemblyInfo, List<Titan.MainPartInfo> Assemblylist)
         {
-            using DocumentLock acLckDoc3 = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
+            using DocumentLock acLckDoc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
             double TotalWeight = 0;
-            Database acCurDb3 = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase;
+            Database acCurDb = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase;
 
-            using (Transaction acTrans3 = acCurDb3.TransactionManager.StartTransaction())
+            using (Transaction acTrans = acCurDb.TransactionManager.StartTransaction())
             {
                 Titan.CreateTextStyleAndGetCoordinates();
 
-                BlockTableRecord acBlkTblRec = (BlockTableRecord)acTrans3.GetObject(Titan.msId, OpenMode.ForWrite);
+                BlockTableRecord acBlkTblRec = (BlockTableRecord)acTrans.GetObject(Titan.msId, OpenMode.ForWrite);
 
                 Table acTable = new Table();
 
                 acTable.BreakOptions = TableBreakOptions.RepeatTopLabels;
 
-                TextStyleTable acTextStyleTbl = acTrans3.GetObject(acCurDb3.TextStyleTableId, OpenMode.ForRead) as TextStyleTable;
+                TextStyleTable acTextStyleTbl = acTrans.GetObject(acCurDb.TextStyleTableId, OpenMode.ForRead) as TextStyleTable;
 
                 int Row = UniteAssemblyInfo.Count;
                 int Column = 5;
@@ -791,17 +791,17 @@ namespace Allano
                 acTable.SetRowHeight(Titan.ttn_rowHeightDet);
 
 
-                double[] theArray = new double[Column];
+                double[] columnWidths = new double[Column];
                 try
                 {
                     for (int l = 0; l < Column; l++)
                     {
-                        theArray[l] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "MLSC" + l.ToString()));
+                        columnWidths[l] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "MLSC" + l.ToString()));
                     }
                 }
                 catch
                 {
-                    theArray = [30, 20, 25, 30, 25];
+                    columnWidths = [30, 20, 25, 30, 25];
                 }
 
                 double TableWidth = 0;
@@ -809,13 +809,13 @@ namespace Allano
                 {
                     if (Titan.inchDrawUnit)
                     {
-                        acTable.Columns[ls].Width = theArray[ls] / 25.4;
-                        TableWidth += theArray[ls] / 25.4;
+                        acTable.Columns[ls].Width = columnWidths[ls] / 25.4;
+                        TableWidth += columnWidths[ls] / 25.4;
                     }
                     else
                     {
-                        acTable.Columns[ls].Width = theArray[ls];
-                        TableWidth += theArray[ls];
+                        acTable.Columns[ls].Width = columnWidths[ls];
+                        TableWidth += columnWidths[ls];
                     }
                     acTable.Columns[ls].TextHeight = Titan.ttn_fontHeightDet;
                     acTable.Columns[ls].TextStyleId = acTextStyleTbl[Titan.as_textStyle];
@@ -896,8 +896,8 @@ namespace Allano
             
                 acTable.GenerateLayout();
                 acBlkTblRec.AppendEntity(acTable);
-                acTrans3.AddNewlyCreatedDBObject(acTable, true);
-                acTrans3.Commit();
+                acTrans.AddNewlyCreatedDBObject(acTable, true);
+                acTrans.Commit();
             }
         }
 
@@ -915,18 +915,18 @@ namespace Allano
         /// </summary>
         internal static void DrawWeldTable(List<Titan.WeldInfo> WeldAssemblyInfo)
         {
-            using DocumentLock acLckDoc3 = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
-            Database acCurDb3 = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase;
+            using DocumentLock acLckDoc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
+            Database acCurDb = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase;
 
-            using (Transaction acTrans3 = acCurDb3.TransactionManager.StartTransaction())
+            using (Transaction acTrans = acCurDb.TransactionManager.StartTransaction())
             {
                 Titan.CreateTextStyleAndGetCoordinates();
 
-                BlockTableRecord acBlkTblRec = (BlockTableRecord)acTrans3.GetObject(Titan.msId, OpenMode.ForWrite);
+                BlockTableRecord acBlkTblRec = (BlockTableRecord)acTrans.GetObject(Titan.msId, OpenMode.ForWrite);
 
                 Table acTable = new Table();
 
-                TextStyleTable acTextStyleTbl = acTrans3.GetObject(acCurDb3.TextStyleTableId, OpenMode.ForRead) as TextStyleTable;
+                TextStyleTable acTextStyleTbl = acTrans.GetObject(acCurDb.TextStyleTableId, OpenMode.ForRead) as TextStyleTable;
 
                 int Row = 4;
                 int Column = WeldAssemblyInfo.Count();
@@ -934,7 +934,7 @@ namespace Allano
                 Titan.SetTableTextMargin(acTable, Column + 1, Row);
                 acTable.SetRowHeight(Titan.ttn_rowHeightDet);
 
-                string[] theArray = [
+                string[] rowTitles = [
                 Titan.ReadINI(Titan.ini_TransPath, "ACADtables", "List of welds:"),
                 Titan.ReadINI(Titan.ini_TransPath, "ACADtables", "Weld type:"),
                 Titan.ReadINI(Titan.ini_TransPath, "ACADtables", "Weld Thickness:"),
@@ -943,7 +943,7 @@ namespace Allano
 
                 for (int k = 0; k < Row; k++)
                 {
-                    acTable.Cells[k, 0].TextString = theArray[k];
+                    acTable.Cells[k, 0].TextString = rowTitles[k];
                     acTable.Rows[k].TextHeight = Titan.ttn_fontHeightDet;
                     acTable.Rows[k].TextStyleId = acTextStyleTbl[Titan.as_textStyle];
                     acTable.Rows[k].Alignment = (CellAlignment)Titan.ttn_fontAlignDet;
@@ -1014,8 +1014,8 @@ namespace Allano
                 // Вставка таблицы
                 acTable.GenerateLayout();
                 acBlkTblRec.AppendEntity(acTable);
-                acTrans3.AddNewlyCreatedDBObject(acTable, true);
-                acTrans3.Commit();
+                acTrans.AddNewlyCreatedDBObject(acTable, true);
+                acTrans.Commit();
             }
         }
 
@@ -1401,7 +1401,7 @@ namespace Allano
             buttonCreateSOE.TabIndex = 0;
             buttonCreateSOE.Text = "Создать спецификацию";
             buttonCreateSOE.UseVisualStyleBackColor = true;
-            buttonCreateSOE.Click += button1_Click;
+            buttonCreateSOE.Click += buttonCreateSOE_Click;
             // 
             // tabSOESKD
             // 
@@ -1596,7 +1596,7 @@ namespace Allano
             buttonCreateVM.TabIndex = 2;
             buttonCreateVM.Text = "Создать выборку";
             buttonCreateVM.UseVisualStyleBackColor = true;
-            buttonCreateVM.Click += button2_Click;
+            buttonCreateVM.Click += buttonCreateVM_Click;
             // 
             // dataGridVM
             // 
@@ -1684,7 +1684,7 @@ namespace Allano
             buttonCreateP.TabIndex = 3;
             buttonCreateP.Text = "Создать спецификацию";
             buttonCreateP.UseVisualStyleBackColor = true;
-            buttonCreateP.Click += button1_Click_1;
+            buttonCreateP.Click += buttonCreateP_Click;
             // 
             // dataGridPNT
             // 
@@ -1772,7 +1772,7 @@ namespace Allano
             buttonCreateWL.TabIndex = 4;
             buttonCreateWL.Text = "Создать спецификацию";
             buttonCreateWL.UseVisualStyleBackColor = true;
-            buttonCreateWL.Click += button2_Click_1;
+            buttonCreateWL.Click += buttonCreateWL_Click;
             // 
             // dataGridWLD
             // 

@@ -769,7 +769,7 @@ namespace Allano
         /// <summary>
         /// Denotation holds up to three records separated by "#|#". Record 0 has ';'-separated A=,
         /// N= and M= fields. Record 1 is pos:section:material:sectiontype. Record 2 is a
-        /// ';'-separated list of qty:x:y triples. For example, "A=a;N=n#|#p:s:m:t#|#2:x:y" fills
+        /// ';'-separated list of pos:section:material triples. For example, "A=a;N=n#|#p:s:m:t#|#2:x:y" fills
         /// PrelimA, PrelimN, the four position fields and one saved tuple (2, "x", "y"). Any
         /// exception is swallowed, so properties set before the error stay filled.
         /// </summary>
@@ -806,14 +806,14 @@ namespace Allano
                     foreach (string field in records[2].Split(';'))
                     {
                         string[] parts = field.Split(':');
-                        // Triples whose quantity is not an integer, or whose text fields are
+                        // Triples whose position is not an integer, or whose text fields are
                         // blank, are skipped without notice.
                         if (parts.Length >= 3
-                            && int.TryParse(parts[0], out int qty)
+                            && int.TryParse(parts[0], out int position)
                             && !string.IsNullOrWhiteSpace(parts[1])
                             && !string.IsNullOrWhiteSpace(parts[2]))
                         {
-                            ppItem.PrelimSavedPos.Add(Tuple.Create(qty, parts[1], parts[2]));
+                            ppItem.PrelimSavedPos.Add(Tuple.Create(position, parts[1], parts[2]));
                         }
                     }
                 }

@@ -292,7 +292,7 @@ namespace Allano
         }
 
 
-        public static void MarkByHandler(List<String> handleList, int commandAST)
+        public static void MarkByHandles(List<String> handleList, int commandAST)
         {
             String space;
             var mainDoc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
