@@ -71,9 +71,6 @@ namespace Allano
 			List<ObjectId> GrouppedElements = new List<ObjectId>();
 			List<ObjectId> WrongElements = new List<ObjectId>();   // multiple groups
 			List<ObjectId> NonGrouppedElements = new List<ObjectId>();  // without groups
-            GrouppedElements.Clear();
-            WrongElements.Clear();
-            NonGrouppedElements.Clear();
 
             Titan.GetObjectiveElementsID();
 
@@ -190,15 +187,15 @@ namespace Allano
             {
                 // Ids that don't open as AtomicElement are skipped and not counted. An id in both
                 // lists is processed and counted twice.
-                AtomicElement BoltsObject = DatabaseManager.Open(id) as AtomicElement;
-                if (BoltsObject != null)
+                AtomicElement element = DatabaseManager.Open(id) as AtomicElement;
+                if (element != null)
                 {
-                    BoltsObject.RoleUsedForNumbering = 1;
-                    BoltsObject.DennotationUsedForNumbering = 1;
-                    BoltsObject.NoteUsedForNumbering = 1;
+                    element.RoleUsedForNumbering = 1;
+                    element.DennotationUsedForNumbering = 1;
+                    element.NoteUsedForNumbering = 1;
                     // Flags for user attributes 0 to 9.
                     for (int j = 0; j < 10; ++j)
-                        BoltsObject.SetUserAttributeUsedForNumbering(j, 1);
+                        element.SetUserAttributeUsedForNumbering(j, 1);
                     ++i;
                 }
             }
@@ -226,15 +223,15 @@ namespace Allano
             int i = 0;
             foreach (ObjectId id in SelectedElementsAndConnections)
             {
-                AtomicElement BoltsObject = DatabaseManager.Open(id) as AtomicElement;
-                if (BoltsObject != null)
+                AtomicElement element = DatabaseManager.Open(id) as AtomicElement;
+                if (element != null)
                 {
                     // Same steps as CheckProps, with every flag cleared to 0.
-                    BoltsObject.RoleUsedForNumbering = 0;
-                    BoltsObject.DennotationUsedForNumbering = 0;
-                    BoltsObject.NoteUsedForNumbering = 0;
+                    element.RoleUsedForNumbering = 0;
+                    element.DennotationUsedForNumbering = 0;
+                    element.NoteUsedForNumbering = 0;
                     for (int j = 0; j < 10; ++j)
-                        BoltsObject.SetUserAttributeUsedForNumbering(j, 0);
+                        element.SetUserAttributeUsedForNumbering(j, 0);
                     ++i;
                 }
             }
@@ -270,8 +267,7 @@ namespace Allano
 
             // "._" runs the built-in, untranslated command name. The trailing newline submits it
             // like Enter.
-            string bli1 = "._ASTM4COMMDETCRHEIGHTKOTE\n";
-            acApp.ActiveDocument.SendCommand(bli1);
+            acApp.ActiveDocument.SendCommand("._ASTM4COMMDETCRHEIGHTKOTE\n");
 
             // The label is placed by the handler on a later pointer move, not by this command.
             Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor.PointMonitor +=
@@ -282,21 +278,19 @@ namespace Allano
 
         private void OnPointMonitor(object sender, PointMonitorEventArgs e)
         {
-            Autodesk.AutoCAD.Geometry.Point3d current = new Autodesk.AutoCAD.Geometry.Point3d(0, 0, 0);
-            // The zero point above is overwritten at once.
-            current = e.Context.RawPoint;
+            Autodesk.AutoCAD.Geometry.Point3d current = e.Context.RawPoint;
                         
             Autodesk.AutoCAD.ApplicationServices.Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
 
             String labelblockname = "lvlNote";
             // Side database with no default drawing and no document, as ReadDwgFile needs.
-            using (Database DBS = new Database(false, true))
+            using (Database templateDb = new Database(false, true))
             {
                 // Without the template file, nothing is placed.
                 if (File.Exists(Titan.ttn_sketchPath + @"\LvlNote.dwg"))
                 {
-                    DBS.ReadDwgFile(Titan.ttn_sketchPath + @"\LvlNote.dwg", System.IO.FileShare.ReadWrite, true, "");
+                    templateDb.ReadDwgFile(Titan.ttn_sketchPath + @"\LvlNote.dwg", System.IO.FileShare.ReadWrite, true, "");
                 }
                 else
                 {
@@ -306,9 +300,9 @@ namespace Allano
                 
 
                 ObjectIdCollection blockIdCollection = new ObjectIdCollection();
-                using (Autodesk.AutoCAD.DatabaseServices.Transaction trans = DBS.TransactionManager.StartTransaction())
+                using (Autodesk.AutoCAD.DatabaseServices.Transaction trans = templateDb.TransactionManager.StartTransaction())
                 {
-                    BlockTable blktable = trans.GetObject(DBS.BlockTableId, OpenMode.ForRead) as BlockTable;
+                    BlockTable blktable = trans.GetObject(templateDb.BlockTableId, OpenMode.ForRead) as BlockTable;
                     if (blktable.Has(labelblockname))
                     {
                         blockIdCollection.Add(blktable[labelblockname]);
@@ -318,11 +312,10 @@ namespace Allano
 
                 if (blockIdCollection.Count != 0)
                 {
-                    Database wbDB = doc.Database;
                     IdMapping mapping = new IdMapping();
                     // With DuplicateRecordCloning.Ignore, an existing lvlNote definition in the
                     // drawing is kept, not replaced by the template's.
-                    wbDB.WblockCloneObjects(blockIdCollection, wbDB.BlockTableId, mapping, DuplicateRecordCloning.Ignore, false);
+                    db.WblockCloneObjects(blockIdCollection, db.BlockTableId, mapping, DuplicateRecordCloning.Ignore, false);
                 }
                 else
                 {

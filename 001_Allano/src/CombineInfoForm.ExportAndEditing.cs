@@ -22,43 +22,43 @@ namespace Allano
             // Each copy button checks authorization with its own command key before anything
             // reaches the clipboard.
             if (!TitanGlobalCondition.TryAuthorizeCommand("CombineInfoForm.Export.buttonCopyVM_Click", null)) return;
-            Titan.CopyDataGridToClipboard(dataGridVOM);
+            Titan.ExportDataGridToExcel(dataGridVOM);
         }
 
         private void buttonCopyVYB_Click(object sender, EventArgs e)
         {
             if (!TitanGlobalCondition.TryAuthorizeCommand("CombineInfoForm.Export.buttonCopyVYB_Click", null)) return;
-            Titan.CopyDataGridToClipboard(dataGridVYB);
+            Titan.ExportDataGridToExcel(dataGridVYB);
         }
 
         private void buttonCopyV4_Click(object sender, EventArgs e)
         {
             if (!TitanGlobalCondition.TryAuthorizeCommand("CombineInfoForm.Export.buttonCopyV4_Click", null)) return;
-            Titan.CopyDataGridToClipboard(dataGridDrawingsList);
+            Titan.ExportDataGridToExcel(dataGridDrawingsList);
         }
 
         private void buttonCopyTSM_Click(object sender, EventArgs e)
         {
             if (!TitanGlobalCondition.TryAuthorizeCommand("CombineInfoForm.Export.buttonCopyTSM_Click", null)) return;
-            Titan.CopyDataGridToClipboard(dataGridTCM);
+            Titan.ExportDataGridToExcel(dataGridTCM);
         }
 
         private void buttonCopyVE_Click(object sender, EventArgs e)
         {
             if (!TitanGlobalCondition.TryAuthorizeCommand("CombineInfoForm.Export.buttonCopyVE_Click", null)) return;
-            Titan.CopyDataGridToClipboard(dataGridPrelim);
+            Titan.ExportDataGridToExcel(dataGridPrelim);
         }
 
         private void ButtonCopySP_Click(object sender, EventArgs e)
         {
             if (!TitanGlobalCondition.TryAuthorizeCommand("CombineInfoForm.Export.ButtonCopySP_Click", null)) return;
-            Titan.CopyDataGridToClipboard(dataGridDet);
+            Titan.ExportDataGridToExcel(dataGridDet);
         }
 
         private void buttonVeskdCopy_Click(object sender, EventArgs e)
         {
             if (!TitanGlobalCondition.TryAuthorizeCommand("CombineInfoForm.Export.buttonVeskdCopy_Click", null)) return;
-            Titan.CopyDataGridToClipboard(dataGridVedEskd);
+            Titan.ExportDataGridToExcel(dataGridVedEskd);
         }
 
         /// <summary>

@@ -259,7 +259,7 @@ namespace Allano
             {
                 return;
             }
-            Titan.CopyDataGridToClipboard(dataGridWLD);
+            Titan.ExportDataGridToExcel(dataGridWLD);
         }
 
         private void buttonCopyPNT_Click(object sender, EventArgs e)
@@ -268,7 +268,7 @@ namespace Allano
             {
                 return;
             }
-            Titan.CopyDataGridToClipboard(dataGridPNT);
+            Titan.ExportDataGridToExcel(dataGridPNT);
         }
 
         private void buttonCopyVYB_Click(object sender, EventArgs e)
@@ -277,7 +277,7 @@ namespace Allano
             {
                 return;
             }
-            Titan.CopyDataGridToClipboard(dataGridVM);
+            Titan.ExportDataGridToExcel(dataGridVM);
         }
 
         private void buttonCopySPC_Click(object sender, EventArgs e)
@@ -286,7 +286,7 @@ namespace Allano
             {
                 return;
             }
-            Titan.CopyDataGridToClipboard(dataGridSOE);
+            Titan.ExportDataGridToExcel(dataGridSOE);
         }
 
         public static void DrawTableAssemblySpecification(List<Titan.SinglePartInfo> AssemblyInfo, string AssemblyName)
@@ -1096,7 +1096,7 @@ namespace Allano
             {
                 return;
             }
-            Titan.CopyDataGridToClipboard(dataGridSOESKD);
+            Titan.ExportDataGridToExcel(dataGridSOESKD);
         }
 
         private void radioButtonNote_CheckedChanged(object sender, System.EventArgs e)

@@ -69,7 +69,7 @@ namespace Allano
                                         ReadINI(ini_TransPath, "ACADtables", "Note") };
 
                 // Ищем переменные длины стобцов
-                double[] iniColomnWedth = new double[NumberOfColumn];
+                double[] iniColumnWidth = new double[NumberOfColumn];
                 {
                     // One missing or unparsable key throws out all seven widths and uses the
                     // defaults, not just the bad one. double.Parse follows the current culture's
@@ -78,12 +78,12 @@ namespace Allano
                     {
                         for (int i = 0; i < NumberOfColumn; i++)
                         {
-                            iniColomnWedth[i] = double.Parse(ReadINI(iniOptionsPath, "TabColumnWidth", "ALBC" + i.ToString()));
+                            iniColumnWidth[i] = double.Parse(ReadINI(iniOptionsPath, "TabColumnWidth", "ALBC" + i.ToString()));
                         }
                     }
                     catch
                     {
-                        iniColomnWedth = new double[] { 35, 15, 40, 15, 20, 35, 25 };
+                        iniColumnWidth = new double[] { 35, 15, 40, 15, 20, 35, 25 };
                     }
                 }
                 double graphicWidth = 0;
@@ -92,14 +92,14 @@ namespace Allano
                     // Settings widths are in millimetres. For inch drawings each is divided by
                     // 25.4, so 35 becomes about 1.378, and the defaults' 185 mm total becomes
                     // about 7.28.
-                    if (inchDrawUnit) { tableList.Columns[i].Width = iniColomnWedth[i] / 25.4; graphicWidth = graphicWidth + (iniColomnWedth[i] / 25.4); }
-                    else { tableList.Columns[i].Width = iniColomnWedth[i]; graphicWidth = graphicWidth + iniColomnWedth[i]; }
+                    if (inchDrawUnit) { tableList.Columns[i].Width = iniColumnWidth[i] / 25.4; graphicWidth = graphicWidth + (iniColumnWidth[i] / 25.4); }
+                    else { tableList.Columns[i].Width = iniColumnWidth[i]; graphicWidth = graphicWidth + iniColumnWidth[i]; }
 
                     tableList.Cells[1, i].TextString = columnList[i];
 
-                    ((CellRange)tableList.Columns[i]).TextHeight = ttn_fontHeightDet;
-                    ((CellRange)tableList.Columns[i]).TextStyleId = tst[as_textStyle];
-                    ((CellRange)tableList.Columns[i]).Alignment = (CellAlignment)ttn_fontAlignDet;
+                    tableList.Columns[i].TextHeight = ttn_fontHeightDet;
+                    tableList.Columns[i].TextStyleId = tst[as_textStyle];
+                    tableList.Columns[i].Alignment = (CellAlignment)ttn_fontAlignDet;
                     // The two weight columns are left unmerged here. They share one merged header
                     // in row 1 and get their own captions in row 2.
                     if (i != 3 & i != 4) { TryMergeTableCells(tableList, 1, i, 2, i, nameof(DrawTableListOfAssemblyes), 141); }
@@ -119,8 +119,8 @@ namespace Allano
                 // height and alignment instead of the detail values.
                 for (int i = 0; i < 3; i++)
                 {
-                    ((CellRange)tableList.Rows[i]).TextHeight = ttn_fontHeightHead;
-                    ((CellRange)tableList.Rows[i]).Alignment = (CellAlignment)ttn_fontAlignHead;
+                    tableList.Rows[i].TextHeight = ttn_fontHeightHead;
+                    tableList.Rows[i].Alignment = (CellAlignment)ttn_fontAlignHead;
                     tableList.Rows[i].Height = ttn_rowHeightHead;
                 }
 
@@ -187,7 +187,7 @@ namespace Allano
             Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
             using DocumentLock docLock = doc.LockDocument();
             Database db = HostApplicationServices.WorkingDatabase;
-            Table tableTrebuetsyaIzgotovit = new Table();
+            Table tablePaint = new Table();
 
             using (Transaction tr = db.TransactionManager.StartTransaction())
             {
@@ -198,10 +198,10 @@ namespace Allano
                 int count = Assemblylist.Count;
                 int NumberOfColumn = 7;
                 double allTotalPaint = 0;
-                tableTrebuetsyaIzgotovit.SetSize(count + 4, NumberOfColumn);
-                SetTableTextMargin(tableTrebuetsyaIzgotovit, NumberOfColumn, count + 4);
+                tablePaint.SetSize(count + 4, NumberOfColumn);
+                SetTableTextMargin(tablePaint, NumberOfColumn, count + 4);
 
-                tableTrebuetsyaIzgotovit.SetRowHeight(ttn_rowHeightDet);
+                tablePaint.SetRowHeight(ttn_rowHeightDet);
 
                 // Определяем заголовок колонки размера детали
                 string colPaint = ReadINI(ini_TransPath, "ACADtables", "Area, sq.m");
@@ -218,68 +218,68 @@ namespace Allano
                                         ReadINI(ini_TransPath, "ACADtables", "Note") };
 
                 // Ищем переменные длины стобцов
-                double[] iniColomnWedth = new double[NumberOfColumn];
+                double[] iniColumnWidth = new double[NumberOfColumn];
                 {
                     try
                     {
                         for (int i = 0; i < NumberOfColumn; i++)
                         {
-                            iniColomnWedth[i] = double.Parse(ReadINI(iniOptionsPath, "TabColumnWidth", "ALBC" + i.ToString()));
+                            iniColumnWidth[i] = double.Parse(ReadINI(iniOptionsPath, "TabColumnWidth", "ALBC" + i.ToString()));
                         }
                     }
                     catch
                     {
-                        iniColomnWedth = new double[] { 35, 15, 40, 15, 20, 35, 25 };
+                        iniColumnWidth = new double[] { 35, 15, 40, 15, 20, 35, 25 };
                     }
                 }
                 double graphicWidth = 0;
                 for (int i = 0; i < 7; i++)
                 {
-                    if (inchDrawUnit) { tableTrebuetsyaIzgotovit.Columns[i].Width = iniColomnWedth[i] / 25.4; graphicWidth = graphicWidth + (iniColomnWedth[i] / 25.4); }
-                    else { tableTrebuetsyaIzgotovit.Columns[i].Width = iniColomnWedth[i]; graphicWidth = graphicWidth + iniColomnWedth[i]; }
+                    if (inchDrawUnit) { tablePaint.Columns[i].Width = iniColumnWidth[i] / 25.4; graphicWidth = graphicWidth + (iniColumnWidth[i] / 25.4); }
+                    else { tablePaint.Columns[i].Width = iniColumnWidth[i]; graphicWidth = graphicWidth + iniColumnWidth[i]; }
 
-                    tableTrebuetsyaIzgotovit.Cells[1, i].TextString = columnList[i];
+                    tablePaint.Cells[1, i].TextString = columnList[i];
 
-                    ((CellRange)tableTrebuetsyaIzgotovit.Columns[i]).TextHeight = ttn_fontHeightDet;
-                    ((CellRange)tableTrebuetsyaIzgotovit.Columns[i]).TextStyleId = tst[as_textStyle];
-                    ((CellRange)tableTrebuetsyaIzgotovit.Columns[i]).Alignment = (CellAlignment)ttn_fontAlignDet;
+                    tablePaint.Columns[i].TextHeight = ttn_fontHeightDet;
+                    tablePaint.Columns[i].TextStyleId = tst[as_textStyle];
+                    tablePaint.Columns[i].Alignment = (CellAlignment)ttn_fontAlignDet;
 
-                    if (i != 3 & i != 4) TryMergeTableCells(tableTrebuetsyaIzgotovit, 1, i, 2, i, nameof(DrawTableListOfPaint), 251);
+                    if (i != 3 & i != 4) TryMergeTableCells(tablePaint, 1, i, 2, i, nameof(DrawTableListOfPaint), 251);
                 }
 
                 // Вставляем таблицу в чертеж
-                tableTrebuetsyaIzgotovit.Position = new Point3d(as_XcoordinateSpec - (graphicWidth), as_YcoordinateSpec, 0);
+                tablePaint.Position = new Point3d(as_XcoordinateSpec - (graphicWidth), as_YcoordinateSpec, 0);
 
                 // borthers weight specially
-                TryMergeTableCells(tableTrebuetsyaIzgotovit, 1, 3, 1, 4, nameof(DrawTableListOfPaint), 255);
-                tableTrebuetsyaIzgotovit.Cells[2, 3].TextString = ReadINI(ini_TransPath, "ACADtables", "pcs");
-                tableTrebuetsyaIzgotovit.Cells[2, 4].TextString = ReadINI(ini_TransPath, "ACADtables", "all");
+                TryMergeTableCells(tablePaint, 1, 3, 1, 4, nameof(DrawTableListOfPaint), 255);
+                tablePaint.Cells[2, 3].TextString = ReadINI(ini_TransPath, "ACADtables", "pcs");
+                tablePaint.Cells[2, 4].TextString = ReadINI(ini_TransPath, "ACADtables", "all");
 
-                TryMergeTableCells(tableTrebuetsyaIzgotovit, 0, 0, 0, NumberOfColumn - 1, nameof(DrawTableListOfPaint), 259);
-                tableTrebuetsyaIzgotovit.Rows[0].Height = 10;
+                TryMergeTableCells(tablePaint, 0, 0, 0, NumberOfColumn - 1, nameof(DrawTableListOfPaint), 259);
+                tablePaint.Rows[0].Height = 10;
 
-                tableTrebuetsyaIzgotovit.Cells[0, 0].TextString = ReadINI(ini_TransPath, "ACADtables", "List of painted area");
+                tablePaint.Cells[0, 0].TextString = ReadINI(ini_TransPath, "ACADtables", "List of painted area");
 
                 for (int i = 0; i < 3; i++)
                 {
-                    ((CellRange)tableTrebuetsyaIzgotovit.Rows[i]).TextHeight = ttn_fontHeightHead;
-                    ((CellRange)tableTrebuetsyaIzgotovit.Rows[i]).Alignment = (CellAlignment)ttn_fontAlignHead;
-                    tableTrebuetsyaIzgotovit.Rows[i].Height = ttn_rowHeightHead;
+                    tablePaint.Rows[i].TextHeight = ttn_fontHeightHead;
+                    tablePaint.Rows[i].Alignment = (CellAlignment)ttn_fontAlignHead;
+                    tablePaint.Rows[i].Height = ttn_rowHeightHead;
                 }
 
                 // Заполнеяем таблицу реальными данами
                 for (int i = 0; i < count; i++)
                 {
-                    tableTrebuetsyaIzgotovit.Cells[i + 3, 0].TextString = Assemblylist[i].mpiMainPartName;
-                    tableTrebuetsyaIzgotovit.Cells[i + 3, 1].TextString = Assemblylist[i].mpiQty.ToString();
-                    tableTrebuetsyaIzgotovit.Cells[i + 3, 2].TextString = Assemblylist[i].mpiRole;
+                    tablePaint.Cells[i + 3, 0].TextString = Assemblylist[i].mpiMainPartName;
+                    tablePaint.Cells[i + 3, 1].TextString = Assemblylist[i].mpiQty.ToString();
+                    tablePaint.Cells[i + 3, 2].TextString = Assemblylist[i].mpiRole;
                     // The per-piece area uses ttn_roundPaint, while the row total and the grand
                     // total use ttn_roundFinalPaint.
-                    tableTrebuetsyaIzgotovit.Cells[i + 3, 3].TextString = Math.Round(Assemblylist[i].mpiPaint, ttn_roundPaint).ToString();
-                    tableTrebuetsyaIzgotovit.Cells[i + 3, 4].TextString = Math.Round(Assemblylist[i].mpiPaint * Assemblylist[i].mpiQty, ttn_roundFinalPaint).ToString();
+                    tablePaint.Cells[i + 3, 3].TextString = Math.Round(Assemblylist[i].mpiPaint, ttn_roundPaint).ToString();
+                    tablePaint.Cells[i + 3, 4].TextString = Math.Round(Assemblylist[i].mpiPaint * Assemblylist[i].mpiQty, ttn_roundFinalPaint).ToString();
                     // Here the drawing number is written without any license check.
-                    tableTrebuetsyaIzgotovit.Cells[i + 3, 5].TextString = Assemblylist[i].mpiDraw;
-                    tableTrebuetsyaIzgotovit.Cells[i + 3, 6].TextString = Assemblylist[i].mpiNote;
+                    tablePaint.Cells[i + 3, 5].TextString = Assemblylist[i].mpiDraw;
+                    tablePaint.Cells[i + 3, 6].TextString = Assemblylist[i].mpiNote;
 
                     // Unlike the per-row cells, the total adds each area rounded to 2 decimals
                     // times quantity, so it can differ from the sum of the shown column. Example:
@@ -287,14 +287,14 @@ namespace Allano
                     allTotalPaint = allTotalPaint + Math.Round(Assemblylist[i].mpiPaint, 2) * Assemblylist[i].mpiQty;
                 }
 
-                TryMergeTableCells(tableTrebuetsyaIzgotovit, count + 3, 0, count + 3, 3, nameof(DrawTableListOfPaint), 281);
-                TryMergeTableCells(tableTrebuetsyaIzgotovit, count + 3, 4, count + 3, 6, nameof(DrawTableListOfPaint), 282);
-                tableTrebuetsyaIzgotovit.Cells[count + 3, 0].TextString = ReadINI(ini_TransPath, "ACADtables", "Total:");
-                tableTrebuetsyaIzgotovit.Cells[count + 3, 4].TextString = Math.Round(allTotalPaint, ttn_roundFinalPaint).ToString();
+                TryMergeTableCells(tablePaint, count + 3, 0, count + 3, 3, nameof(DrawTableListOfPaint), 281);
+                TryMergeTableCells(tablePaint, count + 3, 4, count + 3, 6, nameof(DrawTableListOfPaint), 282);
+                tablePaint.Cells[count + 3, 0].TextString = ReadINI(ini_TransPath, "ACADtables", "Total:");
+                tablePaint.Cells[count + 3, 4].TextString = Math.Round(allTotalPaint, ttn_roundFinalPaint).ToString();
 
-                tableTrebuetsyaIzgotovit.GenerateLayout();
-                btr.AppendEntity(tableTrebuetsyaIzgotovit);
-                tr.AddNewlyCreatedDBObject(tableTrebuetsyaIzgotovit, true);
+                tablePaint.GenerateLayout();
+                btr.AppendEntity(tablePaint);
+                tr.AddNewlyCreatedDBObject(tablePaint, true);
 
                 tr.Commit();
             }
@@ -302,13 +302,13 @@ namespace Allano
             using (Transaction tr = doc.TransactionManager.StartTransaction())
             {
                 // Получаем обьект на внесение изменений
-                tr.GetObject(tableTrebuetsyaIzgotovit.ObjectId, OpenMode.ForWrite);
+                tr.GetObject(tablePaint.ObjectId, OpenMode.ForWrite);
 
                 // получем текстовый стиль
                 TextStyleTable tst = tr.GetObject(db.TextStyleTableId, OpenMode.ForRead) as TextStyleTable;
 
                 // Опции DIM и стиль
-                SetTableOptions(tableTrebuetsyaIzgotovit, tst);
+                SetTableOptions(tablePaint, tst);
                 tr.Commit();
             }
         }
@@ -351,30 +351,30 @@ namespace Allano
                                         colWeight, "" };
 
                 // Ищем переменные длины стобцов
-                double[] iniColomnWedth = new double[NumberOfColumn];
+                double[] iniColumnWidth = new double[NumberOfColumn];
                 {
                     try
                     {
                         for (int i = 0; i < NumberOfColumn; i++)
                         {
-                            iniColomnWedth[i] = double.Parse(ReadINI(iniOptionsPath, "TabColumnWidth", "RPBC" + i.ToString()));
+                            iniColumnWidth[i] = double.Parse(ReadINI(iniOptionsPath, "TabColumnWidth", "RPBC" + i.ToString()));
                         }
                     }
                     catch
                     {
-                        iniColomnWedth = new double[] { 20, 20, 20, 25 };
+                        iniColumnWidth = new double[] { 20, 20, 20, 25 };
                     }
                 }
                 double graphicWidth = 0;
                 for (int i = 0; i < NumberOfColumn; i++)
                 {
-                    if (inchDrawUnit) { tableTrebuetsyaIzgotovit.Columns[i].Width = iniColomnWedth[i] / 25.4; graphicWidth = graphicWidth + (iniColomnWedth[i] / 25.4); }
-                    else { tableTrebuetsyaIzgotovit.Columns[i].Width = iniColomnWedth[i]; graphicWidth = graphicWidth + iniColomnWedth[i]; }
+                    if (inchDrawUnit) { tableTrebuetsyaIzgotovit.Columns[i].Width = iniColumnWidth[i] / 25.4; graphicWidth = graphicWidth + (iniColumnWidth[i] / 25.4); }
+                    else { tableTrebuetsyaIzgotovit.Columns[i].Width = iniColumnWidth[i]; graphicWidth = graphicWidth + iniColumnWidth[i]; }
 
-                    ((CellRange)tableTrebuetsyaIzgotovit.Columns[i]).TextHeight = ttn_fontHeightDet;
+                    tableTrebuetsyaIzgotovit.Columns[i].TextHeight = ttn_fontHeightDet;
                     tableTrebuetsyaIzgotovit.Cells[1, i].TextString = columnList[i];
-                    ((CellRange)tableTrebuetsyaIzgotovit.Columns[i]).TextStyleId = tst[as_textStyle];
-                    ((CellRange)tableTrebuetsyaIzgotovit.Columns[i]).Alignment = (CellAlignment)ttn_fontAlignDet;
+                    tableTrebuetsyaIzgotovit.Columns[i].TextStyleId = tst[as_textStyle];
+                    tableTrebuetsyaIzgotovit.Columns[i].Alignment = (CellAlignment)ttn_fontAlignDet;
 
                     // Columns 2 and 3 are the weight pair. They are merged across in row 1 and
                     // captioned separately in row 2.
@@ -394,8 +394,8 @@ namespace Allano
 
                 for (int i = 0; i < 3; i++)
                 {
-                    ((CellRange)tableTrebuetsyaIzgotovit.Rows[i]).TextHeight = ttn_fontHeightHead;
-                    ((CellRange)tableTrebuetsyaIzgotovit.Rows[i]).Alignment = (CellAlignment)ttn_fontAlignHead;
+                    tableTrebuetsyaIzgotovit.Rows[i].TextHeight = ttn_fontHeightHead;
+                    tableTrebuetsyaIzgotovit.Rows[i].Alignment = (CellAlignment)ttn_fontAlignHead;
                     tableTrebuetsyaIzgotovit.Rows[i].Height = ttn_rowHeightHead;
                 }
 

@@ -34,7 +34,6 @@ namespace Allano
     using Autodesk.AdvanceSteel.Documentation;
     using Autodesk.AdvanceSteel.DotNetRoots.Geometry;
     using Autodesk.AdvanceSteel.Arrangement;
-    using Autodesk.AdvanceSteel.DocumentManagement;
     //AutoCAD
     using Autodesk.AutoCAD.DatabaseServices;
     using Autodesk.AutoCAD.ApplicationServices.Core;
@@ -296,7 +295,7 @@ namespace Allano
         {
             string connectionString = @"Data Source=(LocalDB)\" + localDBname + "; AttachDbFilename=" + sqlBasePath + "; Integrated Security=True";
             string sqlCommand = "SELECT * FROM SetOfBolts WHERE Standard = @standard AND [Set] = @set AND Material = @material AND Diameter = @diameter";
-            List<Tuple<string, double, string>> stringTuploList = new List<Tuple<string, double, string>>();
+            List<Tuple<string, double, string>> setItems = new List<Tuple<string, double, string>>();
 
             
             
@@ -326,7 +325,7 @@ namespace Allano
                             {
                                 Tuple<string, double, string> nutValues = new Tuple<string, double, string>(read.GetValue(i).ToString(),
                                     Convert.ToDouble(read.GetValue(i + 1)), read.GetValue(i + 2).ToString());
-                                stringTuploList.Add(nutValues);
+                                setItems.Add(nutValues);
                             }
                         }
                     }
@@ -336,7 +335,7 @@ namespace Allano
             {
                 MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "AstorAddIn.mdf database doesn't found!" + "\n"));
             }
-            return stringTuploList;
+            return setItems;
         }
 
         public static List<Tuple<string, double, string>> ReadSQLAnchSet(string sqlBasePath, string boltStandard, string boltSet, string boltMaterial, double boltDiameter)
@@ -344,7 +343,7 @@ namespace Allano
             string connectionString = @"Data Source=(LocalDB)\" + localDBname + "; AttachDbFilename=" + sqlBasePath + "; Integrated Security=True";
             string sqlCommand = "SELECT * FROM AnchorsName WHERE Standard = @standard AND [SetName] = @set AND [MaterialKey] = @material AND Diameter = @diameter";
 
-            List<Tuple<string, double, string>> stringTuploList = new List<Tuple<string, double, string>>();
+            List<Tuple<string, double, string>> setItems = new List<Tuple<string, double, string>>();
             try
             {
                 using (SqlConnection con = new SqlConnection(connectionString))
@@ -370,7 +369,7 @@ namespace Allano
                             {
                                 Tuple<string, double, string> boltValues = new Tuple<string, double, string>(read.GetValue(i).ToString(),
                                     Convert.ToDouble(read.GetValue(i + 1)), read.GetValue(i + 2).ToString());
-                                stringTuploList.Add(boltValues);
+                                setItems.Add(boltValues);
                             }
                         }
                     }
@@ -380,7 +379,7 @@ namespace Allano
             {
                 MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "AstorAddIn.mdf database doesn't found!" + "\n"));
             }
-            return stringTuploList;
+            return setItems;
         }
 
         public static double ReadSQLBoltWeight(string sqlBasePath, string boltStandard, string boltMaterial, double boltDiameter, double boltLength)
@@ -451,7 +450,7 @@ namespace Allano
             string connectionString = @"Data Source=(LocalDB)\" + Titan.localDBname + "; AttachDbFilename=" + sqlBasePath + "; Integrated Security=True";
             string sqlCommand = "SELECT * FROM SetNutsBolts WHERE Standard = @standard AND Material = @material AND Diameter = @diameter";
 
-            string screWType = "";
+            string screwType = "";
             double screwWeight = 0;
             try
             {
@@ -466,7 +465,7 @@ namespace Allano
                     SqlDataReader read = cmd.ExecuteReader();
                     while (read.Read())
                     {
-                        screWType = read.GetValue(11).ToString();
+                        screwType = read.GetValue(11).ToString();
                         screwWeight = Convert.ToDouble(read.GetValue(7));
                     }
                 }
@@ -475,16 +474,14 @@ namespace Allano
             {
                 MessageBox.Show("Can't read screw weight from AstorBase.mdf " + screwStandard + " D" + screwDiameter + " " + screwMaterial, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-            return new Tuple<string, double>(screWType, screwWeight);
+            return new Tuple<string, double>(screwType, screwWeight);
         }
 
         public static Array ReadSQLBolt(string sqlBasePath, List<string> materialBoltStandards)
         {
             string connectionString = @"Data Source=(LocalDB)\" + localDBname + "; AttachDbFilename=" + sqlBasePath + "; Integrated Security=True";
             List<string> boltMatList = new List<string> { };
-            boltMatList.Clear();
             List<string> boltMatList2 = new List<string> { };
-            boltMatList2.Clear();
 
             for (int i = 0; i < materialBoltStandards.Count(); i++)
             {
@@ -626,8 +623,8 @@ namespace Allano
 
             if (currDoc != null)
             {
-                var derivDocsDrawing2 = Autodesk.AdvanceSteel.Services.KernelServices.GetDerivedDocumentsForDwg(currDoc.CurrentDatabase);
-                foreach (ASDDoc.DerivedDocument derivItem in derivDocsDrawing2)
+                var derivedDocuments = Autodesk.AdvanceSteel.Services.KernelServices.GetDerivedDocumentsForDwg(currDoc.CurrentDatabase);
+                foreach (ASDDoc.DerivedDocument derivItem in derivedDocuments)
                 {
                     if (derivItem.GetType() == ASDDoc.DerivedDocument.eDocType.kDrawing)
                     {
@@ -707,7 +704,7 @@ namespace Allano
                         var recordPaperSpace = (BlockTableRecord)transaction.GetObject(blockTable[BlockTableRecord.PaperSpace], OpenMode.ForRead);
                         foreach (var entityId in recordPaperSpace)
                         {
-                            var blockReference = (transaction.GetObject(entityId, OpenMode.ForRead) as Entity) as BlockReference;
+                            var blockReference = transaction.GetObject(entityId, OpenMode.ForRead) as BlockReference;
                             if (blockReference != null)
                             {
                                 BlockTableRecord blockFromPaperSpace = (BlockTableRecord)transaction.GetObject(blockReference.BlockTableRecord, OpenMode.ForRead);

@@ -66,9 +66,9 @@ namespace Allano
                     bool unitecontains = false;
                     bool weldcontains = false;
 
-                    var connsredt = DatabaseManager.Open(ID);
+                    var connectedObject = DatabaseManager.Open(ID);
 
-                    if (connsredt is WeldLine)
+                    if (connectedObject is WeldLine)
                     {
                         WeldInfo nWeldMember = new WeldInfo(ID);
 
@@ -181,21 +181,21 @@ namespace Allano
                 }
                 if (boltsInfo.Count > 0)
                 {
-                    foreach (var simp in boltsInfo)
+                    foreach (var boltGroup in boltsInfo)
                     {
                         // Types are compared with text read from the translation file. The stored
                         // bltType must come from the same file for these matches to succeed.
-                        if (simp.bltType == ReadINI(ini_TransPath, "SystemValues", "Bolt"))
+                        if (boltGroup.bltType == ReadINI(ini_TransPath, "SystemValues", "Bolt"))
                         {
                             // Each returned tuple is one hardware item of the kit (standard,
                             // diameter, material). Each item receives the whole quantity of the
                             // bolt group.
-                            var set = ReadSQLSet(as_AstorMainBasePath, simp.bltStandard, simp.bltKit, simp.bltMaterial, simp.bltDiameter);
+                            var set = ReadSQLSet(as_AstorMainBasePath, boltGroup.bltStandard, boltGroup.bltKit, boltGroup.bltMaterial, boltGroup.bltDiameter);
 
-                            foreach (var dats in set)
+                            foreach (var hardware in set)
                             {
                                 bool samecontains = false;
-                                if (dats != null)
+                                if (hardware != null)
                                 {
                                     {
                                         foreach (ConnectionInfo member in screwInfo)
@@ -203,9 +203,9 @@ namespace Allano
                                             // Location is part of the key, so the same nut or
                                             // washer at different locations stays in separate
                                             // rows.
-                                            if (dats.Item1 == member.bltStandard && dats.Item2 == member.bltDiameter && dats.Item3 == member.bltMaterial && simp.bltLocation == member.bltLocation)
+                                            if (hardware.Item1 == member.bltStandard && hardware.Item2 == member.bltDiameter && hardware.Item3 == member.bltMaterial && boltGroup.bltLocation == member.bltLocation)
                                             {
-                                                member.bltQty = member.bltQty + simp.bltQty;
+                                                member.bltQty = member.bltQty + boltGroup.bltQty;
                                                 samecontains = true;
                                             }
                                         }
@@ -216,13 +216,13 @@ namespace Allano
                                 {
                                     screwInfo.Add(new ConnectionInfo()
                                     {
-                                        bltStandard = dats.Item1,
-                                        bltDiameter = dats.Item2,
-                                        bltMaterial = dats.Item3,
-                                        bltSort = AddZerosToNum(Convert.ToString(dats.Item2)),
-                                        bltQty = simp.bltQty,
-                                        bltLocation = simp.bltLocation,
-                                        bltNote = simp.bltNote,
+                                        bltStandard = hardware.Item1,
+                                        bltDiameter = hardware.Item2,
+                                        bltMaterial = hardware.Item3,
+                                        bltSort = AddZerosToNum(Convert.ToString(hardware.Item2)),
+                                        bltQty = boltGroup.bltQty,
+                                        bltLocation = boltGroup.bltLocation,
+                                        bltNote = boltGroup.bltNote,
                                     });
                                 }
                             }
@@ -232,22 +232,22 @@ namespace Allano
                         // This is not an else branch; both checks run for every group. Anchor
                         // hardware gets the anchor label as its location, so it never merges with
                         // bolt hardware.
-                        if (simp.bltType == ReadINI(ini_TransPath, "SystemValues", "Anchor"))
+                        if (boltGroup.bltType == ReadINI(ini_TransPath, "SystemValues", "Anchor"))
                         {
-                            var set = ReadSQLAnchSet(as_AstorMainBasePath, simp.bltStandard, simp.bltKit, simp.bltMaterial, simp.bltDiameter);
+                            var set = ReadSQLAnchSet(as_AstorMainBasePath, boltGroup.bltStandard, boltGroup.bltKit, boltGroup.bltMaterial, boltGroup.bltDiameter);
 
-                            foreach (var dats in set)
+                            foreach (var hardware in set)
                             {
                                 bool samecontains = false;
-                                if (dats != null)
+                                if (hardware != null)
                                 {
                                     {
                                         foreach (ConnectionInfo member in screwInfo)
                                         {
-                                            if (dats.Item1 == member.bltStandard && dats.Item2 == member.bltDiameter && dats.Item3 == member.bltMaterial
+                                            if (hardware.Item1 == member.bltStandard && hardware.Item2 == member.bltDiameter && hardware.Item3 == member.bltMaterial
                                                 && ReadINI(ini_TransPath, "SystemValues", "Anchor") == member.bltLocation)
                                             {
-                                                member.bltQty = member.bltQty + simp.bltQty;
+                                                member.bltQty = member.bltQty + boltGroup.bltQty;
                                                 samecontains = true;
                                             }
                                         }
@@ -258,13 +258,13 @@ namespace Allano
                                 {
                                     screwInfo.Add(new ConnectionInfo()
                                     {
-                                        bltStandard = dats.Item1,
-                                        bltDiameter = dats.Item2,
-                                        bltMaterial = dats.Item3,
-                                        bltSort = AddZerosToNum(Convert.ToString(dats.Item2)),
-                                        bltQty = simp.bltQty,
+                                        bltStandard = hardware.Item1,
+                                        bltDiameter = hardware.Item2,
+                                        bltMaterial = hardware.Item3,
+                                        bltSort = AddZerosToNum(Convert.ToString(hardware.Item2)),
+                                        bltQty = boltGroup.bltQty,
                                         bltLocation = ReadINI(ini_TransPath, "SystemValues", "Anchor"),
-                                        bltNote = simp.bltNote,
+                                        bltNote = boltGroup.bltNote,
                                     });
                                 }
                             }
@@ -296,13 +296,13 @@ namespace Allano
                                 sc.bltType = ReadINI(ini_TransPath, "SystemValues", "Nut");
                                 break;
                             case "2":
-                                sc.bltType = ReadINI(ini_TransPath, "SystemValues", "Washer"); ;
+                                sc.bltType = ReadINI(ini_TransPath, "SystemValues", "Washer");
                                 break;
                             case "3":
-                                sc.bltType = ReadINI(ini_TransPath, "SystemValues", "Dowel"); ;
+                                sc.bltType = ReadINI(ini_TransPath, "SystemValues", "Dowel");
                                 break;
                             default:
-                                sc.bltType = ReadINI(ini_TransPath, "SystemValues", "Unknown"); ;
+                                sc.bltType = ReadINI(ini_TransPath, "SystemValues", "Unknown");
                                 break;
                         }
 
@@ -438,7 +438,7 @@ namespace Allano
 
             // RoleDescription must match one of these strings exactly. Matching main parts are
             // also totalled per sub-name, with quantity, length and weight summed.
-            var typeAssemshlyList = new List<string>() { "Нижняя планка ограждения площадки", "Косоур", "Нижняя планка ограждения лестницы", "Поручень площадки", "Поручень лестницы", "Профиль стремянки", "Планка стремянки" };
+            var typeAssemblyRoles = new List<string>() { "Нижняя планка ограждения площадки", "Косоур", "Нижняя планка ограждения лестницы", "Поручень площадки", "Поручень лестницы", "Профиль стремянки", "Планка стремянки" };
 
             foreach (ObjectId id in SelectedObjectsASID)
             {
@@ -452,10 +452,10 @@ namespace Allano
                 if (null != oAtomElem && oAtomElem.IsMainPart == true)
                 {
                     // Output of main part info to BOM
-                    if (typeAssemshlyList.Contains(oAtomElem.RoleDescription.ToString()))
+                    if (typeAssemblyRoles.Contains(oAtomElem.RoleDescription.ToString()))
                     {
                         MainPartInfo typePart = new MainPartInfo(id);
-                        bool containnun = false;
+                        bool typeContains = false;
 
                         foreach (MainPartInfo member in TypeAssemblylist)
                         {
@@ -464,10 +464,10 @@ namespace Allano
                                 member.mpiQty = member.mpiQty + 1;
                                 member.mpiMPlenght += typePart.mpiMPlenght;
                                 member.mpiWeight += typePart.mpiWeight;
-                                containnun = true;
+                                typeContains = true;
                             }
                         }
-                        if (containnun == false)
+                        if (typeContains == false)
                             TypeAssemblylist.Add(typePart);
 
                     }
@@ -551,29 +551,29 @@ namespace Allano
                 bool contains2 = false;
                 // A separate SinglePartInfo instance is used for the single-part grouping keyed by
                 // SPnumber.
-                SinglePartInfo SPgroup_listnew = new SinglePartInfo(id);
+                SinglePartInfo groupedPart = new SinglePartInfo(id);
 
                 foreach (var member in SPgroupedInfo)
                 {
-                    if (SPgroup_listnew.SPnumber == member.SPnumber)
+                    if (groupedPart.SPnumber == member.SPnumber)
                     {
-                        member.Quantity += SPgroup_listnew.Quantity;
-                        member.HandleList.Add(SPgroup_listnew.Handle);
+                        member.Quantity += groupedPart.Quantity;
+                        member.HandleList.Add(groupedPart.Handle);
 
                         // Collects the distinct assembly numbers a single part belongs to as
                         // comma-separated text.
-                        if (!member.MPnumber.Split(new[] { ", " }, StringSplitOptions.None).Contains(SPgroup_listnew.MPnumber))
-                            member.MPnumber = member.MPnumber + ", " + SPgroup_listnew.MPnumber;
+                        if (!member.MPnumber.Split(new[] { ", " }, StringSplitOptions.None).Contains(groupedPart.MPnumber))
+                            member.MPnumber = member.MPnumber + ", " + groupedPart.MPnumber;
                         contains2 = true;
                         break;
                     }
                 }
 
-                if (contains2 == false && SPgroup_listnew.UsedForBOM == true)
+                if (contains2 == false && groupedPart.UsedForBOM == true)
                 {
-                    SPgroup_listnew.SortCode = AddZerosToNum(SPgroup_listnew.SPnumber);
-                    SPgroup_listnew.HandleList.Add(SPgroup_listnew.Handle);
-                    SPgroupedInfo.Add(SPgroup_listnew);
+                    groupedPart.SortCode = AddZerosToNum(groupedPart.SPnumber);
+                    groupedPart.HandleList.Add(groupedPart.Handle);
+                    SPgroupedInfo.Add(groupedPart);
                 }
 
             }

@@ -76,8 +76,8 @@ namespace Allano
             public string SortCode;
             public int SortType; // 1 - profile, 2 - sheet, 3 - spec part
 
-            public string SheetNumber { get; set; } = ""; // 2021_10_25 число листов для каждой детали
-            public string Handle; //2020_03_19 Привязка к дркв
+            public string SheetNumber { get; set; } = ""; // число листов для каждой детали
+            public string Handle; // Привязка к дркв
             public List<string> HandleList = new List<string>(); // Список ДРКВ
 
             public bool UsedForBOM = true;
@@ -112,7 +112,7 @@ namespace Allano
 
                         // The long material name is keyed on the short name, not on the model
                         // description, so the short lookup must run first.
-                        Material = ReadINI(ini_NamesPath, "MaterialShortNames", (string)atom.MaterialDescription);
+                        Material = ReadINI(ini_NamesPath, "MaterialShortNames", atom.MaterialDescription);
                         MaterialFullName = Titan.ReadINI(ini_NamesPath, "MaterialLongNames", Material);
 
                         Note = atom.Note;
@@ -128,7 +128,7 @@ namespace Allano
                         MPnumber = atom.GetMainPartPositionNumber();
                         ModelRole = atom.RoleDescription;
 
-                        this.Handle = atom.Handle;//2020_03_19 Привязка к дркв
+                        this.Handle = atom.Handle;// Привязка к дркв
                         Article = atom.ItemNumber;
 
                         // A part whose single or main position number equals the translated "Not
@@ -174,7 +174,7 @@ namespace Allano
                                 // table: column 2 of the master table gives the section table, and
                                 // columns 6 and 5 of that table give the thickness and the second
                                 // size.
-                                if (SectionType == "F" && ttn_unitePlateFlatFold) //2020_03_20
+                                if (SectionType == "F" && ttn_unitePlateFlatFold)
                                 {
                                     var section = Titan.StandardRunNamesSQL(beam.ProfSectionType, Titan.as_AstorProfilesBasePath, "ProfileMasterTable", "TypeNameText", 2);
                                     var thk = Titan.StandardRunNamesSQL(beam.ProfSectionName, Titan.as_AstorProfilesBasePath, section, "SectionName", 6);
@@ -217,15 +217,15 @@ namespace Allano
                             if (Titan.ttn_weightType == 3)
                             {
                                 // The model weight is divided by 1000 before it is stored.
-                                Weight = (double)(beam.GetWeight(1) / 1000);
+                                Weight = beam.GetWeight(1) / 1000;
                             }
                             else
                             {
-                                Weight = (double)(beam.GetWeight(Titan.ttn_weightType) / 1000);
+                                Weight = beam.GetWeight(Titan.ttn_weightType) / 1000;
                             }
 
                             // Area from the model in mm² is divided down to m².
-                            Paint = (double)(beam.GetPaintArea() / 1000000);
+                            Paint = beam.GetPaintArea() / 1000000;
 
                             // Imperial mode converts mm to inches (/25.4), kg to lb (/0.45359237)
                             // and m² to ft² (×10.76391041671). Only the metric length is rounded
@@ -300,7 +300,7 @@ namespace Allano
                                 }
                                 else
                                 {
-                                    Weight = (double)(gr.GetWeight(Titan.ttn_weightType) / 1000);
+                                    Weight = gr.GetWeight(Titan.ttn_weightType) / 1000;
                                 }
                                 QtyWeight = Weight * Quantity;
 
@@ -314,7 +314,7 @@ namespace Allano
                                 // Same two-faces-plus-edge formula as for plates. Here the face
                                 // term and the edge term are each divided by 1000000 on their own
                                 // before they are added.
-                                Paint = ((double)(gr.GetArea() * 2 / 1000000) + gr.Thickness * outLine.Length / 1000000); //2020_03_19
+                                Paint = (gr.GetArea() * 2 / 1000000 + gr.Thickness * outLine.Length / 1000000);
 
                                 if (Titan.ttn_units == "imperial")
                                 {
@@ -370,7 +370,7 @@ namespace Allano
                                         Length = Math.Round(length, Titan.ttn_roundLenght);
                                     }
                                     SectionNickName = Titan.ParseINI("t" + st);
-                                    SectionFullName = SectionNickName + "x" + w.ToString();
+                                    SectionFullName = SectionNickName + "x" + w;
 
                                     double baseArea = pl.GetArea() / 1000000;
                                     // Weight type 3 is a mixed rule. Plates up to 0.1 m² with
@@ -390,7 +390,7 @@ namespace Allano
                                     }
                                     else
                                     {
-                                        Weight = (double)(pl.GetWeight(Titan.ttn_weightType) / 1000);
+                                        Weight = pl.GetWeight(Titan.ttn_weightType) / 1000;
                                     }
                                     QtyWeight = Weight * Quantity;
                                     Polyline3d outLine;
@@ -400,7 +400,7 @@ namespace Allano
                                     // contour length), in mm² divided down to m². Example: a 200 x
                                     // 100 plate 10 thick gives 2 x 20000 + 10 x 600 = 46000 mm²,
                                     // so 0.046 m².
-                                    Paint = ((double)(pl.GetArea() * 2) + thickness * outLine.Length) / 1000000; //2020_03_19
+                                    Paint = (pl.GetArea() * 2 + thickness * outLine.Length) / 1000000;
 
                                     if (Titan.ttn_units == "imperial")
                                     {
@@ -432,7 +432,7 @@ namespace Allano
 
                                         SectionFullName = sp.BlockName;
                                         SectionNickName = SectionFullName;
-                                        Weight = (double)(sp.Weight / 1000);
+                                        Weight = sp.Weight / 1000;
                                         QtyWeight = Weight * Quantity;
                                         if (Titan.ttn_units == "imperial")
                                         {
@@ -478,23 +478,23 @@ namespace Allano
                     {
                         // Only the upper seam is read for type and face shape; a lower seam does
                         // not affect this record.
-                        WeldType = Titan.ReadINI(Titan.ini_NamesPath, "WeldType", ((WeldPattern)welline).GetWeldType(WeldPattern.eSeamPosition.kUpperSeam).ToString());
+                        WeldType = Titan.ReadINI(Titan.ini_NamesPath, "WeldType", welline.GetWeldType(WeldPattern.eSeamPosition.kUpperSeam).ToString());
 
-                        WeldStandard = Titan.ReadINI(Titan.ini_NamesPath, "WeldStandard", ((WeldPattern)welline).GetFaceShape(WeldPattern.eSeamPosition.kUpperSeam).ToString());
+                        WeldStandard = Titan.ReadINI(Titan.ini_NamesPath, "WeldStandard", welline.GetFaceShape(WeldPattern.eSeamPosition.kUpperSeam).ToString());
 
-                        WeldShape = ((WeldPattern)welline).MainWeldText.ToString() ?? "";
+                        WeldShape = welline.MainWeldText.ToString() ?? "";
 
                         // Imperial weld sizes are converted to inches without rounding. In metric
                         // mode only the length is rounded, while the thickness stays as read.
                         if (Titan.ttn_units == "imperial")
                         {
-                            WeldThickness = ((WeldPattern)welline).Thickness / 25.4;
-                            WeldLength = ((WeldPattern)welline).Length / 25.4;
+                            WeldThickness = welline.Thickness / 25.4;
+                            WeldLength = welline.Length / 25.4;
                         }
                         else
                         {
-                            WeldThickness = ((WeldPattern)welline).Thickness;
-                            WeldLength = Math.Round(((WeldPattern)welline).Length, Titan.ttn_roundLenght);
+                            WeldThickness = welline.Thickness;
+                            WeldLength = Math.Round(welline.Length, Titan.ttn_roundLenght);
                         }
                     }
                 }
@@ -613,7 +613,7 @@ namespace Allano
 
         public static string ttn_units = "metric";
 
-        //2020_March_27 сортировка в настройках
+        // сортировка в настройках
         public static int sort_spec_sectiontype = 1;
         public static int sort_spec_sectionname = -1;
         public static int sort_spec_posnum = 1;

@@ -114,11 +114,11 @@ namespace Allano
                     {
                         // Only exact runtime type names in filterTypes count; a derived type with
                         // another name is skipped.
-                        if (filterTypes.Contains(indObj.GetType().Name.ToString())) SelectedObjectsASID.Add(as_id);
+                        if (filterTypes.Contains(indObj.GetType().Name)) SelectedObjectsASID.Add(as_id);
                         // For compound beams the part itself is not added to SelectedObjectsASID.
                         // It is only recorded when it acts as "1 beam", and its members are added
                         // below.
-                        if (indObj.GetType().Name.ToString() == "CompoundStraightBeam" || indObj.GetType().Name.ToString() == "BeamTapered")
+                        if (indObj.GetType().Name == "CompoundStraightBeam" || indObj.GetType().Name == "BeamTapered")
                         {
                             var indComp = DatabaseManager.Open(as_id) as CompoundBeam;
                             if (indComp.UseCompoundAsOneBeam)
@@ -133,7 +133,7 @@ namespace Allano
                                 indComp.getCompoundElements(out MainAlias[]? mainElementsInCompound);
                                 foreach (var item in mainElementsInCompound)
                                 {
-                                    if (item is not null && filterTypes.Contains(item.GetType().Name.ToString())) 
+                                    if (item is not null && filterTypes.Contains(item.GetType().Name)) 
                                     {
 
                                         // Only for asVer "2018" are the member parts flagged as
@@ -235,7 +235,7 @@ namespace Allano
                     var indObj = DatabaseManager.Open(as_id) as AtomicElement;
                     if (indObj is not null)
                     {
-                        var tname = indObj.GetType().Name.ToString();
+                        var tname = indObj.GetType().Name;
                         // This is a substring match, so any type whose name contains "BoltPattern"
                         // or "AnchorPattern" is accepted.
                         if (tname.Contains("BoltPattern")|| tname.Contains("AnchorPattern")) SelectedObjectsASID.Add(as_id);

@@ -346,18 +346,18 @@ namespace Allano
             using (Transaction transaction = curDrawing.Database.TransactionManager.StartTransaction())
             {
                 Database db = HostApplicationServices.WorkingDatabase;
-                BlockTable blockTable1 = (BlockTable)transaction.GetObject(db.BlockTableId, OpenMode.ForRead);
+                BlockTable blockTable = (BlockTable)transaction.GetObject(db.BlockTableId, OpenMode.ForRead);
                 TextStyleTable textStyleTable = transaction.GetObject(curDrawing.Database.TextStyleTableId, OpenMode.ForRead) as TextStyleTable;
 
                 // TileMode true means model space is active; otherwise the table goes to paper
                 // space.
                 if (AcadApp.DocumentManager.MdiActiveDocument.Database.TileMode == true)
                 {
-                    msId = blockTable1[BlockTableRecord.ModelSpace];
+                    msId = blockTable[BlockTableRecord.ModelSpace];
                 }
                 else
                 {
-                    msId = blockTable1[BlockTableRecord.PaperSpace];
+                    msId = blockTable[BlockTableRecord.PaperSpace];
                 }
                 transaction.GetObject(db.TextStyleTableId, OpenMode.ForRead);
 
@@ -465,7 +465,7 @@ namespace Allano
         }
 
         // Экспорт данных таблицы в файл Excel и открытие его в Excel.
-        public static void CopyDataGridToClipboard(DataGridView dataGridView)
+        public static void ExportDataGridToExcel(DataGridView dataGridView)
         {
             string outPath = null;
             try

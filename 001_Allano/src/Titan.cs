@@ -80,42 +80,42 @@ namespace Allano
             List<Autodesk.AutoCAD.DatabaseServices.ObjectId> createdIds = new List<Autodesk.AutoCAD.DatabaseServices.ObjectId>();
 
             //Если это элемент - Beam
-            Autodesk.AdvanceSteel.Modelling.Beam B = (DatabaseManager.Open(idSel) as Autodesk.AdvanceSteel.Modelling.Beam);
-            if (null != B)
+            Autodesk.AdvanceSteel.Modelling.Beam pickedBeam = (DatabaseManager.Open(idSel) as Autodesk.AdvanceSteel.Modelling.Beam);
+            if (null != pickedBeam)
             {
                 // A base-class filter also accepts every type derived from a beam. The search runs
                 // over the whole model, not just the current selection.
                 f.AppendAcceptedBaseClass(FilerObject.eObjectType.kBeam);
-                ASObjectId[] SAppIds;
+                ASObjectId[] modelIds;
 
-                DatabaseManager.GetModelObjectIds(out SAppIds, f);
-                foreach (ASObjectId id in SAppIds)
+                DatabaseManager.GetModelObjectIds(out modelIds, f);
+                foreach (ASObjectId id in modelIds)
                 {
-                    Autodesk.AdvanceSteel.Modelling.Beam Bm = (DatabaseManager.Open(id) as Autodesk.AdvanceSteel.Modelling.Beam);
+                    Autodesk.AdvanceSteel.Modelling.Beam beam = (DatabaseManager.Open(id) as Autodesk.AdvanceSteel.Modelling.Beam);
 
                     // Beams match on profile section name only. The picked beam matches itself, so
                     // it is always in the result.
-                    if (B.ProfSectionName == Bm.ProfSectionName)
+                    if (pickedBeam.ProfSectionName == beam.ProfSectionName)
                     {
                         SelectedIDs.Add(id);
                     }
                 }
             }
             //Если это элемент - Plate
-            Autodesk.AdvanceSteel.Modelling.Plate P = (DatabaseManager.Open(idSel) as Autodesk.AdvanceSteel.Modelling.Plate);
-            if (null != P)
+            Autodesk.AdvanceSteel.Modelling.Plate pickedPlate = (DatabaseManager.Open(idSel) as Autodesk.AdvanceSteel.Modelling.Plate);
+            if (null != pickedPlate)
             {
                 f.AppendAcceptedBaseClass(FilerObject.eObjectType.kPlate);
-                ASObjectId[] SAppIds;
+                ASObjectId[] modelIds;
 
-                DatabaseManager.GetModelObjectIds(out SAppIds, f);
+                DatabaseManager.GetModelObjectIds(out modelIds, f);
 
-                foreach (ASObjectId id in SAppIds)
+                foreach (ASObjectId id in modelIds)
                 {
-                    Autodesk.AdvanceSteel.Modelling.Plate Pl = (DatabaseManager.Open(id) as Autodesk.AdvanceSteel.Modelling.Plate);
+                    Autodesk.AdvanceSteel.Modelling.Plate plate = (DatabaseManager.Open(id) as Autodesk.AdvanceSteel.Modelling.Plate);
 
                     // Plates match on exact equality of their double Thickness, with no tolerance.
-                    if (P.Thickness == Pl.Thickness)
+                    if (pickedPlate.Thickness == plate.Thickness)
                     {
                         SelectedIDs.Add(id);
                     }
@@ -215,7 +215,7 @@ namespace Allano
             {
                 foreach (ASObjectId id in boltIds)
                 {
-                    ((DatabaseManager.Open(id) as BoltPattern) as AtomicElement).Material = matDlg.pickMaterial;
+                    (DatabaseManager.Open(id) as BoltPattern).Material = matDlg.pickMaterial;
                 }
             }
             t.Commit();
@@ -258,23 +258,23 @@ namespace Allano
             //Поиск геометрии
             foreach (ASObjectId SelectedObjID in SelectedObjectsASID)
             {
-                Autodesk.AdvanceSteel.Modelling.Beam oper = DatabaseManager.Open(SelectedObjID) as Autodesk.AdvanceSteel.Modelling.Beam;
-                if (null != oper)
+                Autodesk.AdvanceSteel.Modelling.Beam beam = DatabaseManager.Open(SelectedObjID) as Autodesk.AdvanceSteel.Modelling.Beam;
+                if (null != beam)
                 {
                     // roleList holds each role once. dictionaryBeams groups the ids of the
                     // selected beams by the same role text.
-                    if (!roleList.Contains(oper.RoleDescription))
+                    if (!roleList.Contains(beam.RoleDescription))
                     {
-                        roleList.Add(oper.RoleDescription);
+                        roleList.Add(beam.RoleDescription);
                     }
 
-                    if (dictionaryBeams.ContainsKey(oper.RoleDescription))
+                    if (dictionaryBeams.ContainsKey(beam.RoleDescription))
                     {
-                        dictionaryBeams[oper.RoleDescription].Add(SelectedObjID);
+                        dictionaryBeams[beam.RoleDescription].Add(SelectedObjID);
                     }
                     else
                     {
-                        dictionaryBeams.Add(oper.RoleDescription, new List<ASObjectId>() { SelectedObjID });
+                        dictionaryBeams.Add(beam.RoleDescription, new List<ASObjectId>() { SelectedObjID });
                     }
                 }
             }
@@ -332,26 +332,25 @@ namespace Allano
             }
 
             List<SinglePartHolesInfo> resultList = new List<SinglePartHolesInfo>();
-            resultList.Clear();
 
             bool unNumberedElements = false;
 
             foreach (ASObjectId currentSelectedObjID in SelectedObjectsASID)
             {
-                AtomicElement oper = DatabaseManager.Open(currentSelectedObjID) as AtomicElement;
-                if (null != oper)
+                AtomicElement element = DatabaseManager.Open(currentSelectedObjID) as AtomicElement;
+                if (null != element)
                 {
                     // Parts whose number is the translated "Not defined" text count as
                     // unnumbered. They are still added to the table, and the only effect is the
                     // warning further down.
-                    if (oper.SinglePartNumber == ReadINI(ini_TransPath, "SystemValues", "Not defined"))
+                    if (element.SinglePartNumber == ReadINI(ini_TransPath, "SystemValues", "Not defined"))
                     {
                         unNumberedElements = true;
                     }
 
                     List<SinglePartHolesInfo> tempResultList = new List<SinglePartHolesInfo>();
 
-                    List<ASObjectId> featIds = oper.GetFeatures(true);
+                    List<ASObjectId> featIds = element.GetFeatures(true);
                     foreach (ASObjectId featId in featIds)
                     {
                         // A feature is either a plate hole or a beam hole, so only one of the two
@@ -367,10 +366,10 @@ namespace Allano
                             Point3d[] points = null;
                             currentFeature.GetElementOrigins(ref points);
 
-                            holeInfo.ttnSPnum = oper.GetSinglePartPositionNumber();
+                            holeInfo.ttnSPnum = element.GetSinglePartPositionNumber();
                             // This is a sort key made from the same position number the row shows.
-                            holeInfo.ttnSPnumSort = AddZerosToNum(oper.GetSinglePartPositionNumber());
-                            holeInfo.ttnSPqty = oper.ExplicitQuantity;
+                            holeInfo.ttnSPnumSort = AddZerosToNum(element.GetSinglePartPositionNumber());
+                            holeInfo.ttnSPqty = element.ExplicitQuantity;
                             holeInfo.ttnHoleDiameter = currentFeature.Hole.Diameter;
                             // Each element origin is one hole, so the number of origins is the
                             // hole count of this feature.
@@ -403,9 +402,9 @@ namespace Allano
                             Point3d[] points = null;
                             currentFeatureBeam.GetElementOrigins(ref points);
 
-                            holeInfo.ttnSPnum = oper.GetSinglePartPositionNumber();
-                            holeInfo.ttnSPnumSort = AddZerosToNum(oper.GetSinglePartPositionNumber());
-                            holeInfo.ttnSPqty = oper.ExplicitQuantity;
+                            holeInfo.ttnSPnum = element.GetSinglePartPositionNumber();
+                            holeInfo.ttnSPnumSort = AddZerosToNum(element.GetSinglePartPositionNumber());
+                            holeInfo.ttnSPqty = element.ExplicitQuantity;
                             holeInfo.ttnHoleDiameter = currentFeatureBeam.Hole.Diameter;
                             holeInfo.ttnHoleQty = points.Count();
                             holeInfo.ttnNote = currentFeatureBeam.Hole.Type.ToString();
@@ -430,7 +429,7 @@ namespace Allano
                     {
                         foreach (SinglePartHolesInfo item1 in tempResultList)
                         {
-                            bool proceededAllReady = false;
+                            bool alreadyListed = false;
                             foreach (SinglePartHolesInfo item2 in resultList)
                             {
                                 // Across parts, a row with the same part number, diameter and hole
@@ -440,10 +439,10 @@ namespace Allano
                                 if ((item1.ttnSPnum == item2.ttnSPnum) && (item1.ttnHoleDiameter == item2.ttnHoleDiameter) && (item1.ttnNote == item2.ttnNote))
                                 {
                                     item2.ttnSPqty += item1.ttnSPqty;
-                                    proceededAllReady = true;
+                                    alreadyListed = true;
                                 }
                             }
-                            if (!proceededAllReady)
+                            if (!alreadyListed)
                             {
                                 resultList.Add(item1);
                             }
@@ -530,18 +529,18 @@ namespace Allano
                 ASObjectId[] beamIds;
                 DatabaseManager.GetModelObjectIds(out beamIds, f);
 
-                foreach (ASObjectId ids in beamIds)
+                foreach (ASObjectId id in beamIds)
                 {
 
                     //Находим и переключаем ОБЪЕКТЫ С ТИПОМ БАЛКА
-                    Autodesk.AdvanceSteel.Modelling.Beam oper = DatabaseManager.Open(ids) as Autodesk.AdvanceSteel.Modelling.Beam;
-                    if (null != oper)
+                    Autodesk.AdvanceSteel.Modelling.Beam beam = DatabaseManager.Open(id) as Autodesk.AdvanceSteel.Modelling.Beam;
+                    if (null != beam)
                     {
                         // Each part gets one display mode, and its features are then set back to
                         // mode 0.
-                        oper.ReprMode = 2;
+                        beam.ReprMode = 2;
 
-                        foreach (ASObjectId feat in oper.GetFeatures(true))
+                        foreach (ASObjectId feat in beam.GetFeatures(true))
                         {
                             //Отверстиям возвращаем обычный распознаватель
                             Autodesk.AdvanceSteel.ConstructionTypes.FeatureObject feature = DatabaseManager.Open(feat) as Autodesk.AdvanceSteel.ConstructionTypes.FeatureObject;
@@ -565,17 +564,17 @@ namespace Allano
                 ASObjectId[] plateIds;
                 DatabaseManager.GetModelObjectIds(out plateIds, f);
 
-                foreach (ASObjectId ids in plateIds)
+                foreach (ASObjectId id in plateIds)
                 {
                     //Находим и переключаем ОБЪЕКТЫ С ТИПОМ ПЛАСТИНА
-                    Autodesk.AdvanceSteel.Modelling.Plate oplate = DatabaseManager.Open(ids) as Autodesk.AdvanceSteel.Modelling.Plate;
-                    if (null != oplate)
+                    Autodesk.AdvanceSteel.Modelling.Plate plate = DatabaseManager.Open(id) as Autodesk.AdvanceSteel.Modelling.Plate;
+                    if (null != plate)
                     {
                         // Plates get the same treatment as beams: mode 2 for the plate and mode 0
                         // for each of its features.
-                        oplate.ReprMode = 2;
+                        plate.ReprMode = 2;
 
-                        foreach (ASObjectId feat in oplate.GetFeatures(true))
+                        foreach (ASObjectId feat in plate.GetFeatures(true))
                         {
                             //Отверстиям возвращаем обычный распознаватель
                             Autodesk.AdvanceSteel.ConstructionTypes.FeatureObject feature = DatabaseManager.Open(feat) as Autodesk.AdvanceSteel.ConstructionTypes.FeatureObject;
@@ -598,13 +597,13 @@ namespace Allano
                 f.AppendAcceptedClass(FilerObject.eObjectType.kInfinitRectScrewBoltPattern);
                 f.AppendAcceptedClass(FilerObject.eObjectType.kInfinitMidScrewBoltPattern);
 
-                ASObjectId[] fullIds;
-                DatabaseManager.GetModelObjectIds(out fullIds, f);
+                ASObjectId[] boltIds;
+                DatabaseManager.GetModelObjectIds(out boltIds, f);
 
-                foreach (ASObjectId ids in fullIds)
+                foreach (ASObjectId id in boltIds)
                 {
                     //Находим и переключаем ВСЕ ОСТАЛЬНЫЕ ОБЪЕКТЫ
-                    AtomicElement stElem = DatabaseManager.Open(ids) as AtomicElement;
+                    AtomicElement stElem = DatabaseManager.Open(id) as AtomicElement;
                     if (null != stElem)
                     {
                         //Всем остальным возвращаем обычный распознаватель
@@ -622,16 +621,16 @@ namespace Allano
 
                 ASObjectId[] welds;
                 DatabaseManager.GetModelObjectIds(out welds, f);
-                foreach (ASObjectId ids in welds)
+                foreach (ASObjectId id in welds)
                 {
                     // Only weld points and weld lines are changed. Chamfers, fillets and MarkIt
                     // entities pass the filter but match neither test, so they keep their mode.
-                    if (DatabaseManager.Open(ids) as Autodesk.AdvanceSteel.Modelling.WeldPoint is Autodesk.AdvanceSteel.Modelling.WeldPoint point)
+                    if (DatabaseManager.Open(id) is Autodesk.AdvanceSteel.Modelling.WeldPoint point)
                     {
                         //Возвращаем возможность смотреть в сварке
                         point.ReprMode = 0;
                     }
-                    else if (DatabaseManager.Open(ids) as Autodesk.AdvanceSteel.Modelling.WeldLine is Autodesk.AdvanceSteel.Modelling.WeldLine Wline)
+                    else if (DatabaseManager.Open(id) is Autodesk.AdvanceSteel.Modelling.WeldLine Wline)
                     {
                         //Возвращаем возможность смотреть в сварке
                         Wline.ReprMode = 0;

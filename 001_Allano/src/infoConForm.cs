@@ -588,7 +588,7 @@ namespace Allano
                 return;
 
             //Копируем в буфер
-            Titan.CopyDataGridToClipboard(dataGridBlt);
+            Titan.ExportDataGridToExcel(dataGridBlt);
         }
 
         private void ButtonCopyWLD_Click(object sender, EventArgs e)
@@ -597,7 +597,7 @@ namespace Allano
                 return;
 
             //Копируем в буфер
-            Titan.CopyDataGridToClipboard(dataGridWld);
+            Titan.ExportDataGridToExcel(dataGridWld);
         }
 
         /// <summary>
