@@ -9,7 +9,7 @@ namespace Allano {
     /// Accept is pressed. For None it only shows that no rule type is selected.
     /// </summary>
     public class ACRoleForm : Form {
-        private readonly int x;
+        private readonly int ruleIndex;
         internal readonly Label label1 = new Label();
         internal readonly Label label2 = new Label();
         internal readonly ComboBox comboRole1 = new ComboBox();
@@ -18,7 +18,7 @@ namespace Allano {
         private readonly Button abortButton = new Button();
 
         public ACRoleForm(int index) {
-            x = index;
+            ruleIndex = index;
             FormBorderStyle = FormBorderStyle.None;
             StartPosition = FormStartPosition.Manual;
             TopMost = true;
@@ -43,7 +43,7 @@ namespace Allano {
                 comboRole1.Items.Add(role);
                 comboRole2.Items.Add(role);
             }
-            Titan.AutoConnectionClass rule = Titan.autoConnectionTable[x];
+            Titan.AutoConnectionClass rule = Titan.autoConnectionTable[ruleIndex];
             comboRole1.SelectedItem = rule.conRole1;
             comboRole2.SelectedItem = rule.conRole2;
 
@@ -58,9 +58,9 @@ namespace Allano {
 
         private void acceptButton_Click(object sender, EventArgs e) {
             if (comboRole1.SelectedItem != null)
-                Titan.autoConnectionTable[x].conRole1 = comboRole1.SelectedItem.ToString();
+                Titan.autoConnectionTable[ruleIndex].conRole1 = comboRole1.SelectedItem.ToString();
             if (comboRole2.Visible && comboRole2.SelectedItem != null)
-                Titan.autoConnectionTable[x].conRole2 = comboRole2.SelectedItem.ToString();
+                Titan.autoConnectionTable[ruleIndex].conRole2 = comboRole2.SelectedItem.ToString();
             Close();
         }
     }

@@ -12,7 +12,7 @@ namespace Allano {
     /// Nothing is written back until Accept is pressed.
     /// </summary>
     public class ACSetForm : Form {
-        private int x;
+        private int ruleIndex;
         private System.ComponentModel.IContainer components;
         private Label label1;
         private TextBox textBox1;
@@ -35,7 +35,7 @@ namespace Allano {
             InitializeComponent();
 
             // Kept so the Accept handler writes back to the same entry.
-            x = index;
+            ruleIndex = index;
 
             label1.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Start shorten");
             label2.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "End shorten");
@@ -58,11 +58,11 @@ namespace Allano {
                     // The table stores millimetres, but Architectural format works in inches, so
                     // divide by 25.4 first. For example, 304.8 mm becomes 12 inches and is shown
                     // as one foot.
-                    textBox1.Text = Converter.DistanceToString(Titan.autoConnectionTable[x].conShortening1 / 25.4, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght);
-                    textBox2.Text = Converter.DistanceToString(Titan.autoConnectionTable[x].conShortening2 / 25.4, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght);
+                    textBox1.Text = Converter.DistanceToString(Titan.autoConnectionTable[ruleIndex].conShortening1 / 25.4, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght);
+                    textBox2.Text = Converter.DistanceToString(Titan.autoConnectionTable[ruleIndex].conShortening2 / 25.4, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght);
                 } else {
-                    textBox1.Text = Titan.autoConnectionTable[x].conShortening1.ToString();
-                    textBox2.Text = Titan.autoConnectionTable[x].conShortening2.ToString();
+                    textBox1.Text = Titan.autoConnectionTable[ruleIndex].conShortening1.ToString();
+                    textBox2.Text = Titan.autoConnectionTable[ruleIndex].conShortening2.ToString();
                 }
             }
 
@@ -81,18 +81,18 @@ namespace Allano {
                 checkBox2.Visible = true;
 
                 if (Titan.ttn_units == "imperial") {
-                    textBox1.Text = Converter.DistanceToString(Titan.autoConnectionTable[x].conShortening1 / 25.4, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght);
+                    textBox1.Text = Converter.DistanceToString(Titan.autoConnectionTable[ruleIndex].conShortening1 / 25.4, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght);
                 } else {
-                    textBox1.Text = Titan.autoConnectionTable[x].conShortening1.ToString();
+                    textBox1.Text = Titan.autoConnectionTable[ruleIndex].conShortening1.ToString();
                 }
 
-                if (Titan.autoConnectionTable[x].conStraightCut) {
+                if (Titan.autoConnectionTable[ruleIndex].conStraightCut) {
                     checkBox1.Checked = true;
                 } else {
                     checkBox1.Checked = false;
                 }
 
-                if (Titan.autoConnectionTable[x].conWeld) {
+                if (Titan.autoConnectionTable[ruleIndex].conWeld) {
                     checkBox2.Checked = true;
                 } else {
                     checkBox2.Checked = false;
@@ -111,12 +111,12 @@ namespace Allano {
                 checkBox1.Visible = false;
                 checkBox2.Visible = true;
                 if (Titan.ttn_units == "imperial") {
-                    textBox1.Text = Converter.DistanceToString(Titan.autoConnectionTable[x].conShortening1 / 25.4, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght);
+                    textBox1.Text = Converter.DistanceToString(Titan.autoConnectionTable[ruleIndex].conShortening1 / 25.4, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght);
                 } else {
-                    textBox1.Text = Titan.autoConnectionTable[x].conShortening1.ToString();
+                    textBox1.Text = Titan.autoConnectionTable[ruleIndex].conShortening1.ToString();
                 }
 
-                if (Titan.autoConnectionTable[x].conWeld) {
+                if (Titan.autoConnectionTable[ruleIndex].conWeld) {
                     checkBox2.Checked = true;
                 } else {
                     checkBox2.Checked = false;
@@ -138,20 +138,20 @@ namespace Allano {
                 checkBox2.Visible = true;
 
                 if (Titan.ttn_units == "imperial") {
-                    textBox1.Text = Converter.DistanceToString(Titan.autoConnectionTable[x].conShortening1 / 25.4, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght);
-                    textBox2.Text = Converter.DistanceToString(Titan.autoConnectionTable[x].conShortening2 / 25.4, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght);
+                    textBox1.Text = Converter.DistanceToString(Titan.autoConnectionTable[ruleIndex].conShortening1 / 25.4, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght);
+                    textBox2.Text = Converter.DistanceToString(Titan.autoConnectionTable[ruleIndex].conShortening2 / 25.4, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght);
                 } else {
-                    textBox1.Text = Titan.autoConnectionTable[x].conShortening1.ToString();
-                    textBox2.Text = Titan.autoConnectionTable[x].conShortening2.ToString();
+                    textBox1.Text = Titan.autoConnectionTable[ruleIndex].conShortening1.ToString();
+                    textBox2.Text = Titan.autoConnectionTable[ruleIndex].conShortening2.ToString();
                 }
 
-                if (Titan.autoConnectionTable[x].conStraightCut) {
+                if (Titan.autoConnectionTable[ruleIndex].conStraightCut) {
                     checkBox1.Checked = true;
                 } else {
                     checkBox1.Checked = false;
                 }
 
-                if (Titan.autoConnectionTable[x].conWeld) {
+                if (Titan.autoConnectionTable[ruleIndex].conWeld) {
                     checkBox2.Checked = true;
                 } else {
                     checkBox2.Checked = false;
@@ -188,23 +188,23 @@ namespace Allano {
                     // conversion. A hidden second box saves 0, as in metric.
                     double shortening1 = Converter.StringToDistance(textBox1.Text, DistanceUnitFormat.Architectural) * 25.4;
                     double shortening2 = textBox2.Visible ? Converter.StringToDistance(textBox2.Text, DistanceUnitFormat.Architectural) * 25.4 : 0;
-                    Titan.autoConnectionTable[x].conShortening1 = shortening1;
-                    Titan.autoConnectionTable[x].conShortening2 = shortening2;
+                    Titan.autoConnectionTable[ruleIndex].conShortening1 = shortening1;
+                    Titan.autoConnectionTable[ruleIndex].conShortening2 = shortening2;
 
                 } else {
                     // TryParse uses the current culture and stores 0 when the text does not parse,
                     // so an empty or hidden box saves 0.
-                    double.TryParse(textBox1.Text, out Titan.autoConnectionTable[x].conShortening1);
-                    double.TryParse(textBox2.Text, out Titan.autoConnectionTable[x].conShortening2);
+                    double.TryParse(textBox1.Text, out Titan.autoConnectionTable[ruleIndex].conShortening1);
+                    double.TryParse(textBox2.Text, out Titan.autoConnectionTable[ruleIndex].conShortening2);
                 }
 
                 if (checkBox1.Checked) {
-                    Titan.autoConnectionTable[x].conStraightCut = true;
-                } else { Titan.autoConnectionTable[x].conStraightCut = false; }
+                    Titan.autoConnectionTable[ruleIndex].conStraightCut = true;
+                } else { Titan.autoConnectionTable[ruleIndex].conStraightCut = false; }
 
                 if (checkBox2.Checked) {
-                    Titan.autoConnectionTable[x].conWeld = true;
-                } else { Titan.autoConnectionTable[x].conWeld = false; }
+                    Titan.autoConnectionTable[ruleIndex].conWeld = true;
+                } else { Titan.autoConnectionTable[ruleIndex].conWeld = false; }
 
                 Close();
             } catch {

@@ -351,7 +351,7 @@ namespace Allano
 
 											createdObject = new UserAutoConstructionObject(sSaName, filerObjects, new List<Point3d>());
 
-											if (createdObject != (UserAutoConstructionObject)null)
+											if (createdObject != null)
 											{
 												IFiler assignments = createdObject.Save();
 
@@ -386,7 +386,7 @@ namespace Allano
 											filerObjects.Add(acBeam2, acBeam2.GetPointAtEnd());
 											createdObject = new UserAutoConstructionObject(sSaName, filerObjects.Select(o => Tuple.Create(o.Key, o.Value)).ToList(), new List<Point3d>());
 
-											if (createdObject != (UserAutoConstructionObject)null)
+											if (createdObject != null)
 											{
 												IFiler assignments = createdObject.Save();
 
@@ -464,7 +464,7 @@ namespace Allano
 										continue;
 									}
 
-									if (point1 != (Point3d)null && point2 != (Point3d)null)
+									if (point1 != null && point2 != null)
 									{
 										UserAutoConstructionObject createdObject = null;
 										Dictionary<FilerObject, Point3d> filerObjects = new Dictionary<FilerObject, Point3d>();
@@ -472,7 +472,7 @@ namespace Allano
 										filerObjects.Add(acBeam1, point1);
 										filerObjects.Add(acBeam2, point2);
 
-										if (createdObject != (UserAutoConstructionObject)null)
+										if (createdObject != null)
 										{
 											IFiler assignments = createdObject.Save();
 
@@ -518,7 +518,7 @@ namespace Allano
 										filerObjects.Add(acBeam2, acBeam2.GetPointAtStart());
 										createdObject = new UserAutoConstructionObject("ParametricNotch", filerObjects.Select(o => Tuple.Create(o.Key, o.Value)).ToList(), new List<Point3d>());
 
-										if (createdObject != (UserAutoConstructionObject)null)
+										if (createdObject != null)
 										{
 											IFiler assignments = createdObject.Save();
 
@@ -556,7 +556,7 @@ namespace Allano
 										createdObject = new UserAutoConstructionObject("ParametricNotch", filerObjects, new List<Point3d>());
 
 
-										if (createdObject != (UserAutoConstructionObject)null)
+										if (createdObject != null)
 										{
 											IFiler assignments = createdObject.Save();
 

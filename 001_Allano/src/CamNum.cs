@@ -118,14 +118,14 @@ using System.Windows.Forms;
 
             // Only the exact string "true", as written on save, checks a box. Anything else leaves
             // it unchecked.
-            checkBoxNode.Checked = (Titan.ReadINI(Titan.iniOptionsPath, "CamNumerator", "CamNode")) == "true" ? true : false;
-            checkBoxAnchor.Checked = (Titan.ReadINI(Titan.iniOptionsPath, "CamNumerator", "CamAnchor")) == "true" ? true : false;
-            checkBoxIntersection.Checked = (Titan.ReadINI(Titan.iniOptionsPath, "CamNumerator", "CamIntersection")) == "true" ? true : false;
-            checkBoxOverview.Checked = (Titan.ReadINI(Titan.iniOptionsPath, "CamNumerator", "CamOverview")) == "true" ? true : false;
-            checkBoxRoof.Checked = (Titan.ReadINI(Titan.iniOptionsPath, "CamNumerator", "CamRoof")) == "true" ? true : false;
+            checkBoxNode.Checked = Titan.ReadINI(Titan.iniOptionsPath, "CamNumerator", "CamNode") == "true";
+            checkBoxAnchor.Checked = Titan.ReadINI(Titan.iniOptionsPath, "CamNumerator", "CamAnchor") == "true";
+            checkBoxIntersection.Checked = Titan.ReadINI(Titan.iniOptionsPath, "CamNumerator", "CamIntersection") == "true";
+            checkBoxOverview.Checked = Titan.ReadINI(Titan.iniOptionsPath, "CamNumerator", "CamOverview") == "true";
+            checkBoxRoof.Checked = Titan.ReadINI(Titan.iniOptionsPath, "CamNumerator", "CamRoof") == "true";
 
-            checkBoxDescript.Checked = (Titan.ReadINI(Titan.iniOptionsPath, "CamNumerator", "CamRewriteDescript")) == "true" ? true : false;
-            checkBoxStyle.Checked = (Titan.ReadINI(Titan.iniOptionsPath, "CamNumerator", "CamRewriteStyle")) == "true" ? true : false;
+            checkBoxDescript.Checked = Titan.ReadINI(Titan.iniOptionsPath, "CamNumerator", "CamRewriteDescript") == "true";
+            checkBoxStyle.Checked = Titan.ReadINI(Titan.iniOptionsPath, "CamNumerator", "CamRewriteStyle") == "true";
 
             // Setting Checked to true already fires the CheckedChanged handler. A box that stays
             // false raises no event, so this block is what disables the fields of unchecked types.
@@ -173,7 +173,7 @@ using System.Windows.Forms;
         internal void RunNumbering()
         {
             // Сохраняем выбранные опции в ини
-            UsaveCamNumSettings();
+            SaveCamNumSettings();
 
             // Создаем кортеж обрабатываемых данных
             Tuple<string, string, int, bool>[] pattern = {
@@ -284,7 +284,7 @@ using System.Windows.Forms;
             {
                 // Открываем камеру
                 Camera curCam = DatabaseManager.Open(objIdCam) as Camera;
-                if ((FilerObject)null != (FilerObject)curCam)
+                if (curCam != null)
                 {
                     // Записываем матрицу, ориентацию и расположение камеы
                     curCam.CameraCS.GetCoordSystem(out Point3d camLoc, out Vector3d camX, out Vector3d camY, out Vector3d camZ);
@@ -498,10 +498,10 @@ using System.Windows.Forms;
         /// </summary>
         private void buttonSave_Click(object sender, EventArgs e)
         {
-            UsaveCamNumSettings();
+            SaveCamNumSettings();
         }
         // Консолидируем код записи INI изменённых данных, чтобы не дублировать его с буттонРан
-        private void UsaveCamNumSettings()
+        private void SaveCamNumSettings()
         {
             // Сохраняем выбранные опции в ини
             Titan.WriteINI(Titan.iniOptionsPath, "CamNumerator", "CamAnchorDescript", textBoxDesAnchor.Text);
@@ -543,11 +543,11 @@ using System.Windows.Forms;
         public static Tuple<int, string>[] ReadSQLdetStyles()
         {
             // Создаем список данных
-            List<Tuple<int, string>> qnt = new List<Tuple<int, string>>();
+            List<Tuple<int, string>> styles = new List<Tuple<int, string>>();
 
             // Id -1 with name "-" stands for no style. The run assigns the type's style to any
             // camera still at -1, and the report prints "-" for ids it cannot find.
-            qnt.Add(Tuple.Create(-1, "-"));
+            styles.Add(Tuple.Create(-1, "-"));
 
             // Задаем путь к DataBase
             string conStr = @"Data Source=(LocalDB)\" + Titan.localDBname + "; AttachDbFilename=" + Titan.as_UserBasePath + "; Integrated Security=True";
@@ -571,7 +571,7 @@ using System.Windows.Forms;
                             string name = sqReader.GetValue(1).ToString();
 
                             Tuple<int, string> tup = new Tuple<int, string>(num, name);
-                            qnt.Add(tup);
+                            styles.Add(tup);
                         }
                     }
                 }
@@ -585,9 +585,9 @@ using System.Windows.Forms;
 
             // Sorting is by name with a culture-aware compare. The combo boxes therefore list
             // styles alphabetically, and "-" sits wherever that compare places it.
-            qnt.Sort((x, y) => string.Compare(x.Item2, y.Item2));
+            styles.Sort((x, y) => string.Compare(x.Item2, y.Item2));
 
-            return qnt.ToArray();
+            return styles.ToArray();
         }
         private void checkBoxNode_CheckedChanged(object sender, EventArgs e)
         {

@@ -20,9 +20,9 @@ namespace Allano
             InitializeComponent();
 
             // Localize form
-            CNRcolumn2.HeaderText = (string)Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Camera type");
-            CNRcolumn3.HeaderText = (string)Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Description");
-            CNRcolumn4.HeaderText = (string)Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Camera style");
+            CNRcolumn2.HeaderText = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Camera type");
+            CNRcolumn3.HeaderText = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Description");
+            CNRcolumn4.HeaderText = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Camera style");
 
             foreach (Tuple<String, String, String, String> item in Titan.CamNumReport)
             {
@@ -33,7 +33,7 @@ namespace Allano
                         item.Item4
                         );
             }
-            acceptButton.Text = (string)Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Accept");
+            acceptButton.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Accept");
             // Stays disabled until the description column is clicked.
             acceptButton.Enabled = false;
 
@@ -67,15 +67,15 @@ namespace Allano
             switch (camTypeName)
             {
                 case "Anchor":
-                    return (string)Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Anchor plan");
+                    return Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Anchor plan");
                 case "Intersection":
-                    return (string)Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Intersection");
+                    return Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Intersection");
                 case "Node":
-                    return (string)Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Node");
+                    return Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Node");
                 case "Overview":
-                    return (string)Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Overview");
+                    return Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Overview");
                 case "Roof":
-                    return (string)Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Roof plan");
+                    return Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Roof plan");
                 default:
                     return "None";
 
@@ -94,11 +94,11 @@ namespace Allano
             DocumentManager.LockCurrentDocument();
             Transaction ts = TransactionManager.StartTransaction();
 
-            int i = dataGridCamRep.RowCount;
+            int rowCount = dataGridCamRep.RowCount;
 
             try
             {
-                for (int j = 0; j < i; j++)
+                for (int j = 0; j < rowCount; j++)
                 {
                     string Camhandle = dataGridCamRep[0, j].Value.ToString();
                     // A cleared description cell gives an empty description.

@@ -149,8 +149,8 @@ namespace Allano
 							{
 								// Objects connected on site are collected as well, so the whole
 								// assembly joins the group and not just its main part.
-								elem.GetConnectedObjects(out IEnumerable<ObjectId> l, AtomicElement.eAssemblyLocation.kOnSite);
-								foreach (ObjectId lid in l)
+								elem.GetConnectedObjects(out IEnumerable<ObjectId> connectedIds, AtomicElement.eAssemblyLocation.kOnSite);
+								foreach (ObjectId lid in connectedIds)
 								{
 									mainoId.Add(lid);
 								}
@@ -177,15 +177,15 @@ namespace Allano
 					// Компоненте - может быть не ее же представление AsId
 
 					// Component - may not be its own representation AsId
-					ObjectId atelemOident = DatabaseManager.GetReprId(DatabaseManager.Open(lid));
+					ObjectId reprId = DatabaseManager.GetReprId(DatabaseManager.Open(lid));
 					// Трансфер в aoDB
 
 					// Transfer to aoDB
-					Autodesk.AutoCAD.DatabaseServices.ObjectId Dbid = new Autodesk.AutoCAD.DatabaseServices.ObjectId(atelemOident.AsOldId());
+					Autodesk.AutoCAD.DatabaseServices.ObjectId acadId = new Autodesk.AutoCAD.DatabaseServices.ObjectId(reprId.AsOldId());
 					// Добавить объекты в список
 
 					// Add items to the list
-					aoDBmainoId.Add(Dbid);
+					aoDBmainoId.Add(acadId);
 				}
 				// Выделить все автокадовские компоненты "Квази-выборкой"
 
@@ -215,12 +215,12 @@ namespace Allano
 			// Lock the document and start the transaction
 
 			DocumentManager.LockCurrentDocument();
-			Transaction Tr = TransactionManager.StartTransaction();
+			Transaction tr = TransactionManager.StartTransaction();
 			ObjectId elemid = UserInteraction.SelectObject();
 			if (elemid == null)
 			{
 				MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "You missed"), "Titan");
-				Tr.Commit();
+				tr.Commit();
 				DocumentManager.UnlockCurrentDocument();
 				return;
 			}
@@ -267,7 +267,7 @@ namespace Allano
 				}
 				MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Element is in groups") + " " + grparray, "Titan", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
-			Tr.Commit();
+			tr.Commit();
 			DocumentManager.UnlockCurrentDocument();
 		}
 

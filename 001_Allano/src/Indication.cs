@@ -22,10 +22,8 @@ using Autodesk.AdvanceSteel.Plugins.AdvanceConnection;
 using Autodesk.AdvanceSteel.CADAccess;
 using Autodesk.AdvanceSteel.DocumentManagement;
 using ADacad = Autodesk.AutoCAD.ApplicationServices.Application;
-using AscADApp = Autodesk.AutoCAD.ApplicationServices;
 using AcadApp = Autodesk.AutoCAD.ApplicationServices;
 using AcadDb = Autodesk.AutoCAD.DatabaseServices;
-using ASDocument = Autodesk.AutoCAD.ApplicationServices.Document;
 using CmdFlags = Autodesk.AdvanceSteel.Runtime.CommandFlags;
 using CmdMethod = Autodesk.AdvanceSteel.Runtime.CommandMethodAttribute;
 using Entity = Autodesk.AutoCAD.DatabaseServices.Entity;
@@ -52,7 +50,6 @@ namespace Allano
         /// </summary>
         public static List<LayerByRole> layersByRole = new List<LayerByRole>();
 
-        //task 1.38
         [CmdMethod("TEST_GROUP", "TTNSTNDLAY", "ТТНСТАНДСЛ", CmdFlags.UsePickSet | CmdFlags.Redraw)]
         public void ElementsByLayers()
         {
@@ -149,7 +146,6 @@ namespace Allano
             RemoveEmptyLayers(layerNames);
         }
 
-        //task 1.39
         [CmdMethod("TEST_GROUP", "TTNRESTLAY", "TTNRESTLAY", CmdFlags.UsePickSet | CmdFlags.Redraw)]
         public void RestoreLayers()
         {
@@ -184,7 +180,7 @@ namespace Allano
 
             foreach (ObjectId asObjId in objectIDs)
             {
-                AtomicElement atomic = DatabaseManager.Open(asObjId) as AtomicElement;    //  get only atomic elements (task 1.39.11)
+                AtomicElement atomic = DatabaseManager.Open(asObjId) as AtomicElement;    //  get only atomic elements
                 if (atomic != null)
                 {
                     foreach (OriginalLayer ol in originalLayers)
@@ -215,7 +211,6 @@ namespace Allano
             DocumentManager.UnlockCurrentDocument();
         }
 
-        //task 2.8
         [CmdMethod("TEST_GROUP", "TTNSVLAY", "TTNSVLAY", CmdFlags.UsePickSet | CmdFlags.Redraw)]
         public void LayersSave()
         {
@@ -237,7 +232,6 @@ namespace Allano
             SaveOriginalLayers();
         }
 
-        //task 2.9
         [CmdMethod("TEST_GROUP", "TTNPBYLAY", "ТТНПОЗМПОСЛ", CmdFlags.UsePickSet | CmdFlags.Redraw)]
         public void PosByLayers()      //by position number
         {
@@ -276,7 +270,7 @@ namespace Allano
             List<PosClass> listOfSPs = new List<PosClass>();
             foreach (ObjectId asObjId in Titan.SelectedObjectsASID)
             {
-                var curObj = DatabaseManager.Open(asObjId) as AtomicElement;    //  get only atomic elements (task 2.9.6)
+                var curObj = DatabaseManager.Open(asObjId) as AtomicElement;    //  get only atomic elements
                 if (curObj != null)
                 {
                     bool flag = false;
@@ -327,7 +321,6 @@ namespace Allano
             DocumentManager.UnlockCurrentDocument();
         }
 
-        //task 2.10
         [CmdMethod("TEST_GROUP", "TTNMATBYLAY", "ТТНМАТПОСЛ", CmdFlags.UsePickSet | CmdFlags.Redraw)]
         public void MatByLayers()       //by material
         {
@@ -364,7 +357,7 @@ namespace Allano
             List<MaterialClass> listOfMats = new List<MaterialClass>();
             foreach (ObjectId asObjId in Titan.SelectedObjectsASID)
             {
-                var curObj = DatabaseManager.Open(asObjId) as AtomicElement;    //  get only atomic elements (task 1.39.6)
+                var curObj = DatabaseManager.Open(asObjId) as AtomicElement;    //  get only atomic elements
                 if (curObj != null)
                 {
                     bool flag = false;
@@ -415,7 +408,6 @@ namespace Allano
             DocumentManager.UnlockCurrentDocument();
         }
 
-        //task 2.14
         [CmdMethod("TEST_GROUP", "TTNCSBYCOA", "TTNCSBYCOA", CmdFlags.UsePickSet | CmdFlags.Redraw)]
         public void LayersByCoating()     //by coating
         {
@@ -452,7 +444,7 @@ namespace Allano
             List<CoatingClass> coatings = new List<CoatingClass>();
             foreach (ObjectId asObjId in Titan.SelectedObjectsASID)
             {
-                var curObj = DatabaseManager.Open(asObjId) as AtomicElement;    //  get only atomic elements (task 2.14.6)
+                var curObj = DatabaseManager.Open(asObjId) as AtomicElement;    //  get only atomic elements
                 if (curObj != null)
                 {
                     bool flag = false;
@@ -499,7 +491,6 @@ namespace Allano
             DocumentManager.UnlockCurrentDocument();
         }
 
-        //task 2.16
         [CmdMethod("TEST_GROUP", "TTNCSBYLYR", "ТТНСЕЧПОСЛ", CmdFlags.UsePickSet | CmdFlags.Redraw)]
         public void ProfilesByLayers() //by profile name
         {
@@ -577,7 +568,6 @@ namespace Allano
 
         }
 
-        //task 2.17
         [CmdMethod("TEST_GROUP", "TTNABYLAY", "ТТНОТПРМПОСЛ", CmdFlags.UsePickSet | CmdFlags.Redraw)]
         public void AssembliesByLayers() //by assemblies
         {
@@ -671,7 +661,7 @@ namespace Allano
         /// </summary>
         static string LayerName(string layerName)
         {
-            //remove incorrect symbols (task 2.10.5)
+            //remove incorrect symbols
             string incorrAutocadSymbols = "<>\\/\\\\\\\":;\\?\\*\\|='‘";
             string correctLN = System.Text.RegularExpressions.Regex.Replace(layerName, "[" + incorrAutocadSymbols + "]", "-");
             if (string.IsNullOrWhiteSpace(correctLN))
@@ -880,10 +870,10 @@ namespace Allano
                 db.Purge(layerToPurge);
                 foreach (AcadDb.ObjectId id in layerToPurge)
                 {
-                    var predmet = transaction.GetObject(id, OpenMode.ForWrite) as Autodesk.AutoCAD.DatabaseServices.SymbolTableRecord;
+                    var layerRecord = transaction.GetObject(id, OpenMode.ForWrite) as Autodesk.AutoCAD.DatabaseServices.SymbolTableRecord;
                     try
                     {
-                        predmet.Erase(true);
+                        layerRecord.Erase(true);
                     }
                     catch (Autodesk.AutoCAD.Runtime.Exception ex)
                     {
@@ -924,7 +914,7 @@ namespace Allano
             //units without such a role go to the default layer, which is created if absent
             foreach (ObjectId asObjId in objectIDs)
             {
-                AtomicElement atomic = DatabaseManager.Open(asObjId) as AtomicElement;   //  get only atomic elements (task 1.39.6)
+                AtomicElement atomic = DatabaseManager.Open(asObjId) as AtomicElement;   //  get only atomic elements
                 if (atomic != null)
                 {
                     string role = atomic.PureRole;
@@ -973,15 +963,15 @@ namespace Allano
             DocumentManager.UnlockCurrentDocument();
         }
 
-        //get layers names for task 1.38
+        //get layers names
         public static string[] ASLayerNames()
         {
-            string path = "Data Source=(LocalDB)\\" + localDBname + "; AttachDbFilename=" + as_AstorSettingsBasePath + "; Integrated Security=True";
+            string connectionString = "Data Source=(LocalDB)\\" + localDBname + "; AttachDbFilename=" + as_AstorSettingsBasePath + "; Integrated Security=True";
 
             // Order matters: ElementsByLayers addresses the result by index, and indices 0 to 8
             // pair with its filters and initColor. Repeated keys yield repeated names, which only
             // affect the keep list.
-            string[] layerValues = {"C407_LayerName",           //0
+            string[] layerKeys = {"C407_LayerName",           //0
                                     "C401_LayerName",
                                     "C1070_LayerName",
                                     "C200_LayerNameUnfolded",
@@ -1019,34 +1009,34 @@ namespace Allano
                                     "",
                                     ""
                                     };
-            string stringResult;
+            string sqlCommand;
             List<string> layerNames = new List<string>();
 
             // Each key gets its own connection and query. A key with no row adds nothing and a key
             // with several rows adds several, so result indices shift. ElementsByLayers relies on
             // the first nine keys yielding exactly one row each.
-            foreach (string value in layerValues)
+            foreach (string key in layerKeys)
             {
-                stringResult = "SELECT * FROM Default_STR WHERE [Key] = @key";
+                sqlCommand = "SELECT * FROM Default_STR WHERE [Key] = @key";
                 try
                 {
-                    using (SqlConnection dbConnection = new SqlConnection(path))
+                    using (SqlConnection dbConnection = new SqlConnection(connectionString))
                     {
                         dbConnection.Open();
-                        SqlCommand command = new SqlCommand(stringResult, dbConnection);
-                        command.Parameters.AddWithValue("@key", value);
+                        SqlCommand command = new SqlCommand(sqlCommand, dbConnection);
+                        command.Parameters.AddWithValue("@key", key);
                         SqlDataReader reader = command.ExecuteReader();
                         while (reader.Read())
                         {
                             // Column 1 is taken as the layer name.
-                            string res = reader.GetValue(1).ToString();
-                            layerNames.Add(res);
+                            string layerName = reader.GetValue(1).ToString();
+                            layerNames.Add(layerName);
                         }
                     }
                 }
                 catch {
                     // The dialog is shown once per failing key, so an unreachable database
-                    // produces one dialog for every entry in layerValues.
+                    // produces one dialog for every entry in layerKeys.
                     MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "AstorSettings.mdf database doesn't found!"));
                 }
             }
@@ -1063,38 +1053,38 @@ namespace Allano
             // a gap is never loaded.
             for (int layerRoleKey = 1; layerRoleKey > 0; layerRoleKey++)
             {
-                string path = "Data Source=(LocalDB)\\" + localDBname + "; AttachDbFilename=" + as_AstorMainBasePath + "; Integrated Security=True";
-                string stringResult = "SELECT * FROM ObjectLayerAssignment WHERE [Key] = @key";
+                string connectionString = "Data Source=(LocalDB)\\" + localDBname + "; AttachDbFilename=" + as_AstorMainBasePath + "; Integrated Security=True";
+                string sqlCommand = "SELECT * FROM ObjectLayerAssignment WHERE [Key] = @key";
                 try
                 {
-                    string res = "";
-                    string lName = "";
-                    using (SqlConnection dbConnection = new SqlConnection(path))
+                    string role = "";
+                    string layerName = "";
+                    using (SqlConnection dbConnection = new SqlConnection(connectionString))
                     {
                         dbConnection.Open();
-                        SqlCommand command = new SqlCommand(stringResult, dbConnection);
+                        SqlCommand command = new SqlCommand(sqlCommand, dbConnection);
                         command.Parameters.AddWithValue("@key", layerRoleKey.ToString());
                         SqlDataReader reader = command.ExecuteReader();
                         while (reader.Read())
                         {
                             // Column 1 holds the role and column 3 the layer name. If a key has
                             // several rows, only the last one is kept.
-                            res = reader.GetValue(1).ToString();
-                            lName = reader.GetValue(3).ToString();
+                            role = reader.GetValue(1).ToString();
+                            layerName = reader.GetValue(3).ToString();
                         }
                     }
 
                     bool found = false;
-                    // A key with no row leaves res unchanged and ends the scan. Otherwise the role
+                    // A key with no row leaves role unchanged and ends the scan. Otherwise the role
                     // joins the entry for its layer name, so each LayerByRole holds all roles
                     // mapped to one layer.
-                    if(res != "")
+                    if(role != "")
                     {
                         foreach (LayerByRole rec in layersByRole)
                         {
-                            if(lName == rec.layName)
+                            if(layerName == rec.layName)
                             {
-                                rec.layRole.Add(res);
+                                rec.layRole.Add(role);
                                 found = true;
                                 break;
                             }
@@ -1103,8 +1093,8 @@ namespace Allano
                         {
                             LayerByRole item = new LayerByRole
                             {
-                                layName = lName,
-                                layRole = { res }
+                                layName = layerName,
+                                layRole = { role }
                             };
                             layersByRole.Add(item);
                         }

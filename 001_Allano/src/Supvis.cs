@@ -34,26 +34,26 @@ namespace Allano
             filt.AppendAcceptedBaseClass(FilerObject.eObjectType.kPlateBaseType);
             filt.AppendAcceptedBaseClass(FilerObject.eObjectType.kBoardType);
             filt.AppendAcceptedBaseClass(FilerObject.eObjectType.kPolyBeamType);
-            DatabaseManager.GetModelObjectIds(out var ostids, filt);
+            DatabaseManager.GetModelObjectIds(out var modelIds, filt);
 
             // Slots for objects that fail to open keep the default ObjectId.
-            var poids = new Autodesk.AutoCAD.DatabaseServices.ObjectId[ostids.Count()];
-            for (int i = 0; i < ostids.Count(); i++)
+            var acadIds = new Autodesk.AutoCAD.DatabaseServices.ObjectId[modelIds.Count()];
+            for (int i = 0; i < modelIds.Count(); i++)
             {
-                var obj = DatabaseManager.Open(ostids[i]);
+                var obj = DatabaseManager.Open(modelIds[i]);
                 if (obj != null)
                 {
                     var reprId = DatabaseManager.GetReprId(obj);
                     // The representation id is converted into an AutoCAD ObjectId so that host
                     // selection can use it.
-                    poids[i] = new Autodesk.AutoCAD.DatabaseServices.ObjectId(reprId.AsOldId());
+                    acadIds[i] = new Autodesk.AutoCAD.DatabaseServices.ObjectId(reprId.AsOldId());
                 }
             }
-            if (poids.Count() > 0)
+            if (acadIds.Count() > 0)
             {
                 // Selection errors are ignored, so the transaction is still committed and the
                 // document is still unlocked.
-                try { Autodesk.AutoCAD.Internal.Utils.SelectObjects(poids); }
+                try { Autodesk.AutoCAD.Internal.Utils.SelectObjects(acadIds); }
                 catch { }
                 // The Advance Steel lock is released before the AutoCAD document lock is taken.
                 tr.Commit();

@@ -79,8 +79,6 @@ namespace Allano
             Database db = HostApplicationServices.WorkingDatabase;
             using (Autodesk.AutoCAD.DatabaseServices.Transaction acTrans = db.TransactionManager.StartTransaction())
             {
-                ObjectId_ModelSpace:
-                ;
                 BlockTable bt = (BlockTable)acTrans.GetObject(db.BlockTableId, OpenMode.ForRead);
                 BlockTableRecord modelSpace = (BlockTableRecord)acTrans.GetObject(bt[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
                 Table table = new Table();

@@ -91,18 +91,18 @@ namespace Allano
         internal void CreateGrid()
         {
             Autodesk.AdvanceSteel.BuildingStructure.BuildingStructureManager bsmanager = Autodesk.AdvanceSteel.BuildingStructure.BuildingStructureManager.getBuildingStructureManager();
-            string text1 = this.txtBoxNumAx.Text;
-            string text2 = this.txtBoxLetAx.Text;
+            string numAxesText = this.txtBoxNumAx.Text;
+            string letAxesText = this.txtBoxLetAx.Text;
             string[] NumSymbols = { "1", "2", "3", "4", "5", "6", "7", "8", "9", "10" };
-            string[] LetSymbolsEn = { "A", "B", "C", "D", "E", "G", "H", "I", "J", "K", "L", "M" };
+            string[] LetSymbols = { "A", "B", "C", "D", "E", "G", "H", "I", "J", "K", "L", "M" };
             string[] LetSymbolsRu = { "А", "Б", "В", "Г", "Д", "Е", "Ж", "И", "К", "Л", "М", "Н" };
             
             // Russian and Ukrainian interfaces use Cyrillic letter labels. Both default lists
             // leave out some letters (Latin F, Cyrillic З).
-            if (Titan.ttn_language == "Lang_RU" || Titan.ttn_language == "Lang_UA") {LetSymbolsEn = LetSymbolsRu;}
+            if (Titan.ttn_language == "Lang_RU" || Titan.ttn_language == "Lang_UA") {LetSymbols = LetSymbolsRu;}
             // Manual labels replace the defaults and are space separated in both unit modes. An
             // empty box yields no labels, so the generated sequence is used in full.
-            if (chBxAutoLet.Checked == false) {LetSymbolsEn = txtBoxLetSym.Text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);}
+            if (chBxAutoLet.Checked == false) {LetSymbols = txtBoxLetSym.Text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);}
             if (chBxAutoNum.Checked == false) {NumSymbols = txtBoxNumSym.Text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);}
 
             try
@@ -123,11 +123,11 @@ namespace Allano
                 {
                     // Imperial entries are split on '_' because architectural values such as 10'-6
                     // 1/2" contain spaces.
-                    strArrayNum = text1.Split(new char[] { '_' }, StringSplitOptions.RemoveEmptyEntries);
+                    strArrayNum = numAxesText.Split(new char[] { '_' }, StringSplitOptions.RemoveEmptyEntries);
                 }
                 else
                 {
-                    strArrayNum = text1.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    strArrayNum = numAxesText.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                 }
 
                 for (int ind = 0; ind < strArrayNum.Count(); ind++)
@@ -206,11 +206,11 @@ namespace Allano
                 string[] strArrayLet;
                 if (Titan.ttn_units == "imperial")
                 {
-                    strArrayLet = text2.Split(new char[] { '_' }, StringSplitOptions.RemoveEmptyEntries);
+                    strArrayLet = letAxesText.Split(new char[] { '_' }, StringSplitOptions.RemoveEmptyEntries);
                 }
                 else
                 {
-                    strArrayLet = text2.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    strArrayLet = letAxesText.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                 }
 
                 for (int ind = 0; ind < strArrayLet.Count(); ind++)
@@ -277,10 +277,10 @@ namespace Allano
 
 
                 // Locations include the origin, so there are spans + 1 axes. The padding also
-                // covers the letter view names, which index LetSymbolsEn by axis.
-                if (LetSymbolsEn.Count() < AxisLetLocations.Count())
+                // covers the letter view names, which index LetSymbols by axis.
+                if (LetSymbols.Count() < AxisLetLocations.Count())
                 {
-                    LetSymbolsEn = LetArrayCorrection(AxisLetLocations.Count(), LetSymbolsEn);
+                    LetSymbols = LetArrayCorrection(AxisLetLocations.Count(), LetSymbols);
                 }
 
 
@@ -402,10 +402,10 @@ namespace Allano
                             gr2.ReprMode = 2;
                         }
 
-                        // Letter axes always use explicit symbols, so LetSymbolsEn needs an entry
+                        // Letter axes always use explicit symbols, so LetSymbols needs an entry
                         // for every axis, which the padding earlier provides.
                         gr2.NumberingType = Grid.eNumberingType.cSYMBOLS;
-                        gr2.setNumberingValues(LetSymbolsEn);
+                        gr2.setNumberingValues(LetSymbols);
                         gr2.AxisFrame = true;
                     }
                 }
@@ -413,21 +413,21 @@ namespace Allano
                 if (chckBoxAutoView.Checked == true)
                 {
                     Vector3d viewNumDir = new Vector3d(0, -1, 0);
-                    Vector3d queraNumDir = new Vector3d(0, 0, 1);
-                    Vector3d zaphodNumDir = new Vector3d(-1, 0, 0);
+                    Vector3d upNumDir = new Vector3d(0, 0, 1);
+                    Vector3d normalNumDir = new Vector3d(-1, 0, 0);
 
                     Vector3d viewLetDir = new Vector3d(1, 0, 0);
-                    Vector3d queraLetDir = new Vector3d(0, 0, 1);
-                    Vector3d zaphodLetDir = new Vector3d(0, -1, 0);
+                    Vector3d upLetDir = new Vector3d(0, 0, 1);
+                    Vector3d normalLetDir = new Vector3d(0, -1, 0);
 
                     int nrIn = 1;
                     int nlIn = 1;
                     // An options value of -1 reverses the view direction for that axis set. Any
                     // other or unreadable value keeps the default.
                     if (int.TryParse(Titan.ReadINI(Titan.iniOptionsPath, "GridOptions", "viewNumDirection"), out nrIn) && nrIn == -1)
-                    { viewNumDir = new Vector3d(0, 1, 0); queraNumDir = new Vector3d(0, 0, 1); zaphodNumDir = new Vector3d(1, 0, 0); }
+                    { viewNumDir = new Vector3d(0, 1, 0); upNumDir = new Vector3d(0, 0, 1); normalNumDir = new Vector3d(1, 0, 0); }
                     if (int.TryParse(Titan.ReadINI(Titan.iniOptionsPath, "GridOptions", "viewLetDirection"), out nlIn) && nlIn == -1)
-                    { viewLetDir = new Vector3d(-1, 0, 0); queraLetDir = new Vector3d(0, 0, 1); zaphodLetDir = new Vector3d(0, 1, 0); }
+                    { viewLetDir = new Vector3d(-1, 0, 0); upLetDir = new Vector3d(0, 0, 1); normalLetDir = new Vector3d(0, 1, 0); }
 
                     for (int i = 0; i < AxisNumLocations.Count(); i++)
                     {
@@ -437,8 +437,8 @@ namespace Allano
                         matrixViewNum.SetCoordSystem(
                                 new Point3d(AxisNumLocations[i], spanLetProj / 2, 0),
                                 viewNumDir,
-                                queraNumDir,
-                                zaphodNumDir
+                                upNumDir,
+                                normalNumDir
                                 );
 
                         // Numeric-axis views are named by position (i + 1), not by NumSymbols, so
@@ -458,12 +458,12 @@ namespace Allano
                         matrixViewLet.SetCoordSystem(
                                 new Point3d(spanNumProj / 2, AxisLetLocations[i], 0),
                                 viewLetDir,
-                                queraLetDir,
-                                zaphodLetDir
+                                upLetDir,
+                                normalLetDir
                                 );
 
                         ModelViewObject newViewLet = ModelViewObject.create(bsmanager.CurrentBSO.ModelViewsTreeObject,
-                                                   Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Axis") + " " + LetSymbolsEn[i], matrixViewLet,
+                                                   Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Axis") + " " + LetSymbols[i], matrixViewLet,
                                                     (spanNumProj + 1000), 0, 1000, true, true, false,
                                                     false, true, true);
 

@@ -144,9 +144,6 @@ namespace Allano
             List<Titan.ConnectionInfo> listOfScrews = new List<Titan.ConnectionInfo>();
 
 
-            listOfBolts.Clear();
-            listOfScrews.Clear();
-
             foreach (var item1 in Titan.boltsInfo)
             {//Все метизы
 
@@ -185,8 +182,7 @@ namespace Allano
                                 {
                                     if (item1.bltLocation == item2.bltLocation)
                                     {
-                                        int quantity = item1.bltQty;
-                                        item2.bltQty += quantity;
+                                        item2.bltQty += item1.bltQty;
                                         if (item1.bltNote.Length > 0 && item2.bltNote.Length == 0)
                                             item2.bltNote = item1.bltNote;
                                         itemFound = true;
@@ -194,8 +190,7 @@ namespace Allano
                                 }
                                 else
                                 {
-                                    int quantity = item1.bltQty;
-                                    item2.bltQty += quantity;
+                                    item2.bltQty += item1.bltQty;
                                     if (item1.bltNote.Length > 0 && item2.bltNote.Length == 0)
                                         item2.bltNote = item1.bltNote;
                                     itemFound = true;
@@ -318,9 +313,9 @@ namespace Allano
 
             //Заполняем таблицу
             dataGridWld.Rows.Clear();
-            // Shading alternates per part, not per row, because rowsColore flips once per part. j
+            // Shading alternates per part, not per row, because shadeRows flips once per part. j
             // counts every row added, so Rows[j] is always the row just written.
-            bool rowsColore = false;
+            bool shadeRows = false;
             var j = 0;
             foreach (var WMP in Titan.WeldSchedule)
             {
@@ -330,45 +325,45 @@ namespace Allano
                 // Parts with no weld strings add no rows and do not flip the shading.
                 if (WMP.wldMPstring.Count() > 0)
                 {
-                    foreach (var strings in WMP.wldMPstring)
+                    foreach (var weld in WMP.wldMPstring)
                     {
                         if (Titan.ttn_units == "imperial")
                         {
                             if (firstString)
                             {
-                                dataGridWld.Rows.Add(WMP.wldMainPartName, WMP.wldMPQty, strings.WeldType, Converter.DistanceToString(strings.WeldThickness,
-                                DistanceUnitFormat.Architectural, Titan.ttn_roundThickness), Converter.DistanceToString(strings.WeldLength,
-                                DistanceUnitFormat.Architectural, Titan.ttn_roundLenght), strings.WeldStandard, Converter.DistanceToString(WMP.wldReduceLenght, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght));
+                                dataGridWld.Rows.Add(WMP.wldMainPartName, WMP.wldMPQty, weld.WeldType, Converter.DistanceToString(weld.WeldThickness,
+                                DistanceUnitFormat.Architectural, Titan.ttn_roundThickness), Converter.DistanceToString(weld.WeldLength,
+                                DistanceUnitFormat.Architectural, Titan.ttn_roundLenght), weld.WeldStandard, Converter.DistanceToString(WMP.wldReduceLenght, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght));
                             }
                             else
                             {
-                                dataGridWld.Rows.Add("", "", strings.WeldType, Converter.DistanceToString(strings.WeldThickness,
-                                DistanceUnitFormat.Architectural, Titan.ttn_roundThickness), Converter.DistanceToString(strings.WeldLength,
-                                DistanceUnitFormat.Architectural, Titan.ttn_roundLenght), strings.WeldStandard, "");
+                                dataGridWld.Rows.Add("", "", weld.WeldType, Converter.DistanceToString(weld.WeldThickness,
+                                DistanceUnitFormat.Architectural, Titan.ttn_roundThickness), Converter.DistanceToString(weld.WeldLength,
+                                DistanceUnitFormat.Architectural, Titan.ttn_roundLenght), weld.WeldStandard, "");
                             }
                         }
                         else
                         {
                             if (firstString)
                             {
-                                dataGridWld.Rows.Add(WMP.wldMainPartName, WMP.wldMPQty, strings.WeldType, Math.Round(strings.WeldThickness, Titan.ttn_roundThickness),
-                             Math.Round(strings.WeldLength, Titan.ttn_roundLenght), strings.WeldStandard, Math.Round(WMP.wldReduceLenght, Titan.ttn_roundLenght));
+                                dataGridWld.Rows.Add(WMP.wldMainPartName, WMP.wldMPQty, weld.WeldType, Math.Round(weld.WeldThickness, Titan.ttn_roundThickness),
+                             Math.Round(weld.WeldLength, Titan.ttn_roundLenght), weld.WeldStandard, Math.Round(WMP.wldReduceLenght, Titan.ttn_roundLenght));
                             }
                             else
                             {
-                                dataGridWld.Rows.Add("", "", strings.WeldType, Math.Round(strings.WeldThickness, Titan.ttn_roundThickness),
-                             Math.Round(strings.WeldLength, Titan.ttn_roundLenght), strings.WeldStandard, "");
+                                dataGridWld.Rows.Add("", "", weld.WeldType, Math.Round(weld.WeldThickness, Titan.ttn_roundThickness),
+                             Math.Round(weld.WeldLength, Titan.ttn_roundLenght), weld.WeldStandard, "");
                             }
                         }
 
                         firstString = false;
-                        if (rowsColore)
+                        if (shadeRows)
                         {
                             dataGridWld.Rows[j].DefaultCellStyle.BackColor = Color.LightYellow;
                         }
                         j += 1;
                     }
-                    rowsColore = !rowsColore;
+                    shadeRows = !shadeRows;
                 }
             }
 
@@ -426,29 +421,29 @@ namespace Allano
                 // All eight widths are read in one try block. One missing or unparsable value
                 // (double.Parse follows the current culture's decimal separator) sends every
                 // column back to the defaults, which add up to 185.
-                double[] columnWith = new double[maxCol];
+                double[] columnWidth = new double[maxCol];
                 try
                 {
-                    columnWith[0] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOBC0"));
-                    columnWith[1] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOBC1"));
-                    columnWith[2] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOBC2"));
-                    columnWith[3] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOBC3"));
-                    columnWith[4] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOBC4"));
-                    columnWith[5] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOBC5"));
-                    columnWith[6] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOBC6"));
-                    columnWith[7] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOBC7"));
+                    columnWidth[0] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOBC0"));
+                    columnWidth[1] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOBC1"));
+                    columnWidth[2] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOBC2"));
+                    columnWidth[3] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOBC3"));
+                    columnWidth[4] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOBC4"));
+                    columnWidth[5] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOBC5"));
+                    columnWidth[6] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOBC6"));
+                    columnWidth[7] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOBC7"));
                 }
                 catch
                 {
                     //Если не прочитали значения оставляем по умолчанию
-                    columnWith[0] = 30;
-                    columnWith[1] = 25;
-                    columnWith[2] = 20;
-                    columnWith[3] = 20;
-                    columnWith[4] = 20;
-                    columnWith[5] = 25;
-                    columnWith[6] = 20;
-                    columnWith[7] = 25;
+                    columnWidth[0] = 30;
+                    columnWidth[1] = 25;
+                    columnWidth[2] = 20;
+                    columnWidth[3] = 20;
+                    columnWidth[4] = 20;
+                    columnWidth[5] = 25;
+                    columnWidth[6] = 20;
+                    columnWidth[7] = 25;
                 }
 
                 double tabWidth = 0;
@@ -458,16 +453,16 @@ namespace Allano
                 {
                     for (int iii = 0; iii < maxCol; iii++)
                     {
-                        acTable.Columns[iii].Width = columnWith[iii] / 25.4;
-                        tabWidth += columnWith[iii] / 25.4;
+                        acTable.Columns[iii].Width = columnWidth[iii] / 25.4;
+                        tabWidth += columnWidth[iii] / 25.4;
                     }
                 }
                 else
                 {
                     for (int iii = 0; iii < maxCol; iii++)
                     {
-                        acTable.Columns[iii].Width = columnWith[iii];
-                        tabWidth += columnWith[iii];
+                        acTable.Columns[iii].Width = columnWidth[iii];
+                        tabWidth += columnWidth[iii];
                     }
                 }
 
@@ -587,7 +582,7 @@ namespace Allano
             if (!TitanGlobalCondition.TryAuthorizeCommand("infoConForm.buttonCopyBLT_Click"))
                 return;
 
-            //Копируем в буфер
+            //Выгружаем в Excel
             Titan.ExportDataGridToExcel(dataGridBlt);
         }
 
@@ -596,7 +591,7 @@ namespace Allano
             if (!TitanGlobalCondition.TryAuthorizeCommand("infoConForm.ButtonCopyWLD_Click"))
                 return;
 
-            //Копируем в буфер
+            //Выгружаем в Excel
             Titan.ExportDataGridToExcel(dataGridWld);
         }
 
@@ -640,20 +635,19 @@ namespace Allano
             // visited. It removes parts with zero reduced length from Titan.WeldSchedule itself,
             // so later UpdateGrid calls no longer list them either. maxRow below counts only what
             // remains.
-            for (int result = Titan.WeldSchedule.Count() - 1; result >= 0; result--)
+            for (int index = Titan.WeldSchedule.Count() - 1; index >= 0; index--)
             {//то удаляем эту деталь из спецификации - не нужна
-                if (Titan.WeldSchedule[result].wldReduceLenght == 0)
+                if (Titan.WeldSchedule[index].wldReduceLenght == 0)
                 {
-                    Titan.WeldSchedule.Remove(Titan.WeldSchedule[result]);
+                    Titan.WeldSchedule.Remove(Titan.WeldSchedule[index]);
                 }
             }
 
             //Для вывода в ведомость
             List<Tuple<string, string>> weldItems = new List<Tuple<string, string>>();
-            weldItems.Clear();
             foreach (var WMP in Titan.WeldSchedule)
             {
-                foreach (var strings in WMP.wldMPstring)
+                foreach (var weld in WMP.wldMPstring)
                 {
                     // Label format is "type-" + symbol + thickness when grouping by type and
                     // thickness, and symbol + thickness otherwise, e.g. "T6". Metric thickness
@@ -663,32 +657,32 @@ namespace Allano
                     {
                         if (Titan.ttn_units == "imperial")
                         {
-                            nodePart = strings.WeldType + "-" + symbolK + Converter.DistanceToString(strings.WeldThickness, DistanceUnitFormat.Architectural, Titan.ttn_roundThickness);
+                            nodePart = weld.WeldType + "-" + symbolK + Converter.DistanceToString(weld.WeldThickness, DistanceUnitFormat.Architectural, Titan.ttn_roundThickness);
                         }
                         else
                         {
-                            nodePart = strings.WeldType + "-" + symbolK + strings.WeldThickness.ToString();
+                            nodePart = weld.WeldType + "-" + symbolK + weld.WeldThickness.ToString();
                         }
                     }
                     else
                     {
                         if (Titan.ttn_units == "imperial")
                         {
-                            nodePart = symbolK + Converter.DistanceToString(strings.WeldThickness, DistanceUnitFormat.Architectural, Titan.ttn_roundThickness);
+                            nodePart = symbolK + Converter.DistanceToString(weld.WeldThickness, DistanceUnitFormat.Architectural, Titan.ttn_roundThickness);
                         }
                         else
                         {
-                            nodePart = symbolK + strings.WeldThickness.ToString();
+                            nodePart = symbolK + weld.WeldThickness.ToString();
                         }
                     }
 
-                    Tuple<string, string> buf = new Tuple<string, string>(nodePart, Titan.AddZerosToNum(nodePart));
+                    Tuple<string, string> weldItem = new Tuple<string, string>(nodePart, Titan.AddZerosToNum(nodePart));
                     // Tuple equality compares both items by value, so a label already taken from
                     // another part is not added again. Each distinct label gets exactly one
                     // column.
-                    if (!weldItems.Contains(buf))
+                    if (!weldItems.Contains(weldItem))
                     {
-                        weldItems.Add(buf);
+                        weldItems.Add(weldItem);
                     }
                 }
             }
@@ -728,23 +722,23 @@ namespace Allano
 
                 // Five widths cover a variable number of columns. BOWC2 is repeated for every
                 // weld-label column, and BOWC3 and BOWC4 go to the last two columns.
-                double[] columnWith = new double[5];
+                double[] columnWidth = new double[5];
                 try
                 {
-                    columnWith[0] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOWC0"));
-                    columnWith[1] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOWC1"));
-                    columnWith[2] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOWC2"));
-                    columnWith[3] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOWC3"));
-                    columnWith[4] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOWC4"));
+                    columnWidth[0] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOWC0"));
+                    columnWidth[1] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOWC1"));
+                    columnWidth[2] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOWC2"));
+                    columnWidth[3] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOWC3"));
+                    columnWidth[4] = double.Parse(Titan.ReadINI(Titan.iniOptionsPath, "TabColumnWidth", "BOWC4"));
                 }
                 catch
                 {
                     //Если не прочитали значения оставляем по умолчанию
-                    columnWith[0] = 16;
-                    columnWith[1] = 16;
-                    columnWith[2] = 18;
-                    columnWith[3] = 25;
-                    columnWith[4] = 25;
+                    columnWidth[0] = 16;
+                    columnWidth[1] = 16;
+                    columnWidth[2] = 18;
+                    columnWidth[3] = 25;
+                    columnWidth[4] = 25;
                 }
 
                 // For i = 3 and 4 the target column is weldItems.Count() + i - 1, which is the two
@@ -753,48 +747,48 @@ namespace Allano
                 if (Titan.inchDrawUnit)
                 {
                     //Первые две колонки
-                    for (int i = 0; i < columnWith.Count(); i++)
+                    for (int i = 0; i < columnWidth.Count(); i++)
                     {
                         if (i < 2)
-                            acTable.Columns[i].Width = columnWith[i] / 25.4;
+                            acTable.Columns[i].Width = columnWidth[i] / 25.4;
 
                         //Третья колонка
                         if (i == 2)
                             for (int j = 2; j < weldItems.Count() + 2; j++)
-                                acTable.Columns[j].Width = columnWith[i] / 25.4;
+                                acTable.Columns[j].Width = columnWidth[i] / 25.4;
 
                         //остальные колонки
                         if (i > 2)
-                            acTable.Columns[weldItems.Count() + i - 1].Width = columnWith[i] / 25.4;
+                            acTable.Columns[weldItems.Count() + i - 1].Width = columnWidth[i] / 25.4;
 
                         if (i != 2)
-                            tabWidth += columnWith[i] / 25.4;
+                            tabWidth += columnWidth[i] / 25.4;
                         if (i == 2)
-                            tabWidth += columnWith[i] / 25.4 * weldItems.Count();
+                            tabWidth += columnWidth[i] / 25.4 * weldItems.Count();
 
                     }
                 }
                 else
                 {
                     //Первые две колонки
-                    for (int i = 0; i < columnWith.Count(); i++)
+                    for (int i = 0; i < columnWidth.Count(); i++)
                     {
                         if (i < 2)
-                            acTable.Columns[i].Width = columnWith[i];
+                            acTable.Columns[i].Width = columnWidth[i];
 
                         //Третья колонка
                         if (i == 2)
                             for (int j = 2; j < weldItems.Count() + 2; j++)
-                                acTable.Columns[j].Width = columnWith[i];
+                                acTable.Columns[j].Width = columnWidth[i];
 
                         //остальные колонки
                         if (i > 2)
-                            acTable.Columns[weldItems.Count() + i - 1].Width = columnWith[i];
+                            acTable.Columns[weldItems.Count() + i - 1].Width = columnWidth[i];
 
                         if (i != 2)
-                            tabWidth += columnWith[i];
+                            tabWidth += columnWidth[i];
                         if (i == 2)
-                            tabWidth += columnWith[i] * weldItems.Count();
+                            tabWidth += columnWidth[i] * weldItems.Count();
                     }
                 }
 
@@ -846,7 +840,7 @@ namespace Allano
                     acTable.Cells[x + 4, 1].TextString = Titan.WeldSchedule[x].wldMPQty.ToString();
                     for (int y = 0; y < weldItems.Count; y++)
                     {
-                        foreach (var strings in Titan.WeldSchedule[x].wldMPstring)
+                        foreach (var weld in Titan.WeldSchedule[x].wldMPstring)
                         {
                             // The label is rebuilt here exactly as in the weldItems loop above. A
                             // cell is filled only when the two strings match, so any change to one
@@ -855,19 +849,19 @@ namespace Allano
                             {
                                 if (Titan.ttn_units == "imperial")
                                 {
-                                    if (strings.WeldType + "-" + symbolK + Converter.DistanceToString(strings.WeldThickness, DistanceUnitFormat.Architectural, Titan.ttn_roundThickness) == weldItems[y].Item1)
+                                    if (weld.WeldType + "-" + symbolK + Converter.DistanceToString(weld.WeldThickness, DistanceUnitFormat.Architectural, Titan.ttn_roundThickness) == weldItems[y].Item1)
                                     {
-                                        acTable.Cells[x + 4, y + 2].TextString = Converter.DistanceToString(strings.WeldLength, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght);
+                                        acTable.Cells[x + 4, y + 2].TextString = Converter.DistanceToString(weld.WeldLength, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght);
                                     }
                                 }
                                 else
                                 {
-                                    if (strings.WeldType + "-" + symbolK + strings.WeldThickness.ToString() == weldItems[y].Item1)
+                                    if (weld.WeldType + "-" + symbolK + weld.WeldThickness.ToString() == weldItems[y].Item1)
                                     {
                                         if (checkBoxWldMeters.Checked)
-                                            acTable.Cells[x + 4, y + 2].TextString = Math.Round(strings.WeldLength / 1000, 2).ToString();
+                                            acTable.Cells[x + 4, y + 2].TextString = Math.Round(weld.WeldLength / 1000, 2).ToString();
                                         else
-                                            acTable.Cells[x + 4, y + 2].TextString = strings.WeldLength.ToString();
+                                            acTable.Cells[x + 4, y + 2].TextString = weld.WeldLength.ToString();
                                     }
                                 }
                             }
@@ -875,17 +869,17 @@ namespace Allano
                             {
                                 if (Titan.ttn_units == "imperial")
                                 {
-                                    if (symbolK + Converter.DistanceToString(strings.WeldThickness, DistanceUnitFormat.Architectural, Titan.ttn_roundThickness) == weldItems[y].Item1)
+                                    if (symbolK + Converter.DistanceToString(weld.WeldThickness, DistanceUnitFormat.Architectural, Titan.ttn_roundThickness) == weldItems[y].Item1)
                                     {
                                         // Lengths that share a label are summed, as in metric.
                                         string previous = acTable.Cells[x + 4, y + 2].TextString;
                                         double sum = string.IsNullOrEmpty(previous) ? 0 : Converter.StringToDistance(previous, DistanceUnitFormat.Architectural);
-                                        acTable.Cells[x + 4, y + 2].TextString = Converter.DistanceToString(sum + strings.WeldLength, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght);
+                                        acTable.Cells[x + 4, y + 2].TextString = Converter.DistanceToString(sum + weld.WeldLength, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght);
                                     }
                                 }
                                 else
                                 {
-                                    if (symbolK + strings.WeldThickness.ToString() == weldItems[y].Item1)
+                                    if (symbolK + weld.WeldThickness.ToString() == weldItems[y].Item1)
                                     {
                                         // In thickness-only mode several weld strings of one part
                                         // can share a label, so their lengths are summed through
@@ -893,28 +887,28 @@ namespace Allano
                                         // the first length; later lengths are added to it. In
                                         // metres each step is rounded to two places: 1500 mm and
                                         // then 700 mm give "1.5", then "2.2".
-                                        double result1;
+                                        double previousLength;
                                         if (checkBoxWldMeters.Checked)
                                         {
-                                            if (double.TryParse(acTable.Cells[x + 4, y + 2].TextString, out result1))
+                                            if (double.TryParse(acTable.Cells[x + 4, y + 2].TextString, out previousLength))
                                             {
-                                                acTable.Cells[x + 4, y + 2].TextString = Math.Round(result1 + strings.WeldLength / 1000, 2).ToString();
+                                                acTable.Cells[x + 4, y + 2].TextString = Math.Round(previousLength + weld.WeldLength / 1000, 2).ToString();
                                             }
                                             else
                                             {
-                                                acTable.Cells[x + 4, y + 2].TextString = Math.Round(strings.WeldLength / 1000, 2).ToString();
+                                                acTable.Cells[x + 4, y + 2].TextString = Math.Round(weld.WeldLength / 1000, 2).ToString();
                                             }
                                         }
                                         else
                                         {
 
-                                            if (double.TryParse(acTable.Cells[x + 4, y + 2].TextString, out result1))
+                                            if (double.TryParse(acTable.Cells[x + 4, y + 2].TextString, out previousLength))
                                             {
-                                                acTable.Cells[x + 4, y + 2].TextString = (result1 + strings.WeldLength).ToString();
+                                                acTable.Cells[x + 4, y + 2].TextString = (previousLength + weld.WeldLength).ToString();
                                             }
                                             else
                                             {
-                                                acTable.Cells[x + 4, y + 2].TextString = strings.WeldLength.ToString();
+                                                acTable.Cells[x + 4, y + 2].TextString = weld.WeldLength.ToString();
                                             }
                                         }
                                     }

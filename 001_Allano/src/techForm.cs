@@ -88,10 +88,10 @@ namespace Allano
             // Header text is included so a pasted spreadsheet gets the captions.
             dataGridHoles.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableAlwaysIncludeHeaderText;
             dataGridHoles.SelectAll();
-            DataObject dataOxj = dataGridHoles.GetClipboardContent();
+            DataObject dataObject = dataGridHoles.GetClipboardContent();
             // An empty grid yields no content, and the clipboard is then left unchanged.
-            if (dataOxj != null)
-                Clipboard.SetDataObject(dataOxj);
+            if (dataObject != null)
+                Clipboard.SetDataObject(dataObject);
             // Undoes the SelectAll, so the grid shows no selection afterwards.
             dataGridHoles.ClearSelection();
         }
