@@ -51,7 +51,8 @@ internal static class BopConfiguration
                   File.Delete(temporary);
             }
          }
-      } return directory;
+      }
+      return directory;
    }
 
    /// <summary>
@@ -67,7 +68,8 @@ internal static class BopConfiguration
       {
          if (string.IsNullOrWhiteSpace(result))
             TitanLog.Warning("BOP project attribute is empty. Token=" + value);
-         return result ?? ""; }
+         return result ?? "";
+      }
       TitanLog.Warning("BOP project token was not recognized. Token=" + value);
       return value;
    }
@@ -123,7 +125,8 @@ internal static class BopConfiguration
                     + "; Count=" + result.Count
                     + "; ConsumptionUnit=g/m2; OutputUnit=kg");
       return result;
-   }}
+   }
+}
 
 internal sealed record BopItem(string Group, string Section, string Standard, string Material,
                                double Weight, double Paint = 0);

@@ -24,7 +24,8 @@ internal static class BopExporter
                     + "; Items=" + items.Count + "; WeightsInTonnes=" + weightsInTonnes);
       // GroupBy keeps first-appearance order, so chapters follow the item order. A null group is
       // merged with the empty one.
-      var groups = items.GroupBy(item => item.Group ?? "").ToList(); ExcelTemplateWriter.Export(
+      var groups = items.GroupBy(item => item.Group ?? "").ToList();
+      ExcelTemplateWriter.Export(
          templatePath, destination, "Вариант для импорта", sheet =>
       {
          sheet.Set("D1", options.Document);

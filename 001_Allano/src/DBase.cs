@@ -10,10 +10,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using _cm = Autodesk.AutoCAD.Runtime.CommandMethodAttribute;
-using _pr = Allano.Resources;
-using _ti = Allano.Titan;
-using _vw = Autodesk.AutoCAD.Windows;
 
 namespace Allano
 {
@@ -41,18 +37,18 @@ namespace Allano
             InitializeComponent();
 
             // All captions come from the translation INI, keyed by their English text.
-            this.Text = _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Edit Data Bases");
-            tabPage1.Text = _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Edit Profiles DB");
-            tabPage2.Text = _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Add Standards");
-            labelType.Text = _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Section type");
-            labelTabs.Text = _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "AstorProfiles table");
-            buttonCopy.Text = _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Copy Table");
-            buttonCopyScheme.Text = _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Copy Scheme");
-            buttonToXLS.Text = _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Open Table");
-            buttonRemove.Text = _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Remove Table");
-            buttonClear.Text = _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Clear Table");
-            buttonSelectAll.Text = _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Select All");
-            buttonAddTabs.Text = _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Add Standards");
+            this.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Edit Data Bases");
+            tabPage1.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Edit Profiles DB");
+            tabPage2.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Add Standards");
+            labelType.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Section type");
+            labelTabs.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "AstorProfiles table");
+            buttonCopy.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Copy Table");
+            buttonCopyScheme.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Copy Scheme");
+            buttonToXLS.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Open Table");
+            buttonRemove.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Remove Table");
+            buttonClear.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Clear Table");
+            buttonSelectAll.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Select All");
+            buttonAddTabs.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Add Standards");
             // Mode 1 keeps only the table-editing tab and mode 2 only the standards tab. Any other
             // value keeps both tabs and loads neither list.
             if (dialogMode == 1)
@@ -163,21 +159,21 @@ namespace Allano
             // Обновляем статус в зависимости от количества совпадений
             if (matchCount == checkListBoxProfTabs.Items.Count)
             {
-                labelStatus.Text = _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "All standards have already been added");
+                labelStatus.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "All standards have already been added");
             }
             else if (matchCount > 0)
             {
-                labelStatus.Text = _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Some standards added");
+                labelStatus.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Some standards added");
             }
             else
             {
-                labelStatus.Text = _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Add standards");
+                labelStatus.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Add standards");
             }
         }
 
         private List<string> UpdateAsProfTableNames()
         {
-            string connectionString = "Data Source=(LocalDB)\\" + _ti.localDBname + "; AttachDbFilename=" + _ti.as_AstorProfilesBasePath + "; Integrated Security=True";
+            string connectionString = "Data Source=(LocalDB)\\" + Titan.localDBname + "; AttachDbFilename=" + Titan.as_AstorProfilesBasePath + "; Integrated Security=True";
 
             // Запрос для получения имен всех таблиц базы
             string query = @"SELECT table_name FROM information_schema.tables WHERE table_type = 'BASE TABLE'";
@@ -230,7 +226,7 @@ namespace Allano
             // This expects a table to be selected in comboDB.
             string SourceTableName = comboDB.SelectedItem.ToString();
             var form = new DbTabName(SourceTableName, TabCopyMode.Copy);
-            form.Text = _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Copy table") + " " + SourceTableName;
+            form.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Copy table") + " " + SourceTableName;
 
             Autodesk.AutoCAD.ApplicationServices.Application.ShowModalDialog(form);
 
@@ -256,7 +252,7 @@ namespace Allano
             if (comboDB.SelectedItem == null) return;
             string SourceTableName = comboDB.SelectedItem.ToString();
             var form = new DbTabName(SourceTableName, TabCopyMode.Scheme);
-            form.Text = _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Copy table scheme") + " " + SourceTableName;
+            form.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Copy table scheme") + " " + SourceTableName;
 
             // Открываем форму для ввода нового имени
             Autodesk.AutoCAD.ApplicationServices.Application.ShowModalDialog(form);
@@ -287,7 +283,7 @@ namespace Allano
             {
                 try
                 {
-                    string connectionString = "Data Source=(LocalDB)\\" + _ti.localDBname + "; AttachDbFilename=" + _ti.as_AstorProfilesBasePath + "; Integrated Security=True";
+                    string connectionString = "Data Source=(LocalDB)\\" + Titan.localDBname + "; AttachDbFilename=" + Titan.as_AstorProfilesBasePath + "; Integrated Security=True";
                     // Doubling "]" keeps the name inside the brackets, for example "a]b" becomes
                     // "[a]]b]". TRUNCATE removes the rows but keeps the table, so it stays in the
                     // list.
@@ -303,7 +299,7 @@ namespace Allano
                     }
 
                     // Сообщение об успешной очистке таблицы
-                    MessageBox.Show(_ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Table") + " " + SourceTableName + " " + _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "has been cleared!"));
+                    MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Table") + " " + SourceTableName + " " + Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "has been cleared!"));
                 }
                 catch (System.Exception ex)
                 {
@@ -323,7 +319,7 @@ namespace Allano
             string SourceTableName = comboDB.SelectedItem.ToString();
 
             // Спрашиваем пользователя, уверен ли он, что хочет удалить таблицу
-            DialogResult result = MessageBox.Show(_ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Are you sure you want to delete the") + " " + SourceTableName + " " + _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "table?"), _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Confirmation"), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            DialogResult result = MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Are you sure you want to delete the") + " " + SourceTableName + " " + Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "table?"), Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Confirmation"), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
             // Если пользователь выбрал "Да"
             if (result == DialogResult.Yes)
@@ -332,7 +328,7 @@ namespace Allano
                 {
                     try
                     {
-                        string connectionString = "Data Source=(LocalDB)\\" + _ti.localDBname + "; AttachDbFilename=" + _ti.as_AstorProfilesBasePath + "; Integrated Security=True";
+                        string connectionString = "Data Source=(LocalDB)\\" + Titan.localDBname + "; AttachDbFilename=" + Titan.as_AstorProfilesBasePath + "; Integrated Security=True";
                         // The name is escaped the same way as in buttonClear_Click. After the drop
                         // the table is gone, so the selection falls back to the first table.
                         string deleteQuery = "DROP TABLE [" + SourceTableName.Replace("]", "]]") + "]";
@@ -347,7 +343,7 @@ namespace Allano
                         }
 
                         // Сообщение об успешном удалении таблицы
-                        MessageBox.Show(_ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Table") + " " + SourceTableName + " " + _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "has been deleted!"));
+                        MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Table") + " " + SourceTableName + " " + Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "has been deleted!"));
                     }
                     catch (System.Exception ex)
                     {
@@ -369,11 +365,11 @@ namespace Allano
             if (!TitanGlobalCondition.TryAuthorizeCommand("DBase.buttonToXLS_Click", null)) return;
             if (comboDB.SelectedItem == null) return;
 
-            string connectionString = "Data Source=(LocalDB)\\" + _ti.localDBname + "; AttachDbFilename=" + _ti.as_AstorProfilesBasePath + "; Integrated Security=True";
+            string connectionString = "Data Source=(LocalDB)\\" + Titan.localDBname + "; AttachDbFilename=" + Titan.as_AstorProfilesBasePath + "; Integrated Security=True";
             string tableName = comboDB.SelectedItem.ToString();
 
             // Создаем экземпляр формы и передаем строку подключения, имя таблицы и заголовок
-            var tabForm = new _pr.DBaseTab(connectionString, tableName)
+            var tabForm = new Resources.DBaseTab(connectionString, tableName)
             {
                 Text = tableName
             };
@@ -384,9 +380,9 @@ namespace Allano
 
         private string GetProfileType(string tabName)
         {
-            string connectionString = "Data Source=(LocalDB)\\" + _ti.localDBname + "; AttachDbFilename=" + _ti.as_AstorProfilesBasePath + "; Integrated Security=True";
+            string connectionString = "Data Source=(LocalDB)\\" + Titan.localDBname + "; AttachDbFilename=" + Titan.as_AstorProfilesBasePath + "; Integrated Security=True";
             string query = "SELECT * FROM ProfileMasterTable WHERE [TableName] = @tabName";
-            string msg = _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Unknown"); // по умолчанию неизвестно
+            string profileType = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Unknown"); // по умолчанию неизвестно
             try
             {
                 using (SqlConnection connection = new SqlConnection(connectionString))
@@ -403,18 +399,18 @@ namespace Allano
                     // position, so the column order of ProfileMasterTable matters.
                     while (reader.Read())
                     {
-                        msg = reader.GetValue(5).ToString();
+                        profileType = reader.GetValue(5).ToString();
                     }
                 }
             }
             catch
             {
                 // Произошла ошибка — возвращаем тип "Error"
-                msg = _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Error");
+                profileType = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Error");
             }
             // The raw type, or the translated "Unknown"/"Error" text, is used as a key in the
             // SectionESKD section of the names INI.
-            return _ti.ReadINI(_ti.ini_NamesPath, "SectionESKD", msg);
+            return Titan.ReadINI(Titan.ini_NamesPath, "SectionESKD", profileType);
         }
 
         private void comboDB_SelectedIndexChanged(object sender, EventArgs e)
@@ -441,7 +437,7 @@ namespace Allano
 
             if (allChecked)
             {
-                MessageBox.Show(_ti.ReadINI(_ti.ini_TransPath, "Dialogs", "All elements are already selected"), _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Warning!"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "All elements are already selected"), Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Warning!"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
             else
@@ -462,13 +458,13 @@ namespace Allano
         {
             // This test relies on labelStatus holding the same translated text that
             // HighlightMatchingFiles sets, so both must read the same INI key.
-            if (labelStatus.Text == _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "All standards have already been added"))
+            if (labelStatus.Text == Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "All standards have already been added"))
             {
-                MessageBox.Show(_ti.ReadINI(_ti.ini_TransPath, "Dialogs", "All elements have already been added"), _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Warning!"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "All elements have already been added"), Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Warning!"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
 
-            string connectionString = "Data Source=(LocalDB)\\" + _ti.localDBname + "; AttachDbFilename=" + _ti.as_AstorProfilesBasePath + "; Integrated Security=True";
+            string connectionString = "Data Source=(LocalDB)\\" + Titan.localDBname + "; AttachDbFilename=" + Titan.as_AstorProfilesBasePath + "; Integrated Security=True";
             List<string> resultList = new List<string>();
 
             string recordingResult = "";
@@ -518,17 +514,17 @@ namespace Allano
                     recordingResult += filePath.Replace(directoryPath, "");
                     if (!exceptionHappens)
                     {
-                        recordingResult += " - " + _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "added") + "\n";
+                        recordingResult += " - " + Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "added") + "\n";
                     }
                     else
                     {
-                        recordingResult += " - " + _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "added with warnings") + "\n";
+                        recordingResult += " - " + Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "added with warnings") + "\n";
                     }
                 }
 
             }
 
-            MessageBox.Show(recordingResult, _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "DB recording results"));
+            MessageBox.Show(recordingResult, Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "DB recording results"));
 
             // The reload protects the tables just created, so they are not run again.
             UpdateAsProfTableNames(); // чтобы имена таблиц перезагрузились

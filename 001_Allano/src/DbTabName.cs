@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using _ti = Allano.Titan;
 
 namespace Allano
 {
@@ -38,10 +37,10 @@ namespace Allano
             textBoxName.SetBounds(12, 12, 336, 23);
             textBoxName.Text = prefix + sourceTableName.Substring(prefix.Length) + "_copy";
             buttonOK.SetBounds(192, 52, 75, 26);
-            buttonOK.Text = _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "OK");
+            buttonOK.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "OK");
             buttonOK.Click += buttonOK_Click;
             buttonCancel.SetBounds(273, 52, 75, 26);
-            buttonCancel.Text = _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Cancel");
+            buttonCancel.Text = Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Cancel");
             buttonCancel.DialogResult = DialogResult.Cancel;
             Controls.AddRange(new Control[] { textBoxName, buttonOK, buttonCancel });
             AcceptButton = buttonOK;
@@ -54,12 +53,12 @@ namespace Allano
             // The new table must keep a listed prefix, or the editor's table list would not show it.
             if (!allowedPrefixes.Any(p => name.StartsWith(p)) || name == sourceTableName)
             {
-                MessageBox.Show(_ti.ReadINI(_ti.ini_TransPath, "Dialogs", "The table name must start with one of the prefixes:") + " " + string.Join(", ", allowedPrefixes),
-                    _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Warning!"));
+                MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "The table name must start with one of the prefixes:") + " " + string.Join(", ", allowedPrefixes),
+                    Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Warning!"));
                 return;
             }
 
-            string connectionString = "Data Source=(LocalDB)\\" + _ti.localDBname + "; AttachDbFilename=" + _ti.as_AstorProfilesBasePath + "; Integrated Security=True";
+            string connectionString = "Data Source=(LocalDB)\\" + Titan.localDBname + "; AttachDbFilename=" + Titan.as_AstorProfilesBasePath + "; Integrated Security=True";
             // Identifiers cannot be parameters: they are bracket-quoted with "]" doubled.
             string query = "SELECT * INTO [" + name.Replace("]", "]]") + "] FROM [" + sourceTableName.Replace("]", "]]") + "]"
                 + (mode == DBase.TabCopyMode.Scheme ? " WHERE 1 = 0" : "");
@@ -76,7 +75,7 @@ namespace Allano
             catch (System.Exception ex)
             {
                 TitanLog.Error("Table copy failed. Source=" + sourceTableName + "; Destination=" + name, ex);
-                MessageBox.Show(_ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Can't copy table!") + "\n" + ex.Message, _ti.ReadINI(_ti.ini_TransPath, "Dialogs", "Warning!"));
+                MessageBox.Show(Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Can't copy table!") + "\n" + ex.Message, Titan.ReadINI(Titan.ini_TransPath, "Dialogs", "Warning!"));
             }
             DialogResult = DialogResult.OK;
             Close();
