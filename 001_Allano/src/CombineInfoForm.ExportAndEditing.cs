@@ -19,8 +19,8 @@ namespace Allano
     {
         private void buttonCopyVM_Click(object sender, EventArgs e)
         {
-            // Each copy button checks authorization with its own command key before anything
-            // reaches the clipboard.
+            // Each copy button checks authorization with its own command key before anything is
+            // exported.
             if (!TitanGlobalCondition.TryAuthorizeCommand("CombineInfoForm.Export.buttonCopyVM_Click", null)) return;
             Titan.ExportDataGridToExcel(dataGridVOM);
         }
