@@ -694,30 +694,30 @@ namespace Allano
 
 					foreach (Titan.AutoConnectionClass item in Titan.autoConnectionTable)
 					{
-						string val1;
-						string val2;
+						string length1;
+						string length2;
 						if (Titan.ttn_units == "imperial")
 						{
-							val1 = Converter.DistanceToString(item.conShortening1 / 25.4, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght);
-							val2 = Converter.DistanceToString(item.conShortening2 / 25.4, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght);
+							length1 = Converter.DistanceToString(item.conShortening1 / 25.4, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght);
+							length2 = Converter.DistanceToString(item.conShortening2 / 25.4, DistanceUnitFormat.Architectural, Titan.ttn_roundLenght);
 						}
 						else
 						{
-							val1 = item.conShortening1.ToString();
-							val2 = item.conShortening2.ToString();
+							length1 = item.conShortening1.ToString();
+							length2 = item.conShortening2.ToString();
 						}
 
 						if (item.conType == sShorten)
 						{
-							dataGridAutoConnection.Rows.Add(item.conType, item.conRole1, val1 + " / " + val2, ReadINI(ini_TransPath, "Dialogs", "Remove"));
+							dataGridAutoConnection.Rows.Add(item.conType, item.conRole1, length1 + " / " + length2, ReadINI(ini_TransPath, "Dialogs", "Remove"));
 						}
 						else if (item.conType == sCutAtObj || item.conType == sCutAtWeb || item.conType == sMitterCut)
 						{
-							dataGridAutoConnection.Rows.Add(item.conType, item.conRole1 + " / " + item.conRole2, sGap + " " + val1, ReadINI(ini_TransPath, "Dialogs", "Remove"));
+							dataGridAutoConnection.Rows.Add(item.conType, item.conRole1 + " / " + item.conRole2, sGap + " " + length1, ReadINI(ini_TransPath, "Dialogs", "Remove"));
 						}
 						else if (item.conType == sNotch)
 						{
-							dataGridAutoConnection.Rows.Add(item.conType, item.conRole1 + " / " + item.conRole2, val1 + " / " + val2, ReadINI(ini_TransPath, "Dialogs", "Remove"));
+							dataGridAutoConnection.Rows.Add(item.conType, item.conRole1 + " / " + item.conRole2, length1 + " / " + length2, ReadINI(ini_TransPath, "Dialogs", "Remove"));
 						}
 
 					}

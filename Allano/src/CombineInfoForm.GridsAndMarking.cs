@@ -110,24 +110,24 @@ namespace Allano
                 // Column 5 holds the "+"/"-" markers and column 3 the position number. Rows are
                 // walked top down, so each "-" row reads the number just written on the row above.
                 // Example markers +, -, -, + give 1, 2, 3, blank.
-                string val1 = dataGridPrelim[5, i].Value?.ToString().Trim();
+                string marker = dataGridPrelim[5, i].Value?.ToString().Trim();
                 // Rows with no marker are skipped and keep whatever column 3 already holds.
-                if (string.IsNullOrWhiteSpace(val1)) continue;
+                if (string.IsNullOrWhiteSpace(marker)) continue;
 
                 // Проверка существования следующей строки для паттерна "+" -> "-"
                 if (i < dataGridPrelim.RowCount - 1)
                 {
-                    string val2 = dataGridPrelim[5, i + 1].Value?.ToString().Trim();
+                    string nextMarker = dataGridPrelim[5, i + 1].Value?.ToString().Trim();
 
-                    if (val1 == "+" && val2 == "-")
+                    if (marker == "+" && nextMarker == "-")
                     {
                         dataGridPrelim[3, i].Value = 1;
                     }
-                    else if (val1 == "+")
+                    else if (marker == "+")
                     {
                         // A "+" followed by anything other than "+", "-" or blank leaves column 3
                         // unchanged.
-                        if (val2 == "+" || string.IsNullOrWhiteSpace(val2))
+                        if (nextMarker == "+" || string.IsNullOrWhiteSpace(nextMarker))
                         {
                             dataGridPrelim[3, i].Value = "";
                         }
@@ -135,7 +135,7 @@ namespace Allano
                 }
 
                 // Специальный случай для "-"
-                if (val1 == "-" && i > 0)
+                if (marker == "-" && i > 0)
                 {
                     // If the row above has no numeric position, counting restarts at 1.
                     if (int.TryParse(dataGridPrelim[3, i - 1].Value?.ToString(), out int prevNumber))
@@ -149,7 +149,7 @@ namespace Allano
                 }
 
                 // Обработка последнего элемента
-                if (i == dataGridPrelim.RowCount - 1 && val1 == "+")
+                if (i == dataGridPrelim.RowCount - 1 && marker == "+")
                 {
                     dataGridPrelim[3, i].Value = "";
                 }

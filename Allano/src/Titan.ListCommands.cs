@@ -507,11 +507,11 @@ namespace Allano
                 }
 
 
-                SinglePartInfo newPart2 = new SinglePartInfo(id);
+                SinglePartInfo metalPart = new SinglePartInfo(id);
 
-                if (!String.IsNullOrWhiteSpace(newPart2.Handle))
+                if (!String.IsNullOrWhiteSpace(metalPart.Handle))
                 {
-                    newPart2.HandleList.Add(newPart2.Handle);
+                    metalPart.HandleList.Add(metalPart.Handle);
                 }
 
                 bool UVcontains = false;
@@ -519,11 +519,11 @@ namespace Allano
                 foreach (var member in UniteVybInfo)
                 {
                     // The first match breaks the loop. Handles are merged without duplicates.
-                    if (newPart2.Standard == member.Standard && newPart2.SectionNickName == member.SectionNickName && newPart2.Material == member.Material && newPart2.UsedForBOM)
+                    if (metalPart.Standard == member.Standard && metalPart.SectionNickName == member.SectionNickName && metalPart.Material == member.Material && metalPart.UsedForBOM)
                     {
-                        member.QtyWeight += newPart2.QtyWeight;
+                        member.QtyWeight += metalPart.QtyWeight;
                         
-                        foreach(String pid in newPart2.HandleList)
+                        foreach(String pid in metalPart.HandleList)
                         {
                             if(member.HandleList.Contains(pid) == false )
                                 {member.HandleList.Add(pid);}
@@ -531,7 +531,7 @@ namespace Allano
                         
                         // Once notes disagree, the note is cleared. A note survives only if every
                         // merged part carries the same one.
-                        if (newPart2.Note != member.Note)
+                        if (metalPart.Note != member.Note)
                             member.Note = "";
 
                         UVcontains = true;
@@ -539,12 +539,12 @@ namespace Allano
                     }
                 }
 
-                if (UVcontains == false && newPart2.SectionNickName != null && newPart2.UsedForBOM)
+                if (UVcontains == false && metalPart.SectionNickName != null && metalPart.UsedForBOM)
                 {
-                    newPart2.SortCode = AddZerosToNum(newPart2.SectionNickName);
-                    newPart2.SortType = SortTypeNum(newPart2.SectionType, sort_vyb_sectiontype);
+                    metalPart.SortCode = AddZerosToNum(metalPart.SectionNickName);
+                    metalPart.SortType = SortTypeNum(metalPart.SectionType, sort_vyb_sectiontype);
 
-                    UniteVybInfo.Add(newPart2);
+                    UniteVybInfo.Add(metalPart);
                 }
 
                 // SP group
